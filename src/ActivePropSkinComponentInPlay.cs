@@ -1,0 +1,101 @@
+using UnityEngine;
+using System.Collections;
+
+public class ActivePropSkinComponentInPlay : BasicSkinComponent
+{
+    public GameStates.gameStates actionID;
+    public StateValue[] stateValue;
+    public  GameObject targetGO;
+    private bool isOnStart = false;
+    private bool inWaitActionDelrayCorooutine = false;
+
+    private  Coroutine waitActionDewlayCoroutine;
+
+    void Start()
+    {
+        EventManager.StartListening(((int)actionID).ToString(), changeStateFunction);
+        isOnStart = true;
+        loadState(actionID);
+        changeStateFunction(((int)actionID).ToString(), true);
+        isOnStart = false;
+    }
+
+    /// <summary>
+    /// Only the first entry whose value equals the current state is applied; a state with no
+    /// matching entry does nothing.
+    /// </summary>
+    public void changeStateFunction(string _s, bool isHeroMadeEvent = true)
+    {
+        int s = int.Parse(_s);
+        if (s == (int)actionID )
+        {
+            for (int i = 0; i < stateValue.Length; i++)
+            {
+                if (stateValue[i].value == getState(actionID))
+                {
+                    // During Start the target is set at once, with no sound and no delay, so a
+                    // loaded save shows the right state immediately.
+                    if (isOnStart)
+                    {
+                        targetGO.SetActive(stateValue[i].actState);
+                    }
+                    else 
+                    {
+                        // Sound is played only for changes the player caused.
+                        if (stateValue[i].sound.ToString() != "none" && isHeroMadeEvent)
+                        {
+                            SoundManager.PlaySound(stateValue[i].sound);
+                        }
+                        StartCoroutine(setActiveState(stateValue[i].actState, stateValue[i].actionDelay));
+                    }
+                    break;
+                }
+            }
+        }
+    }
+
+    IEnumerator setActiveState(bool _sctState, float actionDelay)
+    {
+        
+        // Waiting until the end of the frame lets other listeners of the same event finish first.
+        yield return new WaitForEndOfFrame();
+
+        if (actionDelay == 0)
+        {
+            targetGO.SetActive(_sctState);
+        }
+        else 
+        {
+            // A newer delayed change cancels a pending one, so the last state change wins.
+            if (inWaitActionDelrayCorooutine)
+            {
+                StopCoroutine(waitActionDewlayCoroutine);
+            }
+            inWaitActionDelrayCorooutine = true;
+
+            waitActionDewlayCoroutine = StartCoroutine(waitActionDewlay(_sctState, actionDelay));
+            
+        }
+        
+    }
+
+
+    IEnumerator waitActionDewlay(bool _sctState, float actionDelay)
+    {
+        yield return new WaitForSeconds(actionDelay);
+        inWaitActionDelrayCorooutine = false;
+        targetGO.SetActive(_sctState);
+    }
+
+    void OnEnable()
+    {
+    }
+
+    /// <summary>
+    /// Unsubscribes so a disabled or destroyed component no longer receives events.
+    /// </summary>
+    void OnDisable()
+    {
+        EventManager.StopListening(((int)actionID).ToString(), changeStateFunction);
+    }
+}

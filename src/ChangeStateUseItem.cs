@@ -1,0 +1,53 @@
+using UnityEngine;
+/*
+ используем предмет на state или другое изменение state
+ */
+public class ChangeStateUseItem : AdditionalComponentBasic {
+	public GameStates.gameStates actionID; //ID game state
+	public int currtState;
+	public int targetState;  
+	public bool isSavedTragetState=true;
+	public Items.gameItems itemForRemoveID;
+	public bool needRemoveItemAfterAction;
+	[Header("Установить игровое состояние, если дейсвие НЕ успешно")]
+	public bool needTriggerStateEvent;
+	public int targetStateIfNot;
+	public bool isSavedTragetStateIfNot=true;
+	[Header("Изменить дополнительное игровое состояние, если дейсвие успешно")]
+	public bool needAdditionalAction;
+	public GameStates.gameStates actionIDAdd;
+	public int targetStateAdd;
+	public bool isSavedTragetStateAdd=true;
+
+	public override void onPressed(){
+		// Acts only while the state equals currtState; any other value ignores the press without
+		// claiming the button.
+		if (GameStates.Instance.getGameStateValue((int)actionID)!=currtState) return;
+		// Another additional component on this Btn2d has already claimed the press, so this one
+		// stays out.
+		if (gameObject.GetComponent<Btn2d>().currAddComponent!=null) return;
+		
+		// Claims the press so that the other additional components on the same Btn2d return at the
+		// check above.
+		gameObject.GetComponent<Btn2d>().currAddComponent=this;
+		if (GameStates.Instance.getGameStateValue((int)actionID)==currtState){
+			// Success requires the held item to be itemForRemoveID. Unlike ChangeStateUseAddItem,
+			// nothing is given back.
+			if (InventoryManager.Instance.inHandItemInd==(int)itemForRemoveID){
+				GameStates.Instance.setGameStateValue((int)actionID,targetState,isSavedTragetState);
+				if (needRemoveItemAfterAction) InventoryManager.Instance.removeItemFromInventory((int)itemForRemoveID);
+				// The second state is set only on success, after the main state, so its event
+				// fires second.
+				if (needAdditionalAction) GameStates.Instance.setGameStateValue((int)actionIDAdd,targetStateAdd,isSavedTragetStateAdd);
+				
+			}else {
+				// A wrong or missing item changes the state only when needTriggerStateEvent is
+				// set.
+				if (needTriggerStateEvent){
+					GameStates.Instance.setGameStateValue((int)actionID,targetStateIfNot,isSavedTragetStateIfNot);
+				}
+			}
+			
+		}
+	}
+}
