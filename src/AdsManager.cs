@@ -100,6 +100,7 @@ public class AdsManager : MonoBehaviour {
        GdprPanelGo.SetActive(false); 
        GdprPanelAskGo.SetActive(false); 
        GdprPanelYesGo.SetActive(false); 
+       if (Instance == this) initAdsManger();
     }
 
     /// <summary>

@@ -159,23 +159,16 @@ public class EnemieScript : MonoBehaviour
 
         completeDelayOnStart = true;
 
-        // Only non-basic enemies scale their animation speed. For example, speedWalk 2 with
-        // goSpeedBasic 1 plays the walk at 2x.
-        if (!(type == GameSettings.GameStateEnemieType.basic))//мпнстр
-        {
-            animator.SetFloat("multGo",speedWalk/ goSpeedBasic);
-            animator.SetFloat("multRun",speedHunt/ runSpeedBasic);
-        }
+        // Every enemy scales its animation speed (no enemy type is basic). For example, speedWalk 2
+        // with goSpeedBasic 1 plays the walk at 2x.
+        animator.SetFloat("multGo",speedWalk/ goSpeedBasic);
+        animator.SetFloat("multRun",speedHunt/ runSpeedBasic);
 
         prevCalcPathTime = Time.time;
     }
 
     void stepPlay()
     {
-        if (type == GameSettings.GameStateEnemieType.basic)
-        {
-            return;
-        }
     }
 
 
@@ -919,9 +912,9 @@ public class EnemieScript : MonoBehaviour
 
 
 
-        // The activation triggers only show effects and sounds for non-basic enemies. The kill
+        // The activation triggers show effects and sounds for every enemy type, as the kill
         // triggers below act on every type.
-        if (other.gameObject.CompareTag("fireActivateTag") && !(type == GameSettings.GameStateEnemieType.basic))//вкл лампу для убийства
+        if (other.gameObject.CompareTag("fireActivateTag"))//вкл лампу для убийства
         {
             currLocationGO.GetComponent<LocationScriptBasic>().showKillFireEffect(0.5f);
             other.gameObject.GetComponent<KillActivationTriggerSound>().playActivationSound();
@@ -933,7 +926,7 @@ public class EnemieScript : MonoBehaviour
         }
 
 
-        if (other.gameObject.CompareTag("kolyaActivateTag") && !(type == GameSettings.GameStateEnemieType.basic))//колья
+        if (other.gameObject.CompareTag("kolyaActivateTag"))//колья
         {
             currLocationGO.GetComponent<LocationScriptBasic>().showKillKolyaEffect(0.5f);
             other.gameObject.GetComponent<KillActivationTriggerSound>().playActivationSound();
@@ -950,7 +943,7 @@ public class EnemieScript : MonoBehaviour
         }
         // The ambush trigger sound depends on the trigger type: 0 plays wood, anything else plays
         // tile.
-        if (other.gameObject.CompareTag("callEnemieTrigger") && !(type == GameSettings.GameStateEnemieType.basic))//засада на врагов
+        if (other.gameObject.CompareTag("callEnemieTrigger"))//засада на врагов
         {
             CallEnemieTriggerScript cetc = other.gameObject.GetComponent<CallEnemieTriggerScript>();
             if (cetc.type == 0)

@@ -54,12 +54,12 @@ public class LocationScriptBasic : MonoBehaviour
 
     }
 
-    public virtual void showKillFireEffect(float delay)
+    public virtual void showKillFireEffect(float delay = 0)
     {
 
     }
 
-    public virtual void showKillKolyaEffect(float delay)
+    public virtual void showKillKolyaEffect(float delay = 0)
     {
 
     }

@@ -136,7 +136,7 @@ namespace UnityEngine
             float f = (float)d;
             if (f >= 360f) f = 0f;
             // Tiny negatives that wrapped round to ~360 read as 0, as in Unity.
-            if (f > 359.9999f) f = 0f;
+            if (f > 359.9999f || f == 0f) f = 0f; // also turns -0 into 0
             return f;
         }
 

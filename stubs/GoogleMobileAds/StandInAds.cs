@@ -1,0 +1,50 @@
+// Stand-in record and switches of the Google Mobile Ads stand-in (not a vendor class), for tests.
+using System.Collections.Generic;
+using UnityStandIn;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>What the game asked of the ads stand-in, and how it answers; reset by Host.Reset.</summary>
+    public static class StandInAds
+    {
+        /// <summary>When false, LoadAd raises OnAdFailedToLoad ("No fill") instead of loading. Default true.</summary>
+        public static bool Fills = true;
+
+        /// <summary>The reward a watched video pays (Reward.Type and Reward.Amount).</summary>
+        public static string RewardType = "coins";
+        public static double RewardAmount = 1;
+
+        /// <summary>The app id MobileAds.Initialize was given last, and how often it was called.</summary>
+        public static string AppId;
+        public static int InitializeCount;
+
+        /// <summary>The ad unit ids of the LoadAd calls, in order, and their requests.</summary>
+        public static readonly List<string> Loads = new List<string>();
+        public static readonly List<AdRequest> Requests = new List<AdRequest>();
+
+        /// <summary>How many videos were shown.</summary>
+        public static int Shows;
+
+        static StandInAds()
+        {
+            Host.Resetting += Clear;
+        }
+
+        internal static void Touch()
+        {
+        }
+
+        static void Clear()
+        {
+            Fills = true;
+            RewardType = "coins";
+            RewardAmount = 1;
+            AppId = null;
+            InitializeCount = 0;
+            Loads.Clear();
+            Requests.Clear();
+            Shows = 0;
+            RewardBasedVideoAd.Drop();
+        }
+    }
+}

@@ -1,0 +1,80 @@
+// Stand-in for UnityEngine.AudioSource and UnityEngine.AudioClip (plain, for running the game's scripts off-engine): no sound, state only.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>A sound asset with no samples (blank placeholder art); make one with AudioClip.Create.</summary>
+    public sealed class AudioClip : Object
+    {
+        [SerializeField] int m_Samples;
+        [SerializeField] int m_Channels = 1;
+        [SerializeField] int m_Frequency = 44100;
+
+        internal AudioClip() { }
+
+        public int samples { get { return m_Samples; } }
+        public int channels { get { return m_Channels; } }
+        public int frequency { get { return m_Frequency; } }
+        public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            AudioClip clip = new AudioClip();
+            clip.m_Name = name ?? "";
+            clip.m_Samples = Math.Max(0, lengthSamples);
+            clip.m_Channels = channels;
+            clip.m_Frequency = frequency;
+            return clip;
+        }
+    }
+
+    /// <summary>
+    /// Keeps clip, volume, loop, mute and whether it is playing (Play with a clip sets isPlaying until Stop or Pause; there
+    /// is no playback clock). PlayOneShot adds the clip to PlayedOneShots, so tests can see what was played.
+    /// </summary>
+    public class AudioSource : Behaviour
+    {
+        [SerializeField] AudioClip m_Clip;
+        [SerializeField] float m_Volume = 1f;
+        [SerializeField] float m_Pitch = 1f;
+        [SerializeField] bool m_Loop;
+        [SerializeField] bool m_Mute;
+        [NonSerialized] bool m_Playing;
+
+        /// <summary>Not Unity's: every clip PlayOneShot was given, in order (stand-in record for tests).</summary>
+        [NonSerialized] public readonly List<AudioClip> PlayedOneShots = new List<AudioClip>();
+        /// <summary>Not Unity's: how many times Play started a clip (stand-in record for tests).</summary>
+        [NonSerialized] public int PlayCount;
+
+        public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
+        public float volume { get { return m_Volume; } set { m_Volume = Math.Max(0f, Math.Min(1f, value)); } }
+        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
+        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
+        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
+        public bool isPlaying { get { return m_Playing; } }
+
+        public void Play()
+        {
+            if (Object.IsNullish(m_Clip)) return;
+            m_Playing = true;
+            PlayCount++;
+        }
+
+        public void Stop() { m_Playing = false; }
+        public void Pause() { m_Playing = false; }
+        public void UnPause() { if (!Object.IsNullish(m_Clip)) m_Playing = true; }
+
+        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+            if (Object.IsNullish(clip))
+            {
+                Debug.LogError("PlayOneShot was called with a null AudioClip.");
+                return;
+            }
+            PlayedOneShots.Add(clip);
+        }
+    }
+}

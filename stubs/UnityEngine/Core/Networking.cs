@@ -1,0 +1,50 @@
+// Stand-in for UnityEngine.Networking (UnityWebRequest, UnityWebRequestAsyncOperation, DownloadHandler): there is no network.
+using System;
+
+namespace UnityEngine.Networking
+{
+    /// <summary>A web request that always ends at once as a network error (the stand-in has no network).</summary>
+    public class UnityWebRequest : IDisposable
+    {
+        readonly DownloadHandler m_Handler = new DownloadHandler();
+        bool m_Sent;
+
+        public UnityWebRequest(string url) { this.url = url; }
+
+        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri); }
+
+        public string url { get; set; }
+        public DownloadHandler downloadHandler { get { return m_Handler; } }
+        public bool isDone { get { return m_Sent; } }
+        public bool isNetworkError { get { return m_Sent; } }
+        public bool isHttpError { get { return false; } }
+        public long responseCode { get { return 0; } }
+        public string error { get { return m_Sent ? "Cannot resolve destination host" : null; } }
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            m_Sent = true;
+            UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation(this);
+            op.m_Progress = 1f;
+            op.m_IsDone = true;
+            return op;
+        }
+
+        public void Abort() { }
+        public void Dispose() { }
+    }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
+        public UnityWebRequest webRequest { get; private set; }
+    }
+
+    /// <summary>What a request downloaded: nothing.</summary>
+    public class DownloadHandler
+    {
+        internal DownloadHandler() { }
+        public string text { get { return ""; } }
+        public byte[] data { get { return new byte[0]; } }
+    }
+}
