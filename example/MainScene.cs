@@ -26,10 +26,12 @@ public static class MainScene
     /// <summary>
     /// Starts the game as a new process would: a fresh host (PlayerPrefs from prefsPath, null = a new
     /// temp file), the game's static state cleared, the main scene loaded and run for 2 seconds.
+    /// device, if given, sets the device's screen and system language before the scene loads.
     /// </summary>
-    public static void Start(string prefsPath = null)
+    public static void Start(string prefsPath = null, Action device = null)
     {
         Host.Reset(prefsPath);
+        if (device != null) device();
         const BindingFlags S = BindingFlags.NonPublic | BindingFlags.Static;
         typeof(DoNotDestroyOnLoad).GetField("created", S).SetValue(null, false);
         typeof(DoNotDestroyOnLoad2).GetField("created", S).SetValue(null, false);
@@ -161,6 +163,7 @@ public static class MainScene
         menu.loadingSceneMenu = loading.gameObject;
         menu.loadingSceneMenuText = Add<Text>(Go("loadingText", loading.gameObject));
         menu.menuMsgCont = Go("menuMsgCont", canvas);
+        menu.LocationPanelCanvasContainer = Go("LocationPanelCanvasContainer", canvas); // the puzzle panels open in it
         menu.conFigSlotContainerGO = Go("conFigSlotContainer", canvas);
         menu.menuShopContainerGO = Go("menuShopContainer", canvas);
         menu.listObj3dGoContGO = Panel<Animator>("listObj3dGoCont", canvas).gameObject;
@@ -173,6 +176,12 @@ public static class MainScene
         menu.menuConfigGO = config.gameObject;
         Arrays(config, 6);
         config.realStickGO = inv.joystickGO;
+        config.stickGO = Go("stickGO", config.gameObject); // the stick preview at its layout place, in its box
+        config.stickGO.transform.localPosition = new Vector3(-300, -150, 0);
+        config.cornerLeftBottomGo = Go("cornerLeftBottomGo", config.gameObject);
+        config.cornerLeftBottomGo.transform.localPosition = new Vector3(-400, -200, 0);
+        config.cornerRightTopGo = Go("cornerRightTopGo", config.gameObject);
+        config.cornerRightTopGo.transform.localPosition = new Vector3(400, 200, 0);
         Holders<Image>(config, "sitHudGo", "hintFonHudGo", "inHandFonHudGo", "stickBackHugGo", "stickHandleHugGo");
         Holders<Slider>(config, "soundSliderGO", "musicSliderGO", "sensitivitySliderGO", "transparenceSliderGO");
         config.soundSliderGO.GetComponent<Slider>().onValueChanged.AddListener(sound.setSoundVolume);

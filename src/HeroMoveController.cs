@@ -162,7 +162,7 @@ public class HeroMoveController : MonoBehaviour {
 		// Follows the crossbow's stored rotation; the 90 degree offset aligns the view with it,
 		// and the input is ignored.
 		rotateContYGO.transform.rotation = Quaternion.Euler(0 , currLocationGO.GetComponent<LocationScriptBasic>().balistaRotationY.y - 90, 0 );
-		rotateContXGO.transform.rotation = Quaternion.Euler(currLocationGO.GetComponent<LocationScriptBasic>().balistaRotationY.z, 0,0);
+		rotateContXGO.transform.rotation = Quaternion.Euler(currLocationGO.GetComponent<LocationScriptBasic>().balistaRotationZ.z, 0,0);
         
 	}
     

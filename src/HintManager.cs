@@ -293,16 +293,12 @@ public class HintManager : MonoBehaviour
     }
 
 
-    /// <summary>
-    /// Uses actionCount from the last init, so it only clears every step key once
-    /// initStatesOnCurrGameSlot has run.
-    /// </summary>
     public void deleteSlot(int slotInd)
     {
 
         Debug.Log("deleteSlot" + slotInd);
 
-        for (int i = 0; i < actionCount; i++)
+        for (int i = 0; i < actionList.Length; i++)
         {
             if (PlayerPrefs.HasKey(IS_ACTION_COMPLETE + slotInd.ToString() + i.ToString()))
             {

@@ -1194,9 +1194,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
 
     /// <summary>
-    /// This only looks the product up. Every real-money purchase (hints, lives, coins, arrows,
-    /// monsters) goes through here, so whatever this method does decides whether a store purchase
-    /// starts at all.
+    /// Looks the product up and starts its purchase in the store, which answers in ProcessPurchase
+    /// or OnPurchaseFailed. Every real-money purchase (hints, lives, coins, arrows, monsters) goes
+    /// through here.
     /// </summary>
     private void BuyProductID(string productId)
     {
@@ -1204,6 +1204,7 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
         // Look up the Product reference with the general product identifier and the Purchasing 
         // system's products collection.
         var product = m_StoreController.products.WithID(productId);
+        m_StoreController.InitiatePurchase(product);
     }
 
     #region getPriceFunctions

@@ -338,13 +338,9 @@ public class InventoryManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Clears the stored cells of any slot, using the current cellCount. That count is 0 until
-	/// initStatesOnCurrGameSlot has run once, and then nothing is deleted.
-	/// </summary>
 	public void deleteSlot(int slotInd)
 	{
-		for (int i=0; i < cellCount;i++)
+		for (int i=0; i < cellGO.Length;i++)
 		{
 			if (PlayerPrefs.HasKey("cellState" + slotInd + i))
 			{
