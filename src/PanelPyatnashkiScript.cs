@@ -102,7 +102,7 @@ public class PanelPyatnashkiScript : CanvasPanelBasic
                                 }
 
                                 if (isComplete) {
-                                    pyatnCompleteDelegate();
+                                    CanvasGameCompleteDelegateFunc();
                                 }
                             });
 

@@ -28,9 +28,9 @@ public class ShowCanvasPanel : AdditionalComponentBasic {
 			// so puzzle progress inside it is kept.
 			if (panelGO==null){
 				panelGO=Instantiate(panelPrefab,MenuMain.Instance.LocationPanelCanvasContainer.transform);
-				// The prefab must carry PanelPyatnashkiScript. The handler is added once here, and
+				// The prefab must carry a CanvasPanelBasic script. The handler is added once here, and
 				// hasDelegate records it so myOnEnable does not add it a second time.
-				panelGO.GetComponent<PanelPyatnashkiScript>().CanvasGameCompleteDelegateFunc+=panelComplete;
+				panelGO.GetComponent<CanvasPanelBasic>().CanvasGameCompleteDelegateFunc+=panelComplete;
 				hasDelegate=true;
 
 			}else {
@@ -54,14 +54,14 @@ public class ShowCanvasPanel : AdditionalComponentBasic {
 		// Subscribes again after a disable, and only when the panel exists and no handler is
 		// attached, so panelComplete never runs twice.
 		if (panelGO!=null&&!hasDelegate) {
-			panelGO.GetComponent<PanelPyatnashkiScript>().CanvasGameCompleteDelegateFunc+=panelComplete;
+			panelGO.GetComponent<CanvasPanelBasic>().CanvasGameCompleteDelegateFunc+=panelComplete;
 			hasDelegate=true;
 		}
 	}
 	public override void myOnDisable(){
 		// Unsubscribes while disabled, so a puzzle solved meanwhile does not change states.
 		if (panelGO!=null&&hasDelegate) {
-			panelGO.GetComponent<PanelPyatnashkiScript>().CanvasGameCompleteDelegateFunc-=panelComplete;
+			panelGO.GetComponent<CanvasPanelBasic>().CanvasGameCompleteDelegateFunc-=panelComplete;
 			hasDelegate=false;
 		}
 	}

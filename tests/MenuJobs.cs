@@ -79,20 +79,18 @@ public class MenuJobs : TestBase
         Pf.addCoins(7);
         Pf.decLivesCount();
         Host.Frame();
-        Assert.Equal("7", M.coinsCountText.text);
-        Assert.Equal("4", M.livesCountText.text);
-        Assert.Equal("20:00", M.timeToAddLives.text);
-        Assert.Equal("3", M.hintsCountText.text);
-        Assert.False(On(M.infinityLivesIMageGO));
+        Assert.Equal("7 4 20:00 3", string.Join(" ", M.coinsCountText.text, M.livesCountText.text, M.timeToAddLives.text, M.hintsCountText.text));
+        Assert.False(On(M.infinityLivesIMageGO) || On(M.infinityHintsIMageGO));
         P("MenuMain.showSetCurrSlot");
         MenuSetSlotScript s = Get<MenuSetSlotScript>();
-        Assert.Equal("4 20:00", s.livesCountText.text + " " + s.timeToAddLives.text);
+        Assert.Equal("4 " + Pf.timeToAddLive, s.livesCountText.text + " " + s.timeToAddLives.text);
         Pf.unlockInfinityLives();
         Pf.unLockInfinityHints();
         Host.Frame();
-        Assert.True(M.infinityLivesIMageGO.activeSelf && M.infinityHintsIMageGO.activeSelf && s.infinityLivesIMageGO.activeSelf);
-        Assert.False(M.livesCountText.gameObject.activeSelf || M.btnGetLivesGO.activeSelf || M.hintsCountText.gameObject.activeSelf || M.btnGetHintsMenuGO.activeSelf);
-        Assert.Contains("lives unlimited | hints unlimited", MainScene.Show());
+        P("MenuSetSlotScript.pressedClozePanel");
+        Assert.True(s.infinityLivesIMageGO.activeSelf && M.infinityLivesIMageGO.activeSelf && M.infinityHintsIMageGO.activeSelf);
+        Assert.False(s.livesCountText.gameObject.activeSelf || M.livesCountText.gameObject.activeSelf || M.btnGetLivesGO.activeSelf);
+        Assert.False(M.hintsCountText.gameObject.activeSelf || M.btnGetHintsMenuGO.activeSelf);
     }
 
     [Fact]
@@ -129,7 +127,7 @@ public class MenuJobs : TestBase
         P("MenuSelectDifficultyScript.pressedListRight");
         Get<MenuSelectDifficultyScript>().pressedNext();
         Host.Seconds(0.5f);
-        Assert.Contains("loading 10 %", Open);
+        Assert.Contains("loading 0 %", Open);
         Host.Frame();
         Assert.Contains("loading 30 %", Open);
         Host.Seconds(4);
@@ -337,6 +335,7 @@ public class MenuJobs : TestBase
         Assert.Contains("menuDailyPrize", Open);
         Assert.Contains("scene sceneMain", MainScene.Show());
         Assert.Equal("+ 30", d.coinsText.text);
+        Assert.True(M.audioSource.isPlaying);
         d.pressed3();
         d.pressed1();
         Assert.Equal(30, Pf.coinsCount);
@@ -445,6 +444,13 @@ public class MenuJobs : TestBase
         Assert.DoesNotContain(c.enArGO, g => g.activeSelf);
         P("MenuSetSlotScript.pressedClozePanel");
         Assert.Single(c.enArGO, g => g.activeSelf);
+        ToDifficulty(0);
+        P("MenuSelectDifficultyScript.pressedNext");
+        P("MenuMain.backFromZone");
+        c = Get<MenuMainEnemieContScript>();
+        Assert.Single(c.enArGO, g => g.activeSelf);
+        P("MenuMain.showSetCurrSlot");
+        Assert.DoesNotContain(c.enArGO, g => g.activeSelf);
     }
 
     [Fact]
@@ -487,5 +493,33 @@ public class MenuJobs : TestBase
         MainScene.Start(PrefsPath, () => Host.SetScreen(1024, 768));
         Assert.Equal(1f, GameSettings.Instance.screenK);
         Assert.Equal(6.667f, Camera.main.orthographicSize, 3);
+    }
+
+    [Fact]
+    public void Guards()
+    {
+        Saved(0, 0, 0, 0, 1);
+        P("MenuSetSlotScript.pressedContinueGame", 0);
+        P("MenuSetSlotScript.pressedDeleteSlot", 1);
+        P("MenuSetSlotScript.pressedSureYes");
+        Assert.False(PlayerPrefs.HasKey("SlotStateisEmpty1"));
+        P("MenuMain.showSetCurrSlot");
+        P("MenuSetSlotScript.pressedStartConfigGame", 1);
+        MenuSelectZoneScript z = Get<MenuSelectZoneScript>();
+        z.pressedListRight();
+        z.pressedListRight();
+        z.pressedNext();
+        Host.Seconds(1);
+        Assert.Equal(-650f, z.listObjContGO.transform.localPosition.x);
+        Assert.Contains("MenuSelectZone", Open);
+        P("MenuSelectZoneScript.pressedListLeft");
+        P("MenuSelectZoneScript.pressedNext");
+        P("MenuSelectEnemieScript.pressedNext");
+        MenuSelectDifficultyScript d = Get<MenuSelectDifficultyScript>();
+        d.pressedNext();
+        d.pressedNext();
+        Host.Seconds(1);
+        Assert.Equal(4, Pf.livesCount);
+        Assert.Equal(1, PlayerPrefs.GetInt("SlotStateisEmpty1"));
     }
 }

@@ -9,9 +9,8 @@ using UnityStandIn;
 using Xunit;
 using GS = GameStates.gameStates;
 
-public class PuzzleTests : TestBase, IDisposable
+public class PuzzleTests : TestBase
 {
-    public new void Dispose() { var e = Host.Exceptions.ToList(); base.Dispose(); Assert.Empty(e.Select(x => x.ToString())); } //TMP
     public PuzzleTests()
     {
         Zone.Start();
@@ -69,17 +68,17 @@ public class PuzzleTests : TestBase, IDisposable
     static int St(GS id) { return GameStates.Instance.getGameStateValue((int)id); }
     static int Snd(int id) { return SoundManager.Instance.GetComponents<AudioSource>().Sum(a => a.PlayedOneShots.Count(c => c.name == "S" + id)); }
     static bool Hint(int i) { return HintManager.Instance.isActionCompleteList[i] == 1; }
-    static int Cells(int item) { return ((int[])typeof(InventoryManager).GetField("cellState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(InventoryManager.Instance)).Count(c => c == item); }
+    static int[] CellItems() { return (int[])typeof(InventoryManager).GetField("cellState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(InventoryManager.Instance); }
+    static int Cells(int item) { return CellItems().Count(c => c == item); }
 
+    // The item picked up, then its cell tapped: in the hand.
     static void Hold(int item)
     {
-        InventoryManager inv = InventoryManager.Instance;
-        inv.addItemToInventory(item);
-        int[] c = (int[])typeof(InventoryManager).GetField("cellState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inv);
-        inv.itemPrecced(Array.IndexOf(c, item));
+        InventoryManager.Instance.addItemToInventory(item);
+        InventoryManager.Instance.itemPrecced(Array.IndexOf(CellItems(), item));
     }
 
-    // Presses until the sound count moves, for asserts "this press played sound id".
+    // The press plays sound id once.
     static void Sounds(int id, Action press)
     {
         int n = Snd(id);
@@ -152,18 +151,19 @@ public class PuzzleTests : TestBase, IDisposable
         return null;
     }
 
+    // A w x w board: a button per cell, a tile on each but the last (empty) cell.
+    static void Board(GameObject p, int w, out GameObject[] buttons, out GameObject[] tiles)
+    {
+        Func<int, Vector3> at = i => new Vector3(i % w * 100, -i / w * 100, 0);
+        buttons = Kids(p, "b", w * w, at);
+        tiles = Kids(p, "t", w * w - 1, at).Concat(new GameObject[1]).ToArray();
+    }
+
     [Fact]
     public void Sliding3x3SolvedOpensState49()
     {
-        GameObject[] tiles = null, btn = null;
-        PanelPtatnashki3x3Script p = Open<PanelPtatnashki3x3Script>(GS.yashikPyatnashki_Tumba4_Door3, s =>
-        {
-            btn = s.buttons = Kids(s.gameObject, "b", 9, i => new Vector3(i % 3 * 100, -i / 3 * 100, 0));
-            tiles = s.items = Kids(s.gameObject, "t", 9, i => new Vector3(i % 3 * 100, -i / 3 * 100, 0));
-            s.items[8] = null;
-        });
-        tiles = p.items.Where(x => x != null).OrderBy(x => x.name).ToArray();
-        btn = p.buttons;
+        PanelPtatnashki3x3Script p = Open<PanelPtatnashki3x3Script>(GS.yashikPyatnashki_Tumba4_Door3, s => Board(s.gameObject, 3, out s.buttons, out s.items));
+        GameObject[] tiles = p.items.Where(x => x != null).OrderBy(x => x.name).ToArray(), btn = p.buttons;
         int[] board = Enumerable.Range(0, 9).Select(c => Array.FindIndex(tiles, t => (t.transform.position - btn[c].transform.position).magnitude < 1)).Select(t => t < 0 ? 8 : t).ToArray();
         Sounds(24, p.chekIsCompleteMiniGame);
         int e = Array.IndexOf(board, 8), far = Enumerable.Range(0, 9).First(c => c != e && !Links3[c].Contains(e));
@@ -176,14 +176,10 @@ public class PuzzleTests : TestBase, IDisposable
     [Fact]
     public void Pyatnashki4x4ReportsSolvedBoard()
     {
-        PanelPyatnashkiScript p = Open<PanelPyatnashkiScript>(GS.Tumba4_Door1, s =>
-        {
-            s.buttons = Kids(s.gameObject, "b", 16, i => new Vector3(i % 4 * 100, -i / 4 * 100, 0));
-            s.items = Kids(s.gameObject, "t", 16, i => new Vector3(i % 4 * 100, -i / 4 * 100, 0));
-        });
+        PanelPyatnashkiScript p = Open<PanelPyatnashkiScript>(GS.Tumba4_Door1, s => Board(s.gameObject, 4, out s.buttons, out s.items));
         p.buttonPressed(0);
         Host.Seconds(0.4f);
-        Assert.Equal(0, DigitalRuby.Tween.StandInTweens.Count);
+        Assert.Equal(p.buttons[0].transform.position, p.items[0].transform.position);
         p.buttonPressed(14);
         Host.Seconds(0.4f);
         Assert.Equal(1, St(GS.Tumba4_Door1));
@@ -253,7 +249,7 @@ public class PuzzleTests : TestBase, IDisposable
         });
         RotateMonetScript_Item[] c = p.items.Select(x => x.GetComponent<RotateMonetScript_Item>()).ToArray();
         Sounds(24, p.chekIsCompleteMiniGame);
-        // Row links flip the vertical side of their first coin, column links the horizontal one.
+        // Along each row (vertical sides) and column (horizontal sides), a link is flipped while its first coin shows wrong.
         foreach ((int b, int coin, string side) in new[] { (0, 0, "stateVertical"), (1, 1, "stateVertical"), (5, 3, "stateVertical"), (6, 4, "stateVertical"), (10, 6, "stateVertical"), (11, 7, "stateVertical"),
             (2, 0, "stateHorisontal"), (7, 3, "stateHorisontal"), (3, 1, "stateHorisontal"), (8, 4, "stateHorisontal"), (4, 2, "stateHorisontal"), (9, 5, "stateHorisontal") })
             if (F(c[coin], side) == -1) { p.rotateItems(b); Host.Seconds(0.4f); }

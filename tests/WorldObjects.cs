@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityStandIn;
 using Xunit;
 using S = GameStates.gameStates;
+using Object = UnityEngine.Object;
 
 public class WorldObjectsTests : TestBase
 {
@@ -270,6 +271,7 @@ public class WorldObjectsTests : TestBase
         Continue(Hint);
         Assert.False(Zone.Loc.firstHintGO.activeSelf);
     }
+
     static void Balista(LocationScript1 loc)
     {
         loc.balistaYGO = Zone.Go("balistaY", loc.gameObject);
@@ -298,7 +300,9 @@ public class WorldObjectsTests : TestBase
         e.animator = g.AddComponent<Animator>();
         e.audioSorse = g.AddComponent<AudioSource>();
         NavMeshAgentOf(e, g.AddComponent<UnityEngine.AI.NavMeshAgent>());
-        e.enemieHoditBehaviour = Zone.Go("hodit", g).AddComponent<DementorHoditScript>();
+        GameObject hodit = Zone.Go("hodit", g);
+        hodit.AddComponent<AudioSource>();
+        e.enemieHoditBehaviour = hodit.AddComponent<DementorHoditScript>();
         Host.Fill(e.enemieHoditBehaviour);
         GameObject hit = Zone.Go("hitCol", g);
         hit.tag = "hitEnemieTag";
@@ -323,7 +327,6 @@ public class WorldObjectsTests : TestBase
         Host.Seconds(0.5f);
         LocationScript1 loc = Zone.Loc;
         InventoryManager inv = InventoryManager.Instance;
-        GameObject enemy = Enemy(new Vector3(0, 0, 8));
         loc.balistaShowControl();
         Assert.Equal(2, loc.currControlMode);
         Assert.True(loc.cameraBalistaGO.enabled);
@@ -351,22 +354,23 @@ public class WorldObjectsTests : TestBase
         inv.balistaReload();
         Assert.Equal(arrows - 1, PlayFabManager.Instance.arrowCount);
         Assert.Null(Object.FindObjectOfType<ArrowScript>());
+        GameObject enemy = Enemy(new Vector3(0, 0, 8));
         inv.balistaFire();
         Assert.NotNull(Object.FindObjectOfType<ArrowScript>());
         Assert.Equal(1, PlayerPrefs.GetInt("balistatState0"));
         Host.Seconds(0.5f);
         Assert.Equal(5, Par(enemy));
         Assert.Contains(Host.AnalyticsEvents, e => e.name == "Enemy_Kill_Balista");
+        Assert.Empty(Host.Exceptions);
         Assert.Null(Object.FindObjectOfType<ArrowScript>());
 
         PlayFabManager.Instance.arrowCount = 0;
         inv.balistaReload();
-        Host.Seconds(1);
+        Host.Frame();
         Assert.Contains("menuGetArrow", MainScene.Show());
         Assert.Equal(1, State(S.balistatState));
         inv.balistaBackFromControl();
         Assert.Equal(1, loc.currControlMode);
         Assert.True(GameObject.Find("MainCameraHero").GetComponent<Camera>().enabled);
     }
-}
 }
