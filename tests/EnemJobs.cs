@@ -52,7 +52,7 @@ public class EnemJobs : TestBase
         return p;
     }
 
-    /// <summary>A trigger box (layer Ignore Raycast) with that tag, an optional zone number.</summary>
+    // A trigger box (layer Ignore Raycast, zone 1) with that tag, size x 3 x sz.
     static GameObject Box(string tag, Vector3 pos, GameObject parent = null, float size = 1, float sz = 0)
     {
         GameObject g = Zone.Go(tag, parent);
@@ -66,7 +66,7 @@ public class EnemJobs : TestBase
         return g;
     }
 
-    // The level: spawn at (10,0,-10), start point (10,0,-5), move points 0..3 (0, 1 main; 0 leads to 2).
+    // The level: spawn at (10,0,-10), start point (10,0,-5), move points 0..4 (0, 1 main, leading to 2, 3; 4 a door's fallback).
     static void Level(LocationScript1 loc, Action<EnemieData> tune)
     {
         loc.enemiePrefabDementor = Prefab(T.dementor, tune);
@@ -119,6 +119,7 @@ public class EnemJobs : TestBase
     static int Kills() { return PlayerPrefs.GetInt("SlotStateenemieKillCount0"); }
 
     static EnemieScript[] Enemies() { return UnityEngine.Object.FindObjectsOfType<EnemieScript>(); }
+
     /// <summary>A new game in slot 0 with that monster type and difficulty on the level; 20 s on, the first enemy walks its patrol.</summary>
     static EnemieScript Spawned(T type = T.dementor, int diff = 0, Action<EnemieData> tune = null, Action<LocationScript1> more = null)
     {
@@ -159,13 +160,35 @@ public class EnemJobs : TestBase
         Assert.Equal(1, Par(MenuMain.Instance.EnemieSpawnPanelGO));
         Assert.True(loc.cameraSpawnEnemieGO.enabled);
         Assert.Contains(99, Sounds());
-        Host.Seconds(12);
+        Host.Seconds(5.5f);
+        Assert.Equal(2, Enemies().Length);
+        Assert.Equal(0, loc.currControlMode);
+        Assert.True(Enemies().Single(e => e.type == T.venom).GetComponent<NavMeshAgent>().isStopped);
+        Host.Seconds(6);
         Assert.Equal(1, loc.currControlMode);
         Assert.False(loc.cameraSpawnEnemieGO.gameObject.activeSelf);
         Assert.True(GameObject.Find("MainCameraHero").GetComponent<Camera>().enabled);
         Assert.Equal(2, Par(MenuMain.Instance.EnemieSpawnPanelGO));
         Assert.Equal(new[] { "enemieshiva(Clone)", "enemievenom(Clone)" }, Enemies().Select(e => e.name).OrderBy(n => n));
         Assert.All(Enemies(), e => Assert.False(e.GetComponent<NavMeshAgent>().isStopped));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void ASpawnInTheBallistaGoesBackToItAndACatchThereLeavesItFirst()
+    {
+        Zone.Start(0, 0, 0, loc => Level(loc, null));
+        LocationScript1 l = Zone.Loc;
+        l.balistaShowControl();
+        Host.Seconds(20);
+        Assert.Equal(2, l.currControlMode);
+        Assert.True(l.cameraBalistaGO.enabled);
+        Assert.Null(GameObject.Find("MainCameraHero"));
+        EnemieScript e = Enemies()[0];
+        HeroAt(l.heroPosContBalistaGO.position = Ahead(e, 3));
+        Host.Seconds(1);
+        Assert.False(Zone.Hero.isAlive);
+        Assert.False(l.cameraBalistaGO.gameObject.activeSelf);
         Assert.Empty(Host.Exceptions);
     }
 
@@ -224,6 +247,31 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
+    public void SightByDistanceAndAngleAndTheHidingPlacesEndAHunt()
+    {
+        EnemieScript e = Spawned(T.venom);
+        foreach (Vector3 at in new[] { Ahead(e, 5, 180), Ahead(e, 10, 45), Ahead(e, 33) })
+        {
+            HeroAt(at);
+            Host.Frame();
+            Assert.False(Hunts(e));
+        }
+        HeroAt(Ahead(e, 2.5f, 180));
+        Host.Frame();
+        Assert.True(Hunts(e));
+        HeroAt(Ahead(e, 15));
+        Box("Untagged", Zone.Hero.transform.position, null, 3).layer = 0;
+        Box("dementorShivaToushSafetyZobe", e.transform.position);
+        Host.Frame(2);
+        Assert.True(Hunts(e));
+        Box("enemieTouchClozeHiddenShkaf", e.transform.position);
+        Host.Frame(2);
+        Assert.False(Hunts(e));
+        Assert.Equal(1, Par(e.gameObject));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
     public void J7CaughtTheKillTheDeathCameraTheDeathMenu()
     {
         EnemieScript e = Spawned();
@@ -251,7 +299,13 @@ public class EnemJobs : TestBase
     [Fact]
     public void J17BreakABreakableDoorAfterItsTriesFromItsSide()
     {
-        Zone.Start(0, 0, 0, loc => { Level(loc, d => d.tryOpenDoorToDestroyCount[0] = 2); Door(1, 1, new Vector3(10, 0, -8.5f), new Vector3(10, 0, -6.5f)).stateDoorIsDestroyed = 3; GameObject.Find("door1").GetComponent<doorTrigger>().pointIndIfDoorIsLockL = 4; });
+        Zone.Start(0, 0, 0, loc =>
+        {
+            Level(loc, d => d.tryOpenDoorToDestroyCount[0] = 2);
+            doorTrigger door = Door(1, 1, new Vector3(10, 0, -8.5f), new Vector3(10, 0, -6.5f));
+            door.stateDoorIsDestroyed = 3;
+            door.pointIndIfDoorIsLockL = 4;
+        });
         Host.Seconds(16.5f);
         EnemieScript e = Enemies()[0];
         Assert.True(Played(e, "doorIsLockMetalAudioClip"));
