@@ -28,12 +28,6 @@ namespace DigitalRuby.Tween
             get { return running.Count; }
         }
 
-        /// <summary>True while a tween with this key runs.</summary>
-        public static bool IsRunning(object key)
-        {
-            return IndexOf(key) >= 0;
-        }
-
         internal static void Add(Vector3Tween tween)
         {
             int i = IndexOf(tween.Key);

@@ -1,12 +1,10 @@
 // Stand-in for Joystick Pack's Joystick (on-screen stick): input from the stick's drag, set by the host or a test.
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// An on-screen stick. Horizontal and Vertical are the stick's offset from its centre in units of
 /// its radius, each between -1 and 1 (the offset is kept within the unit circle). There is no
-/// pointer in the stand-in: the host or a test moves the stick with Drag and lets it go with
-/// OnPointerUp.
+/// pointer in the stand-in: the host or a test moves the stick with Drag.
 /// </summary>
 public class Joystick : MonoBehaviour
 {
@@ -42,12 +40,6 @@ public class Joystick : MonoBehaviour
             offset = offset.normalized;
         }
         input = offset;
-    }
-
-    /// <summary>The finger lets go: the stick returns to its centre.</summary>
-    public void OnPointerUp(PointerEventData eventData)
-    {
-        input = Vector2.zero;
     }
 
     /// <summary>A stick can be touched while its object is active in the scene.</summary>

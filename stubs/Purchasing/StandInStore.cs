@@ -51,18 +51,6 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get; private set; }
 
-            public void InitiatePurchase(string productId)
-            {
-                Product product = products.WithID(productId);
-                if (product == null)
-                {
-                    Purchases.Add(productId);
-                    Debug.Log("Stand-in store: cannot purchase unknown product " + productId);
-                    return;
-                }
-                InitiatePurchase(product);
-            }
-
             public void InitiatePurchase(Product product)
             {
                 if (product == null)

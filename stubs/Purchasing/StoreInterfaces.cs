@@ -15,7 +15,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
     }
 
     /// <summary>Store-specific extensions (none in the stand-in).</summary>

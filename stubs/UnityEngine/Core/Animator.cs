@@ -16,13 +16,9 @@ namespace UnityEngine
             public string name;
             public float floatValue;
             public int intValue;
-            public bool boolValue;
         }
 
         [SerializeField] List<Parameter> m_Parameters = new List<Parameter>();
-        [SerializeField] float m_Speed = 1f;
-
-        public float speed { get { return m_Speed; } set { m_Speed = value; } }
 
         Parameter Get(string name, bool create)
         {
@@ -39,10 +35,5 @@ namespace UnityEngine
         public int GetInteger(string name) { Parameter p = Get(name, false); return p == null ? 0 : p.intValue; }
         public void SetFloat(string name, float value) { Get(name, true).floatValue = value; }
         public float GetFloat(string name) { Parameter p = Get(name, false); return p == null ? 0f : p.floatValue; }
-        public void SetBool(string name, bool value) { Get(name, true).boolValue = value; }
-        public bool GetBool(string name) { Parameter p = Get(name, false); return p != null && p.boolValue; }
-        /// <summary>Sets the trigger (GetBool reads it as true until ResetTrigger).</summary>
-        public void SetTrigger(string name) { Get(name, true).boolValue = true; }
-        public void ResetTrigger(string name) { Parameter p = Get(name, false); if (p != null) p.boolValue = false; }
     }
 }

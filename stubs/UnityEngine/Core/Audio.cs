@@ -13,11 +13,6 @@ namespace UnityEngine
 
         internal AudioClip() { }
 
-        public int samples { get { return m_Samples; } }
-        public int channels { get { return m_Channels; } }
-        public int frequency { get { return m_Frequency; } }
-        public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
-
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             AudioClip clip = new AudioClip();
@@ -30,16 +25,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps clip, volume, loop, mute and whether it is playing (Play with a clip sets isPlaying until Stop or Pause; there
+    /// Keeps clip, volume and whether it is playing (Play with a clip sets isPlaying until Stop; there
     /// is no playback clock). PlayOneShot adds the clip to PlayedOneShots, so tests can see what was played.
     /// </summary>
     public class AudioSource : Behaviour
     {
         [SerializeField] AudioClip m_Clip;
         [SerializeField] float m_Volume = 1f;
-        [SerializeField] float m_Pitch = 1f;
-        [SerializeField] bool m_Loop;
-        [SerializeField] bool m_Mute;
         [NonSerialized] bool m_Playing;
 
         /// <summary>Not Unity's: every clip PlayOneShot was given, in order (stand-in record for tests).</summary>
@@ -49,9 +41,6 @@ namespace UnityEngine
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Math.Max(0f, Math.Min(1f, value)); } }
-        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
-        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
         public bool isPlaying { get { return m_Playing; } }
 
         public void Play()
@@ -62,8 +51,6 @@ namespace UnityEngine
         }
 
         public void Stop() { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
-        public void UnPause() { if (!Object.IsNullish(m_Clip)) m_Playing = true; }
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 

@@ -94,12 +94,6 @@ namespace UnityEngine
 
         internal static void Stop(Coroutine co) { MarkDone(co); }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in s_Running.ToArray())
-                if (!co.m_Done && ReferenceEquals(co.m_Owner, owner) && ReferenceEquals(co.m_Routine, routine)) Stop(co);
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             if (owner.m_Coroutines <= 0) return;

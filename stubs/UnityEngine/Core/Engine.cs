@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly List<Component> s_PendingStart = new List<Component>();
 
-        /// <summary>While above 0 (a scene builder or Host.Build runs), Awake/OnEnable wait until it ends.</summary>
+        /// <summary>While above 0 (a scene builder runs), Awake/OnEnable wait until it ends.</summary>
         internal static int deferDepth;
         internal static readonly List<GameObject> deferred = new List<GameObject>();
         static readonly HashSet<GameObject> s_DeferredSet = new HashSet<GameObject>(ReferenceEqualityComparer.Instance);

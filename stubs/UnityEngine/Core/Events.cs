@@ -9,7 +9,7 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     /// <summary>
-    /// Listeners called in the order added; Invoke calls a snapshot, so listeners may add or remove listeners. When a
+    /// Listeners called in the order added; Invoke calls a snapshot, so listeners may add listeners. When a
     /// component holding the event is instantiated, listeners whose target is inside the original point to the clone
     /// (as the Inspector's wiring does).
     /// </summary>
@@ -19,13 +19,7 @@ namespace UnityEngine.Events
         [NonSerialized] internal List<Delegate> m_Calls = new List<Delegate>();
 
         internal void Add(Delegate d) { if (d != null) m_Calls.Add(d); }
-        internal void Remove(Delegate d) { m_Calls.RemoveAll(x => x.Equals(d)); }
         internal Delegate[] Snapshot() { return m_Calls.ToArray(); }
-
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-
-        /// <summary>Not Unity's: the number of listeners (stand-in aid for tests).</summary>
-        public int ListenerCount { get { return m_Calls.Count; } }
 
         internal UnityEventBase CloneRemapped(Dictionary<object, object> map)
         {
@@ -40,7 +34,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke()
         {
             foreach (Delegate d in Snapshot()) ((UnityAction)d)();
@@ -51,21 +44,9 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0)
         {
             foreach (Delegate d in Snapshot()) ((UnityAction<T0>)d)(arg0);
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1);
         }
     }
 }

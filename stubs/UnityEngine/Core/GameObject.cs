@@ -29,11 +29,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, SceneManager.TargetScene) { }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, SceneData scene)
         {
             m_Name = name ?? "";
@@ -61,8 +56,6 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string tag) { return m_Tag == tag; }
-
-        public Scene scene { get { return new Scene(RootScene); } }
 
         internal SceneData RootScene
         {
@@ -160,15 +153,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        /// <summary>This object first, then its children depth first; only active objects unless includeInactive.</summary>
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
@@ -205,8 +189,6 @@ namespace UnityEngine
         // ---------------- messages ----------------
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         /// <summary>
         /// Calls the method of that name (any visibility; with the value as its one argument, or with none) on every

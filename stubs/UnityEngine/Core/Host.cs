@@ -31,9 +31,6 @@ namespace UnityStandIn
         public static readonly List<(string name, IDictionary<string, object> data)> AnalyticsEvents = new List<(string name, IDictionary<string, object> data)>();
         public static readonly List<(string id, double progress)> AchievementReports = new List<(string id, double progress)>();
         public static readonly List<(string board, long score)> ScoreReports = new List<(string board, long score)>();
-        public static int SocialAuthentications;
-        /// <summary>Set by Application.Quit.</summary>
-        public static bool QuitRequested;
         /// <summary>What EventSystem.IsPointerOverGameObject answers.</summary>
         public static bool PointerOverUI;
 
@@ -57,14 +54,11 @@ namespace UnityStandIn
             UnityEngine.Time.Reset();
             Input.Reset();
             EventSystem.Reset();
-            Social.Reset();
             s_FrameTime = 1f / 30f;
             Screen.s_Width = 1024;
             Screen.s_Height = 576;
             s_Language = SystemLanguage.English;
             PointerOverUI = false;
-            QuitRequested = false;
-            SocialAuthentications = 0;
             Log.Clear();
             Exceptions.Clear();
             OpenedUrls.Clear();
@@ -84,17 +78,6 @@ namespace UnityStandIn
 
         /// <summary>Loads that scene now (a Single load).</summary>
         public static void LoadFirstScene(string name) { SceneManager.LoadNow(name, LoadSceneMode.Single); }
-
-        /// <summary>
-        /// Runs build with Awake/OnEnable held back until it returns, as a scene load does, so objects can be made and
-        /// wired first. Outside it, AddComponent/Instantiate/SetActive wake components at once.
-        /// </summary>
-        public static void Build(Action build)
-        {
-            Engine.deferDepth++;
-            try { build(); }
-            finally { Engine.EndDefer(); }
-        }
 
         // ---------------- frames ----------------
 

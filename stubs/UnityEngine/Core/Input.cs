@@ -7,9 +7,7 @@ namespace UnityEngine
     {
         Began = 0,
         Moved = 1,
-        Stationary = 2,
-        Ended = 3,
-        Canceled = 4
+        Ended = 3
     }
 
     public struct Touch
@@ -18,8 +16,6 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
     }
 
     /// <summary>
@@ -37,7 +33,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return s_MousePosition; } }
 
-        public static bool GetMouseButton(int button) { return Valid(button) && s_Held[button]; }
         public static bool GetMouseButtonDown(int button) { return Valid(button) && s_DownFrame[button] == Time.frameCount; }
         public static bool GetMouseButtonUp(int button) { return Valid(button) && s_UpFrame[button] == Time.frameCount; }
 
@@ -45,7 +40,6 @@ namespace UnityEngine
 
         public static int touchCount { get { return s_Touches.Length; } }
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
-        public static Touch GetTouch(int index) { return s_Touches[index]; }
 
         public static float GetAxis(string axisName)
         {

@@ -22,11 +22,6 @@ namespace UnityEngine
             if (routine != null && ReferenceEquals(routine.m_Owner, this)) Scheduler.Stop(routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            if (routine != null) Scheduler.Stop(this, routine);
-        }
-
         public void StopAllCoroutines() { Scheduler.StopAll(this); }
     }
 }

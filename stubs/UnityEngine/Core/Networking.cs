@@ -15,11 +15,8 @@ namespace UnityEngine.Networking
 
         public string url { get; set; }
         public DownloadHandler downloadHandler { get { return m_Handler; } }
-        public bool isDone { get { return m_Sent; } }
         public bool isNetworkError { get { return m_Sent; } }
         public bool isHttpError { get { return false; } }
-        public long responseCode { get { return 0; } }
-        public string error { get { return m_Sent ? "Cannot resolve destination host" : null; } }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -30,7 +27,6 @@ namespace UnityEngine.Networking
             return op;
         }
 
-        public void Abort() { }
         public void Dispose() { }
     }
 
@@ -45,6 +41,5 @@ namespace UnityEngine.Networking
     {
         internal DownloadHandler() { }
         public string text { get { return ""; } }
-        public byte[] data { get { return new byte[0]; } }
     }
 }

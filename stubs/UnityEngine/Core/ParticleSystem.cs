@@ -9,12 +9,8 @@ namespace UnityEngine
         [NonSerialized] bool m_Playing;
 
         public bool isPlaying { get { return m_Playing; } }
-        public bool isStopped { get { return !m_Playing; } }
 
         public void Play() { m_Playing = true; }
-        public void Play(bool withChildren) { m_Playing = true; }
         public void Stop() { m_Playing = false; }
-        public void Stop(bool withChildren) { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
     }
 }

@@ -43,7 +43,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
         public static void DeleteKey(string key) { s_Values.Remove(key); }
-        public static void DeleteAll() { s_Values.Clear(); }
 
         /// <summary>Writes every value to the file.</summary>
         public static void Save()

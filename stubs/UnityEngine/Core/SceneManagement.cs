@@ -6,8 +6,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
-        Additive = 1
+        Single = 0
     }
 
     /// <summary>A loaded scene (internal record behind Scene).</summary>
@@ -26,18 +25,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { m_Data = data; }
 
         public string name { get { return m_Data == null ? null : m_Data.name; } }
-        public bool isLoaded { get { return m_Data != null && m_Data.loaded; } }
         public int handle { get { return m_Data == null ? 0 : m_Data.handle; } }
-        public bool IsValid() { return m_Data != null; }
-
-        /// <summary>The scene's root objects, in the order they were made.</summary>
-        public GameObject[] GetRootGameObjects()
-        {
-            List<GameObject> roots = new List<GameObject>();
-            foreach (GameObject go in Engine.gameObjects)
-                if (!go.m_Destroyed && go.transform.m_Parent == null && m_Data != null && ReferenceEquals(go.m_Scene, m_Data)) roots.Add(go);
-            return roots.ToArray();
-        }
 
         public static bool operator ==(Scene a, Scene b) { return ReferenceEquals(a.m_Data, b.m_Data); }
         public static bool operator !=(Scene a, Scene b) { return !ReferenceEquals(a.m_Data, b.m_Data); }

@@ -17,23 +17,14 @@ namespace UnityEngine
 
         public static float time { get { return (float)(Engine.inFixedStep ? s_FixedTime : s_Time); } }
         public static float deltaTime { get { return Engine.inFixedStep ? s_FixedDeltaTime : Host.FrameTime * s_TimeScale; } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-        public static float unscaledDeltaTime { get { return Host.FrameTime; } }
         public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
         public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
-        public static float fixedTime { get { return (float)s_FixedTime; } }
         public static int frameCount { get { return s_FrameCount; } }
 
         public static float fixedDeltaTime
         {
             get { return s_FixedDeltaTime; }
             set { s_FixedDeltaTime = Math.Max(0.0001f, value); }
-        }
-
-        public static float timeScale
-        {
-            get { return s_TimeScale; }
-            set { s_TimeScale = Math.Max(0f, value); }
         }
 
         internal static void BeginFrame()

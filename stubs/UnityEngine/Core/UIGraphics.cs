@@ -8,7 +8,6 @@ namespace UnityEngine
     public class CanvasRenderer : Component
     {
         [NonSerialized] float m_Alpha = 1f;
-        public float GetAlpha() { return m_Alpha; }
         public void SetAlpha(float alpha) { m_Alpha = alpha; }
     }
 }
@@ -50,13 +49,11 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A UI image: sprite, color and fillAmount (0..1).</summary>
+    /// <summary>A UI image: sprite and color.</summary>
     public class Image : MaskableGraphic
     {
         [SerializeField] Sprite m_Sprite;
-        [SerializeField] float m_FillAmount = 1f;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Math.Max(0f, Math.Min(1f, value)); } }
     }
 }

@@ -14,16 +14,10 @@ namespace UnityEngine
         [SerializeField] bool m_Orthographic;
         [SerializeField] float m_OrthographicSize = 5f;
         [SerializeField] float m_NearClipPlane = 0.3f;
-        [SerializeField] float m_FarClipPlane = 1000f;
-        [SerializeField] float m_Depth;
         float m_Aspect = -1f;
 
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-        public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
-        public float depth { get { return m_Depth; } set { m_Depth = value; } }
 
         /// <summary>Width over height: the screen's unless set.</summary>
         public float aspect
@@ -31,8 +25,6 @@ namespace UnityEngine
             get { return m_Aspect > 0f ? m_Aspect : (float)pixelWidth / Math.Max(1, pixelHeight); }
             set { m_Aspect = value; }
         }
-
-        public void ResetAspect() { m_Aspect = -1f; }
 
         public int pixelWidth { get { return Math.Max(1, Screen.width); } }
         public int pixelHeight { get { return Math.Max(1, Screen.height); } }
@@ -50,17 +42,6 @@ namespace UnityEngine
                     if (first == null) first = c;
                 }
                 return first;
-            }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                System.Collections.Generic.List<Camera> list = new System.Collections.Generic.List<Camera>();
-                foreach (Camera c in Object.FindObjectsOfType<Camera>())
-                    if (c != null && c.enabled && c.gameObject.activeInHierarchy) list.Add(c);
-                return list.ToArray();
             }
         }
 
@@ -100,18 +81,9 @@ namespace UnityEngine
             return new Vector3((l.x / (z * t * aspect) + 1f) * 0.5f, (l.y / (z * t) + 1f) * 0.5f, l.z);
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-        public Vector3 ViewportToWorldPoint(Vector3 position) { return LocalToWorld(ViewportToLocal(position)); }
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
-
         public Vector3 ScreenToViewportPoint(Vector3 position)
         {
             return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z);
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            return new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z);
         }
     }
 }

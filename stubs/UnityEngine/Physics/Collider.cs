@@ -31,39 +31,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The world-space axis-aligned box around the volume.</summary>
-        public Bounds bounds { get { return GetShape().bounds; } }
-
         internal abstract PhysicsShape GetShape();
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            float distance;
-            Vector3 normal;
-            if (GetShape().Raycast(ray.origin, ray.direction, maxDistance, out distance, out normal))
-            {
-                hitInfo = new RaycastHit(this, ray.GetPoint(distance), normal, distance);
-                return true;
-            }
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
-        public Vector3 ClosestPoint(Vector3 position)
-        {
-            PhysicsShape shape = GetShape();
-            if (shape.isBox)
-            {
-                Bounds local = new Bounds(Vector3.zero, shape.half * 2f);
-                Vector3 l = local.ClosestPoint(Quaternion.Inverse(shape.rotation) * (position - shape.center));
-                return shape.center + shape.rotation * l;
-            }
-            Vector3 ab = shape.p1 - shape.p0;
-            float len2 = Vector3.Dot(ab, ab);
-            Vector3 c = len2 < 1e-12f ? shape.p0 : shape.p0 + ab * Mathf.Clamp01(Vector3.Dot(position - shape.p0, ab) / len2);
-            Vector3 d = position - c;
-            return d.magnitude <= shape.radius ? position : c + d.normalized * shape.radius;
-        }
 
         internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
     }
@@ -91,9 +59,6 @@ namespace UnityEngine
         [SerializeField] Vector3 m_Center = Vector3.zero;
         [SerializeField] float m_Radius = 0.5f;
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
-
         internal override PhysicsShape GetShape()
         {
             Transform t = transform;
@@ -113,9 +78,7 @@ namespace UnityEngine
         [SerializeField] int m_Direction = 1;
 
         public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
         public float height { get { return m_Height; } set { m_Height = value; } }
-        public int direction { get { return m_Direction; } set { m_Direction = value; } }
 
         internal override PhysicsShape GetShape()
         {

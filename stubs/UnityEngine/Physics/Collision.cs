@@ -23,9 +23,6 @@ namespace UnityEngine
 
         public Vector3 point { get { return m_Point; } }
         public Vector3 normal { get { return m_Normal; } }
-        public Collider thisCollider { get { return m_ThisCollider; } }
-        public Collider otherCollider { get { return m_OtherCollider; } }
-        public float separation { get { return m_Separation; } }
     }
 
     /// <summary>What OnCollisionEnter receives: the other collider (and its body), the contacts and the relative velocity.</summary>
@@ -46,12 +43,8 @@ namespace UnityEngine
             m_Contacts = contacts ?? new ContactPoint[0];
         }
 
-        public Collider collider { get { return m_Collider; } }
-        public Rigidbody rigidbody { get { return m_Body; } }
         public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
         public ContactPoint[] contacts { get { return (ContactPoint[])m_Contacts.Clone(); } }
-        public int contactCount { get { return m_Contacts.Length; } }
-        public ContactPoint GetContact(int index) { return m_Contacts[index]; }
 
         /// <summary>The other body's transform if it has a Rigidbody, else the other collider's.</summary>
         public Transform transform

@@ -6,7 +6,6 @@ namespace UnityEngine.AI
     public enum NavMeshPathStatus
     {
         PathComplete = 0,
-        PathPartial = 1,
         PathInvalid = 2
     }
 
@@ -24,13 +23,6 @@ namespace UnityEngine.AI
             m_Corners = new Vector3[0];
             m_Status = NavMeshPathStatus.PathInvalid;
         }
-
-        public int GetCornersNonAlloc(Vector3[] results)
-        {
-            int n = Math.Min(results.Length, m_Corners.Length);
-            Array.Copy(m_Corners, results, n);
-            return n;
-        }
     }
 
     /// <summary>
@@ -43,11 +35,7 @@ namespace UnityEngine.AI
     {
         [SerializeField] float m_Speed = 3.5f;
         [SerializeField] float m_AngularSpeed = 120f;
-        [SerializeField] float m_Acceleration = 8f;
         [SerializeField] float m_StoppingDistance;
-        [SerializeField] bool m_AutoBraking = true;
-        [SerializeField] float m_Radius = 0.5f;
-        [SerializeField] float m_Height = 2f;
 
         Vector3[] corners = new Vector3[0];          // [0] is where the walk started; replaced, never changed
         int next;                                    // the corner walked to
@@ -57,37 +45,16 @@ namespace UnityEngine.AI
         bool m_UpdateRotation = true;
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
-        public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
-        public float acceleration { get { return m_Acceleration; } set { m_Acceleration = value; } }
         public float stoppingDistance { get { return m_StoppingDistance; } set { m_StoppingDistance = value; } }
-        public bool autoBraking { get { return m_AutoBraking; } set { m_AutoBraking = value; } }
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
-        public bool updatePosition { get { return m_UpdatePosition; } set { m_UpdatePosition = value; } }
-        public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
 
         Vector3[] Corners { get { return corners ?? (corners = new Vector3[0]); } }
 
         bool Active { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
 
-        public bool isOnNavMesh { get { return Active; } }
         public bool pathPending { get { return false; } }
         public bool hasPath { get { return Corners.Length > 0; } }
-        public bool isPathStale { get { return false; } }
-        public NavMeshPathStatus pathStatus { get { return hasPath ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid; } }
-        public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
 
         public bool isStopped { get { return m_IsStopped; } set { m_IsStopped = value; if (value) m_Velocity = Vector3.zero; } }
-
-        /// <summary>Where the path ends; the agent's own position when it has none.</summary>
-        public Vector3 destination
-        {
-            get { return hasPath ? Corners[Corners.Length - 1] : transform.position; }
-            set { SetDestination(value); }
-        }
-
-        public Vector3 steeringTarget { get { return hasPath ? Corners[Math.Min(next, Corners.Length - 1)] : transform.position; } }
 
         /// <summary>The distance left along the path (0 without one).</summary>
         public float remainingDistance
@@ -145,24 +112,8 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath()
-        {
-            corners = new Vector3[0];
-            next = 0;
-            m_Velocity = Vector3.zero;
-        }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            ResetPath();
-            return true;
-        }
-
         public void Stop() { isStopped = true; }
         public void Resume() { isStopped = false; }
-
-        public void Move(Vector3 offset) { transform.position = transform.position + offset; }
 
         // Called by the frame loop on the enabled agent.
         void Update()

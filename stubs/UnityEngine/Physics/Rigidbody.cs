@@ -7,14 +7,13 @@ namespace UnityEngine
     {
         Force = 0,
         Impulse = 1,
-        VelocityChange = 2,
         Acceleration = 5
     }
 
     /// <summary>
     /// A body that Physics.Simulate moves by its velocity each fixed step (gravity added when useGravity;
-    /// forces from AddForce are applied at the next step). Kinematic bodies are not moved. position and
-    /// rotation are the transform's.
+    /// forces from AddForce are applied at the next step). Kinematic bodies are not moved.
+    /// rotation is the transform's.
     /// </summary>
     public class Rigidbody : Component
     {
@@ -29,15 +28,10 @@ namespace UnityEngine
         Vector3 pendingVelocityChange;
 
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        /// <summary>Radians per second about each world axis.</summary>
-        public Vector3 angularVelocity { get { return m_AngularVelocity; } set { m_AngularVelocity = value; } }
-        public float mass { get { return m_Mass; } set { m_Mass = Math.Max(value, 1e-7f); } }
         public float drag { get { return m_Drag; } set { m_Drag = value; } }
-        public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = value; } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
 
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void AddForce(Vector3 force, ForceMode mode)
@@ -51,13 +45,6 @@ namespace UnityEngine
                 default: pendingVelocityChange += force; break;
             }
         }
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 
         /// <summary>One fixed step of motion (called by Physics.Simulate).</summary>
         internal void Step(float dt)
