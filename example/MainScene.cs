@@ -159,7 +159,9 @@ public static class MainScene
         menu.PanelArrowsAddedGO = Panel<PanelArrowsAddedScript>("panelArrowsAdded", canvas).gameObject;
         menu.finalPanelGO = Panel<Animator>("finalPanel", canvas).gameObject;
         panelLoadingScript loading = Add<panelLoadingScript>(Go("loadingSceneMenu", canvas));
-        loading.loadAnimGO = Add<LoadingAnimScript>(Go("loadAnim", loading.gameObject)).gameObject;
+        LoadingAnimScript spinner = Add<LoadingAnimScript>(Go("loadAnim", loading.gameObject));
+        spinner.speed1 = 6; spinner.speed2 = -4; spinner.speed3 = 3; // degrees a frame, as the scene sets them
+        loading.loadAnimGO = spinner.gameObject;
         menu.loadingSceneMenu = loading.gameObject;
         menu.loadingSceneMenuText = Add<Text>(Go("loadingText", loading.gameObject));
         menu.menuMsgCont = Go("menuMsgCont", canvas);

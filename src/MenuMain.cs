@@ -313,6 +313,7 @@ public class MenuMain : MonoBehaviour
         isShow = true;
         getSysytemLanguage();
         loadingSceneMenu.SetActive(false);
+        loadingSceneMenu.GetComponent<panelLoadingScript>().hide();
         PanelLoadIntertititalAdGO.SetActive(false);
 
         playMusicMenuMain();
@@ -500,6 +501,7 @@ public class MenuMain : MonoBehaviour
     //Achivments slot
     public void showAchivmentsMenu()
     {
+        Social.ShowAchievementsUI();
     }
 
     //get hints
@@ -780,6 +782,7 @@ public class MenuMain : MonoBehaviour
         InventoryManager.Instance.totalHide();
         stopMenuMusic();
         loadingSceneMenu.SetActive(true);
+        loadingSceneMenu.GetComponent<panelLoadingScript>().show();
         loadingSceneMenuText.text = "10 %";
         StartCoroutine(LoadingSceneRealProgress(sceneName));
         inGameZone = true;
@@ -857,6 +860,7 @@ public class MenuMain : MonoBehaviour
         InventoryManager.Instance.totalHide();
         stopMenuMusic();
         loadingSceneMenu.SetActive(true);
+        loadingSceneMenu.GetComponent<panelLoadingScript>().show();
         loadingSceneMenuText.text = "10 %";
         StartCoroutine(LoadingSceneRealProgress(sceneName));
         inGameZone = true;
@@ -924,6 +928,7 @@ public class MenuMain : MonoBehaviour
                 sceneAO.allowSceneActivation = true;
 
                 loadingSceneMenu.SetActive(false);
+                loadingSceneMenu.GetComponent<panelLoadingScript>().hide();
                 InventoryManager.Instance.resumeGame();
             }
 
@@ -936,6 +941,7 @@ public class MenuMain : MonoBehaviour
     public void backFromZone()
     {
         loadingSceneMenu.SetActive(true);
+        loadingSceneMenu.GetComponent<panelLoadingScript>().show();
         loadingSceneMenuText.text = "10 %";
         StartCoroutine(LoadingSceneMainRealProgress("sceneMain"));
         inGameZone = false;
@@ -964,6 +970,7 @@ public class MenuMain : MonoBehaviour
             {
                 sceneAO.allowSceneActivation = true;
                 loadingSceneMenu.SetActive(false);
+                loadingSceneMenu.GetComponent<panelLoadingScript>().hide();
                 show(false);
                 PlayFabManager.Instance.tryStartUpdateLives();
                 // A reward that arrived during a hunt was stored by showDailyPrizeMenu. It is

@@ -268,6 +268,7 @@ public class PlayFabManager : MonoBehaviour
         if (timeToAddLive != prevText)
         {
             PlayerPrefs.SetFloat(SECONDS_TO_ADD_LIVE_KEY, secondsLeftToAddLive);
+            PlayerPrefs.Save();
         }
     }
 

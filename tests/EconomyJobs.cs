@@ -196,5 +196,7 @@ public class EconomyJobs : TestBase
             Host.AnalyticsEvents.Where(e => names.Contains(e.name)).Select(e => e.name + string.Concat(e.data.Select(d => " " + d.Key + "=" + d.Value))));
         Assert.Equal(("ACHIEVEMENT_ID_DIFFICULTY_3", 100.0), Host.AchievementReports.Single());
         Assert.Equal(("LEADERBOARD_ID_HUNTER", 1L), Host.ScoreReports.Single());
+        Press("MenuMain.showAchivmentsMenu");
+        Assert.Equal(1, Host.AchievementsUIShown);
     }
 }

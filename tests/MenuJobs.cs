@@ -80,6 +80,10 @@ public class MenuJobs : TestBase
         Pf.decLivesCount();
         Host.Frame();
         Assert.Equal("7 4 20:00 3", string.Join(" ", M.coinsCountText.text, M.livesCountText.text, M.timeToAddLives.text, M.hintsCountText.text));
+        Host.FrameTime = 0.5f;
+        Host.Seconds(300);
+        Restart();
+        Assert.StartsWith("4 14:5", M.livesCountText.text + " " + M.timeToAddLives.text);
         Assert.False(On(M.infinityLivesIMageGO) || On(M.infinityHintsIMageGO));
         P("MenuMain.showSetCurrSlot");
         MenuSetSlotScript s = Get<MenuSetSlotScript>();

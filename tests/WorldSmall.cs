@@ -43,21 +43,20 @@ public class WorldSmallTests : TestBase
     }
 
     [Fact]
-    public void SpinnerTurnsFromShowUntilHide()
+    public void SpinnerTurnsWhileASceneLoadsAndStopsAfter()
     {
-        panelLoadingScript panel = MenuMain.Instance.loadingSceneMenu.GetComponent<panelLoadingScript>();
-        LoadingAnimScript anim = panel.loadAnimGO.GetComponent<LoadingAnimScript>();
-        anim.speed1 = 5; anim.speed2 = -3; anim.speed3 = 2;
-        panel.gameObject.SetActive(true);
+        GameObject loading = MenuMain.Instance.loadingSceneMenu;
+        LoadingAnimScript anim = loading.GetComponent<panelLoadingScript>().loadAnimGO.GetComponent<LoadingAnimScript>();
+        Assert.Equal(0f, anim.rObjGO1.transform.eulerAngles.z);
+        MenuMain.Instance.backFromZone();
+        Host.Frame(2);
+        Assert.True(loading.activeSelf);
+        Assert.Equal(new[] { 12f, 352f, 6f }, new[] { anim.rObjGO1, anim.rObjGO2, anim.rObjGO3 }.Select(g => Mathf.Round(g.transform.eulerAngles.z)));
+        Host.Seconds(2);
+        Assert.False(loading.activeSelf);
+        float z = anim.rObjGO1.transform.eulerAngles.z;
         Host.Frame(3);
-        Assert.Equal(0f, anim.rObjGO1.transform.eulerAngles.z, 3);
-        panel.show();
-        Host.Frame(4);
-        Assert.Equal(20f, anim.rObjGO1.transform.eulerAngles.z, 2);
-        Assert.Equal(348f, anim.rObjGO2.transform.eulerAngles.z, 2);
-        panel.hide();
-        Host.Frame(4);
-        Assert.Equal(8f, anim.rObjGO3.transform.eulerAngles.z, 2);
+        Assert.Equal(z, anim.rObjGO1.transform.eulerAngles.z);
     }
 
     [Fact]

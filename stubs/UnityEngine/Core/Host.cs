@@ -31,6 +31,8 @@ namespace UnityStandIn
         public static readonly List<(string name, IDictionary<string, object> data)> AnalyticsEvents = new List<(string name, IDictionary<string, object> data)>();
         public static readonly List<(string id, double progress)> AchievementReports = new List<(string id, double progress)>();
         public static readonly List<(string board, long score)> ScoreReports = new List<(string board, long score)>();
+        /// <summary>How many times Social.ShowAchievementsUI opened the platform's achievements screen.</summary>
+        public static int AchievementsUIShown;
         /// <summary>What EventSystem.IsPointerOverGameObject answers.</summary>
         public static bool PointerOverUI;
 
@@ -65,6 +67,7 @@ namespace UnityStandIn
             AnalyticsEvents.Clear();
             AchievementReports.Clear();
             ScoreReports.Clear();
+            AchievementsUIShown = 0;
             PlayerPrefs.Open(prefsPath ?? NewPrefsPath());
         }
 

@@ -17,7 +17,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// The social platform: ReportProgress and ReportScore are recorded in Host.AchievementReports and
-    /// Host.ScoreReports and call back with true at once.
+    /// Host.ScoreReports and call back with true at once; ShowAchievementsUI counts in Host.AchievementsUIShown.
     /// </summary>
     public static class Social
     {
@@ -31,6 +31,11 @@ namespace UnityEngine
         {
             Host.ScoreReports.Add((board, score));
             if (callback != null) callback(true);
+        }
+
+        public static void ShowAchievementsUI()
+        {
+            Host.AchievementsUIShown++;
         }
     }
 }
