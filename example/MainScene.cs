@@ -1,7 +1,6 @@
 // The main scene ("sceneMain") as the Unity scene holds it, built for the stand-in host, and the
 // helpers the example and the tests share: start the game, press a button, read what the menu shows.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -25,18 +24,13 @@ public static class MainScene
 
     /// <summary>
     /// Starts the game as a new process would: a fresh host (PlayerPrefs from prefsPath, null = a new
-    /// temp file), the game's static state cleared, the main scene loaded and run for 2 seconds.
-    /// device, if given, sets the device's screen and system language before the scene loads.
+    /// temp file), the main scene loaded and run for 2 seconds. device, if given, sets the device's
+    /// screen and system language before the scene loads.
     /// </summary>
     public static void Start(string prefsPath = null, Action device = null)
     {
         Host.Reset(prefsPath);
         if (device != null) device();
-        const BindingFlags S = BindingFlags.NonPublic | BindingFlags.Static;
-        typeof(DoNotDestroyOnLoad).GetField("created", S).SetValue(null, false);
-        typeof(DoNotDestroyOnLoad2).GetField("created", S).SetValue(null, false);
-        ((IDictionary)typeof(EventManager).GetField("eventDictionary", S).GetValue(null)).Clear();
-        foreach (string f in new[] { "m_StoreController", "m_StoreExtensionProvider" }) typeof(InAppPurchaseManager).GetField(f, S).SetValue(null, null);
         Register();
         Host.LoadFirstScene("sceneMain");
         Host.Seconds(2);

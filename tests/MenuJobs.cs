@@ -64,11 +64,11 @@ public class MenuJobs : TestBase
         Assert.Equal("GER", M.getCurrLangName());
         PlayerPrefs.DeleteKey(MenuMain.CURR_LANG_KEY);
         PlayerPrefs.Save();
-        MainScene.Start(PrefsPath, () => Host.SystemLanguage = SystemLanguage.French);
+        Restart(() => Host.SystemLanguage = SystemLanguage.French);
         Assert.Equal(5, PlayerPrefs.GetInt(MenuMain.CURR_LANG_KEY));
         PlayerPrefs.DeleteKey(MenuMain.CURR_LANG_KEY);
         PlayerPrefs.Save();
-        MainScene.Start(PrefsPath, () => Host.SystemLanguage = SystemLanguage.Japanese);
+        Restart(() => Host.SystemLanguage = SystemLanguage.Japanese);
         Assert.Equal("EN", M.getCurrLangName());
         Assert.False(PlayerPrefs.HasKey(MenuMain.CURR_LANG_KEY));
     }
@@ -492,9 +492,9 @@ public class MenuJobs : TestBase
     {
         Assert.Equal(1f, GameSettings.Instance.screenK);
         Assert.Equal(5f, Camera.main.orthographicSize);
-        MainScene.Start(PrefsPath, () => Host.SetScreen(1920, 1080));
+        Restart(() => Host.SetScreen(1920, 1080));
         Assert.Equal(0.533f, GameSettings.Instance.screenK, 3);
-        MainScene.Start(PrefsPath, () => Host.SetScreen(1024, 768));
+        Restart(() => Host.SetScreen(1024, 768));
         Assert.Equal(1f, GameSettings.Instance.screenK);
         Assert.Equal(6.667f, Camera.main.orthographicSize, 3);
     }

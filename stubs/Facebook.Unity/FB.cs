@@ -14,8 +14,8 @@ namespace Facebook.Unity
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
     /// <summary>
-    /// The SDK's entry points. Every call is recorded in StandInFacebook; Init and ShareLink call
-    /// back before returning.
+    /// The SDK's entry points. Init, app events and shares are recorded in StandInFacebook; Init and
+    /// ShareLink call back before returning; nothing is sent.
     /// </summary>
     public static class FB
     {
@@ -28,7 +28,6 @@ namespace Facebook.Unity
         /// <summary>Initializes the SDK: sets IsInitialized, then calls onInitComplete.</summary>
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
         {
-            StandInFacebook.InitCount++;
             StandInFacebook.Initialized = true;
             if (onInitComplete != null)
             {
@@ -36,10 +35,9 @@ namespace Facebook.Unity
             }
         }
 
-        /// <summary>Logs the app-activation event (recorded).</summary>
+        /// <summary>Logs the app-activation event (nothing is sent).</summary>
         public static void ActivateApp()
         {
-            StandInFacebook.ActivateAppCount++;
         }
 
         /// <summary>Logs an app event by name (recorded).</summary>
@@ -48,17 +46,16 @@ namespace Facebook.Unity
             StandInFacebook.AppEvents.Add(logEvent);
         }
 
-        /// <summary>Logs a purchase (recorded).</summary>
+        /// <summary>Logs a purchase (nothing is sent).</summary>
         public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)
         {
-            StandInFacebook.Purchases.Add(new StandInFacebook.LoggedPurchase(logPurchase, currency, parameters));
         }
 
         /// <summary>Shares a link (recorded); calls back with a successful result.</summary>
         public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "",
             Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
-            StandInFacebook.Shares.Add(new StandInFacebook.SharedLink(contentURL, contentTitle, contentDescription, photoURL));
+            StandInFacebook.Shares.Add(new StandInFacebook.SharedLink(contentURL));
             if (callback != null)
             {
                 callback(new ShareResult());

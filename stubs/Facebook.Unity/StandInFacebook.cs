@@ -11,17 +11,8 @@ namespace Facebook.Unity
         /// <summary>What FB.IsInitialized answers.</summary>
         public static bool Initialized;
 
-        /// <summary>Number of FB.Init calls.</summary>
-        public static int InitCount;
-
-        /// <summary>Number of FB.ActivateApp calls.</summary>
-        public static int ActivateAppCount;
-
         /// <summary>The FB.LogAppEvent names, in order.</summary>
         public static readonly List<string> AppEvents = new List<string>();
-
-        /// <summary>The FB.LogPurchase calls, in order.</summary>
-        public static readonly List<LoggedPurchase> Purchases = new List<LoggedPurchase>();
 
         /// <summary>The FB.ShareLink calls, in order.</summary>
         public static readonly List<SharedLink> Shares = new List<SharedLink>();
@@ -34,42 +25,18 @@ namespace Facebook.Unity
         static void Clear()
         {
             Initialized = false;
-            InitCount = 0;
-            ActivateAppCount = 0;
             AppEvents.Clear();
-            Purchases.Clear();
             Shares.Clear();
-        }
-
-        /// <summary>One FB.LogPurchase call.</summary>
-        public sealed class LoggedPurchase
-        {
-            public readonly float Amount;
-            public readonly string Currency;
-            public readonly Dictionary<string, object> Parameters;
-
-            public LoggedPurchase(float amount, string currency, Dictionary<string, object> parameters)
-            {
-                Amount = amount;
-                Currency = currency;
-                Parameters = parameters;
-            }
         }
 
         /// <summary>One FB.ShareLink call.</summary>
         public sealed class SharedLink
         {
             public readonly Uri ContentUrl;
-            public readonly string Title;
-            public readonly string Description;
-            public readonly Uri PhotoUrl;
 
-            public SharedLink(Uri contentUrl, string title, string description, Uri photoUrl)
+            public SharedLink(Uri contentUrl)
             {
                 ContentUrl = contentUrl;
-                Title = title;
-                Description = description;
-                PhotoUrl = photoUrl;
             }
         }
     }

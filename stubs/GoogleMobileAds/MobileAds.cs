@@ -3,10 +3,9 @@ namespace GoogleMobileAds.Api
 {
     public static class MobileAds
     {
-        /// <summary>Starts the SDK for an app id (recorded in StandInAds.AppId).</summary>
+        /// <summary>Starts the SDK for an app id (counted in StandInAds.InitializeCount).</summary>
         public static void Initialize(string appId)
         {
-            StandInAds.AppId = appId;
             StandInAds.InitializeCount++;
         }
     }

@@ -99,7 +99,7 @@ namespace GoogleMobileAds.Api
             }
             if (OnAdRewarded != null)
             {
-                OnAdRewarded(this, new Reward { Type = StandInAds.RewardType, Amount = StandInAds.RewardAmount });
+                OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
             }
             if (OnAdClosed != null)
             {

@@ -10,12 +10,7 @@ namespace GoogleMobileAds.Api
         /// <summary>When false, LoadAd raises OnAdFailedToLoad ("No fill") instead of loading. Default true.</summary>
         public static bool Fills = true;
 
-        /// <summary>The reward a watched video pays (Reward.Type and Reward.Amount).</summary>
-        public static string RewardType = "coins";
-        public static double RewardAmount = 1;
-
-        /// <summary>The app id MobileAds.Initialize was given last, and how often it was called.</summary>
-        public static string AppId;
+        /// <summary>How often MobileAds.Initialize was called.</summary>
         public static int InitializeCount;
 
         /// <summary>The ad unit ids of the LoadAd calls, in order, and their requests.</summary>
@@ -37,9 +32,6 @@ namespace GoogleMobileAds.Api
         static void Clear()
         {
             Fills = true;
-            RewardType = "coins";
-            RewardAmount = 1;
-            AppId = null;
             InitializeCount = 0;
             Loads.Clear();
             Requests.Clear();

@@ -17,9 +17,6 @@ namespace PlayFab
         /// <summary>The hunter high score last sent (0 when none was sent).</summary>
         public static int HunterScore;
 
-        /// <summary>How many calls the server received (both kinds).</summary>
-        public static int Calls;
-
         static PlayFabServer()
         {
             Host.Resetting += Clear;
@@ -28,7 +25,6 @@ namespace PlayFab
         /// <summary>Stores the player's language index; calls done(true) before returning.</summary>
         public static void SaveLanguage(int lang, Action<bool> done)
         {
-            Calls++;
             Language = lang;
             if (done != null)
             {
@@ -39,7 +35,6 @@ namespace PlayFab
         /// <summary>Stores the hunter high score; calls done(true) before returning.</summary>
         public static void SetHunterScore(int score, Action<bool> done)
         {
-            Calls++;
             HunterScore = score;
             if (done != null)
             {
@@ -51,7 +46,6 @@ namespace PlayFab
         {
             Language = null;
             HunterScore = 0;
-            Calls = 0;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for ProBuilder's pb_Face (one face of a pb_Object): its vertex indices, material and color.
+// Stand-in for ProBuilder's pb_Face (one face of a pb_Object): its vertex indices and color.
 using UnityEngine;
 
 namespace ProBuilder2.Common
@@ -17,9 +17,6 @@ namespace ProBuilder2.Common
         {
             get { return distinct; }
         }
-
-        /// <summary>The material SetFaceMaterial gave it.</summary>
-        public Material material;
 
         /// <summary>The color SetFaceColor gave it (white until then).</summary>
         public Color color = Color.white;

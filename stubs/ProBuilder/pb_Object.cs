@@ -30,13 +30,9 @@ namespace ProBuilder2.Common
             faceList = f;
         }
 
-        /// <summary>Gives each of the faces the material.</summary>
+        /// <summary>Gives the faces the material: nothing is rendered, so it is not kept.</summary>
         public void SetFaceMaterial(pb_Face[] faces, Material material)
         {
-            foreach (pb_Face face in faces)
-            {
-                face.material = material;
-            }
         }
 
         /// <summary>Colors the face (read it back with face.color).</summary>

@@ -241,7 +241,6 @@ namespace UnityEngine
             string where = (ReferenceEquals(target, null) ? "?" : target.GetType().Name) + "." + method;
             string line = "Exception in " + where + ": " + e.GetType().Name + ": " + e.Message;
             Host.Exceptions.Add(e);
-            Host.Log.Add(line);
             if (s_Quiet || !s_Printed.Add(line)) return;
             List<string> frames = new List<string>();
             foreach (string f in (e.StackTrace ?? "").Split('\n'))

@@ -21,12 +21,8 @@ namespace UnityStandIn
         /// <summary>Raised first by Reset, so stand-ins and game code with static state can clear it.</summary>
         public static event Action Resetting;
 
-        /// <summary>Debug.Log lines (warnings "Warning: ...", errors "Error: ...", engine-caught exceptions "Exception in ...").</summary>
-        public static readonly List<string> Log = new List<string>();
         /// <summary>Exceptions thrown by scripts inside engine calls (messages, coroutines, SendMessage); the frame went on.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        /// <summary>Debug.Log also prints to the console when true.</summary>
-        public static bool Verbose;
         public static readonly List<string> OpenedUrls = new List<string>();
         public static readonly List<(string name, IDictionary<string, object> data)> AnalyticsEvents = new List<(string name, IDictionary<string, object> data)>();
         public static readonly List<(string id, double progress)> AchievementReports = new List<(string id, double progress)>();
@@ -61,7 +57,6 @@ namespace UnityStandIn
             Screen.s_Height = 576;
             s_Language = SystemLanguage.English;
             PointerOverUI = false;
-            Log.Clear();
             Exceptions.Clear();
             OpenedUrls.Clear();
             AnalyticsEvents.Clear();

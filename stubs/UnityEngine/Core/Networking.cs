@@ -9,11 +9,10 @@ namespace UnityEngine.Networking
         readonly DownloadHandler m_Handler = new DownloadHandler();
         bool m_Sent;
 
-        public UnityWebRequest(string url) { this.url = url; }
+        public UnityWebRequest(string url) { }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri); }
 
-        public string url { get; set; }
         public DownloadHandler downloadHandler { get { return m_Handler; } }
         public bool isNetworkError { get { return m_Sent; } }
         public bool isHttpError { get { return false; } }
@@ -21,7 +20,7 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             m_Sent = true;
-            UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation(this);
+            UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation();
             op.m_Progress = 1f;
             op.m_IsDone = true;
             return op;
@@ -32,8 +31,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
-        public UnityWebRequest webRequest { get; private set; }
+        internal UnityWebRequestAsyncOperation() { }
     }
 
     /// <summary>What a request downloaded: nothing.</summary>

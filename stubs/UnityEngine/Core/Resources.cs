@@ -8,8 +8,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// Load(path): an object registered with Host.RegisterResource for the path; else the data file
-    /// Resources/&lt;path&gt;.json beside the program (a ScriptableObject of the asked type, or of its "$type", filled from
-    /// the JSON; a TextAsset otherwise); else a blank placeholder: an asset GameObject named after the path's last part
+    /// Resources/&lt;path&gt;.json beside the program (a ScriptableObject of the asked type, filled from the JSON; a TextAsset otherwise); else a blank placeholder: an asset GameObject named after the path's last part
     /// (missing art). Results are cached per path, so loading twice gives the same object.
     /// </summary>
     public static class Resources
@@ -51,14 +50,9 @@ namespace UnityEngine
                 string text = File.ReadAllText(file);
                 using (JsonDocument doc = JsonDocument.Parse(text))
                 {
-                    Type dataType = type;
-                    JsonElement declared;
-                    if (!typeof(ScriptableObject).IsAssignableFrom(type) && doc.RootElement.ValueKind == JsonValueKind.Object
-                        && doc.RootElement.TryGetProperty("$type", out declared) && declared.ValueKind == JsonValueKind.String)
-                        dataType = FindType(declared.GetString()) ?? type;
-                    if (typeof(ScriptableObject).IsAssignableFrom(dataType) && !dataType.IsAbstract && type.IsAssignableFrom(dataType))
+                    if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
                     {
-                        ScriptableObject so = ScriptableObject.CreateInstance(dataType);
+                        ScriptableObject so = ScriptableObject.CreateInstance(type);
                         Serialization.FillFromJson(so, doc.RootElement);
                         so.m_Name = name;
                         return so;
@@ -89,16 +83,6 @@ namespace UnityEngine
             Object blank = Engine.CreateObject(type); // a blank Sprite, AudioClip, Material... (missing art)
             blank.m_Name = name;
             return blank;
-        }
-
-        static Type FindType(string name)
-        {
-            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = a.GetType(name, false);
-                if (t != null) return t;
-            }
-            return null;
         }
 
         internal static void Reset()

@@ -20,27 +20,21 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 
-    /// <summary>value is kept between minValue and maxValue (rounded when wholeNumbers); onValueChanged runs when it changes.</summary>
+    /// <summary>value is kept between 0 and 1; onValueChanged runs when it changes.</summary>
     public class Slider : Selectable
     {
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
-        [SerializeField] float m_MinValue;
-        [SerializeField] float m_MaxValue = 1f;
-        [SerializeField] bool m_WholeNumbers;
         [SerializeField] float m_Value;
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value, true); } }
         public virtual float value { get { return m_Value; } set { Set(value, true); } }
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         void Set(float input, bool sendCallback)
         {
-            float v = Math.Max(Math.Min(m_MinValue, m_MaxValue), Math.Min(Math.Max(m_MinValue, m_MaxValue), input));
-            if (m_WholeNumbers) v = (float)Math.Round(v);
+            float v = Math.Max(0f, Math.Min(1f, input));
             if (v == m_Value) return;
             m_Value = v;
             if (sendCallback) m_OnValueChanged.Invoke(v);

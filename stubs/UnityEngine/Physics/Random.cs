@@ -5,19 +5,17 @@ namespace UnityEngine
 {
     /// <summary>
     /// Unity's random numbers from one seeded generator. It starts from a fixed seed (and again at every
-    /// UnityStandIn.Host.Reset), so a run can be repeated; InitState sets another seed.
+    /// UnityStandIn.Host.Reset), so a run can be repeated.
     /// </summary>
     public static class Random
     {
-        public const int DefaultSeed = 12345;
-        static System.Random rng = new System.Random(DefaultSeed);
+        const int Seed = 12345;
+        static System.Random rng = new System.Random(Seed);
 
         static Random()
         {
-            UnityStandIn.Host.Resetting += delegate { InitState(DefaultSeed); };
+            UnityStandIn.Host.Resetting += delegate { rng = new System.Random(Seed); };
         }
-
-        public static void InitState(int seed) { rng = new System.Random(seed); }
 
         /// <summary>A float in 0..1, both ends included.</summary>
         public static float value { get { return (float)(rng.Next(0, 16777217) / 16777216.0); } }
