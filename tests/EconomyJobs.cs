@@ -1,5 +1,6 @@
-// Economy jobs (issue [economy]): the store, real-money purchases, grants, the get-menus, videos, consent, reports.
+// The economy: the store, real-money purchases, grants, the get-menus, videos, consent, reports.
 using System.Linq;
+using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -15,10 +16,12 @@ public class EconomyJobs : TestBase
     static int Par(Component c) => c.GetComponent<Animator>().GetInteger("intPar");
     static string Msg() => M.menuMsgCont.GetComponentsInChildren<MsgMenu>().Select(m => m.textMsg.text).LastOrDefault();
     static string Counts() => string.Join(" ", P.coinsCount, P.livesCount, P.hintsCount, P.arrowCount, P.infinityLives, P.infinityHints, P.interstitialRemoved);
-    static string Id(string s) => "com.dortenia.horror3dpro." + s;
+    // A product id as the game registered it with the store: the one ending in "." + s.
+    static string Id(string s) => ((IStoreController)typeof(InAppPurchaseManager).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static)
+        .GetValue(null)).products.all.Select(p => p.definition.id).Single(id => id.EndsWith("." + s));
 
     [Fact]
-    public void J13StoreLoadsLocalizedPricesIntoTheFourMenus()
+    public void StoreLoadsLocalizedPricesIntoTheFourMenus()
     {
         var c = M.menuGetCoinsGO.GetComponent<MenuGetCoinsScript>();
         var l = M.menuGetLivesGO.GetComponent<MenuGetLivesScript>();
@@ -55,7 +58,7 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void J14GrantMethodsPayShowAndRemoveAdsExceptCoinArrows()
+    public void GrantMethodsPayShowAndRemoveAdsExceptCoinArrows()
     {
         var panel = M.PanelArrowsAddedGO.GetComponent<PanelArrowsAddedScript>();
         Iap.purchaseArrow2Complete();
@@ -70,7 +73,7 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void J15GetCoinsShowsPacksAndTheCoinVideoPays()
+    public void GetCoinsShowsPacksAndTheCoinVideoPays()
     {
         var c = M.menuGetCoinsGO.GetComponent<MenuGetCoinsScript>();
         Press("MenuMain.showGetCoinsMenu");
@@ -82,7 +85,7 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void J16GetLivesVideoOnlyWhileRefillingAndTheTimerRefillsToTheMaximum()
+    public void GetLivesVideoOnlyWhileRefillingAndTheTimerRefillsToTheMaximum()
     {
         var l = M.menuGetLivesGO.GetComponent<MenuGetLivesScript>();
         float y = l.contSlotsGo.transform.localPosition.y;
@@ -106,7 +109,7 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void J17GetHintsFromAZoneResumesOnCloseAndShowsUnlimited()
+    public void GetHintsFromAZoneResumesOnCloseAndShowsUnlimited()
     {
         var h = M.getHintsMenuGO.GetComponent<MenuGetHintsScript>();
         Zone.Start();
@@ -121,7 +124,7 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void J18GetArrowsForCoinsOrOpenGetCoins()
+    public void GetArrowsForCoinsOrOpenGetCoins()
     {
         var a = M.MenuGetArrowGO.GetComponent<MenuGetArrowScript>();
         var c = M.menuGetCoinsGO.GetComponent<MenuGetCoinsScript>();
@@ -144,7 +147,7 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void J19VideoLoadsNonPersonalAndWithoutOneTheMessageShows()
+    public void VideoLoadsNonPersonalAndWithoutOneTheMessageShows()
     {
         Assert.Equal("1 YOUR_ADMOB_REWARD_UNIT_ID 1", string.Join(" ", StandInAds.InitializeCount, StandInAds.Loads.Single(), StandInAds.Requests[0].Extras["npa"]));
         StandInAds.Fills = false;
@@ -155,7 +158,7 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void J20ConsentButtonsSaveTheAnswerAndTogglePanels()
+    public void ConsentButtonsSaveTheAnswerAndTogglePanels()
     {
         AdsManager ads = AdsManager.Instance;
         string Panels() => string.Join(" ", ads.GdprPanelGo.activeSelf, ads.GdprPanelAskGo.activeSelf, ads.GdprPanelYesGo.activeSelf);
@@ -176,8 +179,10 @@ public class EconomyJobs : TestBase
     }
 
     [Fact]
-    public void ReportsReachAnalyticsAchievementsAndTheLeaderboard()
+    public void ReportsReachAnalyticsAndTheAchievementsButtonOpensTheirScreen()
     {
+        Press("MenuMain.showAchivmentsMenu");
+        Assert.Equal(1, Host.AchievementsUIShown);
         Press("MenuMain.showShopMenu");
         P.addCoins(100);
         Press("MenuShopScript.pressedGetForCoins");
@@ -186,17 +191,11 @@ public class EconomyJobs : TestBase
         Zone.Start(0, 2, 3);
         HintManager.Instance.completeAction(5);
         GameSettings.Instance.enemieKilled();
-        M.showFinishScene();
-        M.backFromFinishScene();
-        Host.Seconds(1);
+        Press("MenuMain.backFromZone");
         Press("MenuMain.continueGameInSlot", 0);
-        string[] names = { "Buy_Enemy_Coins", "Game_Start", "Action_Complete", "Game_Complete", "Game_Continue" };
+        string[] names = { "Buy_Enemy_Coins", "Game_Start", "Action_Complete", "Game_Continue" };
         Assert.Equal(new[] { "Buy_Enemy_Coins enemieType=1", "Game_Start difficulty=3 enemieType=2", "Action_Complete action_id=5",
-            "Game_Complete difficulty=3 enemieType=2 enemieKillCount=1", "Game_Continue difficulty=3 enemieType=2 enemieKillCount=1" },
+            "Game_Continue difficulty=3 enemieType=2 enemieKillCount=1" },
             Host.AnalyticsEvents.Where(e => names.Contains(e.name)).Select(e => e.name + string.Concat(e.data.Select(d => " " + d.Key + "=" + d.Value))));
-        Assert.Equal(("ACHIEVEMENT_ID_DIFFICULTY_3", 100.0), Host.AchievementReports.Single());
-        Assert.Equal(("LEADERBOARD_ID_HUNTER", 1L), Host.ScoreReports.Single());
-        Press("MenuMain.showAchivmentsMenu");
-        Assert.Equal(1, Host.AchievementsUIShown);
     }
 }

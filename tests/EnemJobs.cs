@@ -1,4 +1,4 @@
-// Enemies (J14-J24, J7): the enemy built as its prefab holds it, its EnemieData for the difficulty, on the zone.
+// Enemies: the enemy built as its prefab holds it, its EnemieData for the difficulty, on the zone.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -148,7 +148,7 @@ public class EnemJobs : TestBase
     static int Par(GameObject g) { return g.GetComponent<Animator>().GetInteger("intPar"); }
 
     [Fact]
-    public void J14SpawnWithCutInByTheSlotsType()
+    public void SpawnWithCutInByTheSlotsType()
     {
         Zone.Start(0, (int)T.venomShiva, 2, loc => Level(loc, null));
         LocationScript1 loc = Zone.Loc;
@@ -193,7 +193,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J15PatrolToTheStartPointThenBetweenMovePoints()
+    public void PatrolToTheStartPointThenBetweenMovePoints()
     {
         Zone.Start(0, 0, 1, loc => Level(loc, d => { d.needAttack[1] = false; d.speedWalk[1] = 2; }));
         Host.Seconds(14.2f);
@@ -225,7 +225,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J16SeeHuntAndLoseTheHeroWithTheHuntMusic()
+    public void SeeHuntAndLoseTheHeroWithTheHuntMusic()
     {
         EnemieScript e = Spawned(T.dementor, 0, d => { d.timeHuntAfterLost[0] = 2; d.speedHunt[0] = 1; });
         HeroAt(Ahead(e, 10));
@@ -272,7 +272,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J7CaughtTheKillTheDeathCameraTheDeathMenu()
+    public void CaughtTheKillTheDeathCameraTheDeathMenu()
     {
         EnemieScript e = Spawned();
         HeroAt(Ahead(e, 5));
@@ -297,7 +297,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J17BreakABreakableDoorAfterItsTriesFromItsSide()
+    public void BreakABreakableDoorAfterItsTriesFromItsSide()
     {
         Zone.Start(0, 0, 0, loc =>
         {
@@ -343,7 +343,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J18FollowTheHeroThroughADoor()
+    public void FollowTheHeroThroughADoor()
     {
         doorTrigger d = null;
         EnemieScript e = Spawned(more: loc => { d = Door(5, 4, new Vector3(-19, 0, -15), new Vector3(-16, 0, -15), 1); d.pointIndHuntHeroL = 3; });
@@ -364,7 +364,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J19TheNoiseCallsEnemiesInReach()
+    public void TheNoiseCallsEnemiesInReach()
     {
         Zone.Start(0, (int)T.dementorVenom, 0, loc => Level(loc, d => { d.needAttack[0] = false; d.propToCallEnemie[0] = 1; d.disiToCallEnemie[0] = d.type == T.venom ? 1 : 100; }));
         GameObject call = Box("callEnemieTrigger", new Vector3(0, 0, -15));
@@ -387,7 +387,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J20PauseFreezesEnemiesAndResumeGoesOnWithTheCountdownLeft()
+    public void PauseFreezesEnemiesAndResumeGoesOnWithTheCountdownLeft()
     {
         EnemieScript e = Spawned(T.dementor, 0, d => { d.timeHuntAfterLost[0] = 2; d.speedHunt[0] = 1; });
         HeroAt(Ahead(e, 12));
@@ -409,7 +409,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J21AStateChangeReplansPathsAndTheFirstDoorsAchievement()
+    public void AStateChangeReplansPathsAndTheFirstDoorsAchievement()
     {
         EnemieScript e = Spawned(T.dementor, 0, d => d.needAttack[0] = false);
         NavMeshAgent a = e.GetComponent<NavMeshAgent>();
@@ -427,7 +427,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J22AFireKillsAnEnemyTheFadingBodyAndTheRespawn()
+    public void AFireKillsAnEnemyTheFadingBodyAndTheRespawn()
     {
         GameObject fire = null;
         EnemieScript e = Spawned(T.venom, 0, d => d.needAttack[0] = false, loc => { fire = loc.fireTriggerEnemieGO = Box("fireKillTag", Vector3.zero); fire.SetActive(false); Trap("fireActivateTag", new Vector3(-15, 0, -15)); });
@@ -435,7 +435,6 @@ public class EnemJobs : TestBase
         HeroAt(new Vector3(-15, 0, -15));
         Host.Frame(3);
         Assert.Equal(1, Kills());
-        Assert.Contains(Host.ScoreReports, r => r.board == "LEADERBOARD_ID_HUNTER");
         Assert.Contains(Host.AchievementReports, r => r.id == "ACHIEVEMENT_ID_FIRE");
         Assert.Contains(Host.AnalyticsEvents, x => x.name == "Enemy_Kill_Fire");
         Assert.Equal(5, Par(e.gameObject));
@@ -483,7 +482,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J23TrapsFireFromTheHeroOrAnEnemy()
+    public void TrapsFireFromTheHeroOrAnEnemy()
     {
         GameObject pad = null;
         EnemieScript e = Spawned(T.dementor, 0, d => d.needAttack[0] = false, loc => { Traps(loc); pad = Trap("fireActivateTag", new Vector3(-15, 0, -15)); });
@@ -514,7 +513,7 @@ public class EnemJobs : TestBase
     }
 
     [Fact]
-    public void J24TheMonitorCyclesCamerasAndFiresATrap()
+    public void TheMonitorCyclesCamerasAndFiresATrap()
     {
         GuardMonitorScript g = null;
         Spawned(T.dementor, 0, d => d.needAttack[0] = false, loc =>

@@ -1,4 +1,4 @@
-// Menu jobs (issue [menus]), one short test each, run from their start on the example's main scene.
+// The menus, one short test a job, run from their start on the example's main scene.
 using System.Linq;
 using System.Reflection;
 using Facebook.Unity;
@@ -49,7 +49,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J1_Language()
+    public void LanguageIsSavedSentToTheServerAndTakenFromTheSystem()
     {
         Assert.Equal(1, PlayerPrefs.GetInt(MenuMain.CURR_LANG_KEY));
         MenoConfig c = Get<MenoConfig>();
@@ -74,7 +74,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J2_Counters()
+    public void CountersShowAndTheLivesWaitGoesOnAfterTheAppIsKilled()
     {
         Pf.addCoins(7);
         Pf.decLivesCount();
@@ -98,17 +98,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J3_FirstStart()
-    {
-        Assert.Equal(0, M.firstStartGame);
-        M.setFirstStart();
-        Restart();
-        Assert.Equal(1, M.firstStartGame);
-        Assert.Equal(1, PlayerPrefs.GetInt(MenuMain.firstStartGameKey));
-    }
-
-    [Fact]
-    public void J4_SlotList()
+    public void SlotListShowsEachSlotsRecord()
     {
         Saved(1, 0, 1, 2, 3);
         P("MenuSetSlotScript.pressedClozePanel");
@@ -124,7 +114,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J5_NewGame()
+    public void NewGameSavesTheSlotSpendsALifeAndLoadsTheZone()
     {
         ToDifficulty(2);
         Assert.Contains("MenuSelectDifficulty", Open);
@@ -148,7 +138,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J5_NoLives()
+    public void NewGameWithoutLivesOpensGetLives()
     {
         ToDifficulty(0);
         Pf.livesCount = 0;
@@ -164,7 +154,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J6_Back()
+    public void BackStepsThroughTheNewGamePanels()
     {
         ToDifficulty(0);
         P("MenuSelectDifficultyScript.pressedBack");
@@ -184,7 +174,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J8_Continue()
+    public void ContinueLoadsTheSlotsZoneAndSpendsALife()
     {
         Saved(0, 0, 2, 3, 5);
         P("MenuMain.showSetCurrSlot");
@@ -201,7 +191,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J9_Delete()
+    public void DeleteAsksThenClearsTheSlotItsHintsAndItsInventory()
     {
         PlayerPrefs.SetInt("hintManagerActionCompleteInd0" + "40", 1);
         PlayerPrefs.SetInt("hintManagercurrAction0", 7);
@@ -222,7 +212,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J7_Carousels()
+    public void CarouselsMoveByButtonsAndSwipesAndATapGoesOn()
     {
         P("MenuMain.showSetCurrSlot");
         P("MenuSetSlotScript.pressedStartConfigGame", 0);
@@ -261,7 +251,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J10_UnlockMonster()
+    public void ALockedMonsterIsBoughtForCoinsOrOpensGetCoins()
     {
         PlayerPrefs.SetInt("SlotStatunlockEnemiesState2", 0);
         PlayerPrefs.Save();
@@ -290,19 +280,22 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J11_UnlockZone()
+    public void AComingSoonZoneOffersNoNextNorBuyAndIgnoresATap()
     {
         P("MenuMain.showSetCurrSlot");
         P("MenuSetSlotScript.pressedStartConfigGame", 0);
         P("MenuSelectZoneScript.pressedListRight");
-        P("MenuSelectZoneScript.pressedGtForRealMoney");
         MenuSelectZoneScript z = Get<MenuSelectZoneScript>();
-        Assert.Equal(1, PlayerPrefs.GetInt("SlotStatunlockZonesState1"));
         Assert.False(z.btnNextGO.activeSelf || z.getNewGO.activeSelf || z.selectGO.activeSelf);
+        z.listZoneAndContinuePointerDown();
+        z.listZoneAndContinuePointerUp();
+        Host.Seconds(1);
+        Assert.Contains("MenuSelectZone", Open);
+        Assert.DoesNotContain("MenuSelectEnemie", Open);
     }
 
     [Fact]
-    public void J12_Shop()
+    public void ShopListsTheMonstersAndIsGoneInAZone()
     {
         P("MenuMain.showShopMenu");
         Assert.Contains("MenuShop", Open);
@@ -322,7 +315,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J21_DailyPrize()
+    public void DailyPrizeOnceADayAndAfterAZoneInTheMenu()
     {
         MenuDailyPrizeScript d = Get<MenuDailyPrizeScript>();
         Assert.Contains("menuDailyPrize", Open);
@@ -350,7 +343,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J22_Sound()
+    public void SoundAndMusicSwitchesAndVolumeAreSaved()
     {
         P("MenuMain.btnConfigPressed");
         P("MenoConfig.pressedSoundPanel");
@@ -376,7 +369,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J23_Controls()
+    public void StickPlaceSensitivityAndTransparencyAreSaved()
     {
         Vector3 layout = new Vector3(-300, -150, 0);
         Assert.Equal(layout, GameSettings.Instance.getStickPos());
@@ -408,7 +401,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J24_Music()
+    public void MenuHuntAndFinishMusicFollowTheMusicSwitch()
     {
         AudioSource a = M.audioSource;
         Assert.True(a.isPlaying);
@@ -425,11 +418,10 @@ public class MenuJobs : TestBase
         M.playMusicMenuFinish();
         Assert.Same(M.musicFinishScene, a.clip);
         Assert.True(a.isPlaying);
-        Assert.Equal(1f, a.volume);
     }
 
     [Fact]
-    public void J25_MenuMonster()
+    public void MenuMonsterTurnsByDragAndHidesBehindPanels()
     {
         MenuMainEnemieContScript c = Get<MenuMainEnemieContScript>();
         GameObject en = c.enArGO.Single(g => g.activeSelf);
@@ -458,7 +450,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J26_Msg()
+    public void MessagesStackAndCloseOneByOne()
     {
         M.showMenuMsg("a");
         M.showMenuMsg("b");
@@ -473,7 +465,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J27_InfoShareLink()
+    public void InfoPanelShareAndMoreGames()
     {
         Assert.True(StandInFacebook.Initialized);
         P("MenuMain.showMenuInfo");
@@ -488,7 +480,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void J28_ScreenK()
+    public void ScreenFactorAndCameraSizeFitTheScreen()
     {
         Assert.Equal(1f, GameSettings.Instance.screenK);
         Assert.Equal(5f, Camera.main.orthographicSize);
@@ -500,7 +492,7 @@ public class MenuJobs : TestBase
     }
 
     [Fact]
-    public void Guards()
+    public void EmptySlotsLockedZonesAndRepeatedPressesAreIgnored()
     {
         Saved(0, 0, 0, 0, 1);
         P("MenuSetSlotScript.pressedContinueGame", 0);

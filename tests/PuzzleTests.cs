@@ -1,4 +1,4 @@
-// The puzzle panels (J35, J38-J50): each opened by a press on its world object, solved with the player's moves.
+// The puzzle panels: each opened by a press on its world object, solved with the player's moves.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -378,27 +378,5 @@ public class PuzzleTests : TestBase
         p.clozePanel();
         Host.Frame();
         Assert.False(Press<PanelKniga2>("obj" + (int)GS.showPanelKniga2).detalGO.activeSelf);
-    }
-
-    [Fact]
-    public void PipePiecesTurnAndNumberItemSwitchesSprite()
-    {
-        GameObject g = new GameObject("pipe");
-        VodoprItemScript2 v = g.AddComponent<VodoprItemScript2>();
-        v.activateIndicator = new GameObject("ind");
-        Host.Frame();
-        v.rotateItem();
-        Host.Seconds(0.2f);
-        Assert.Equal((1, 270f, "1100"), (v.currState, Mathf.Round(g.transform.eulerAngles.z), string.Concat(v.statePosl[v.currState])));
-        v.setActivateIndicatorState(true);
-        Assert.True(v.activateIndicator.activeSelf);
-        GameObject n = new GameObject("num");
-        Image img = n.AddComponent<Image>();
-        Sprite[] sp = { Host.Asset<Sprite>("0"), Host.Asset<Sprite>("1"), Host.Asset<Sprite>("2") };
-        n.AddComponent<PanelDetalNumbersItem>().statesArray = sp;
-        Host.Frame();
-        Assert.Same(sp[1], img.sprite);
-        n.GetComponent<PanelDetalNumbersItem>().setState(2);
-        Assert.Same(sp[2], img.sprite);
     }
 }

@@ -244,9 +244,14 @@ public class WorldHeroTests : TestBase
         Assert.Contains("menuYouDead", MainScene.Show());
         Assert.Contains((int)SoundsIDenum.HERO_DEAD_ALARM, W.Sounds());
 
+        Assert.True(InventoryManager.Instance.isPaused);
         int lives = PlayFabManager.Instance.livesCount;
+        List<string> cont = W.Listen(MyEventsNames.CONTINUE_GAME_AFTER_DEAD);
         MainScene.Press("MenuMain.pressedMenuYouDeadContinueGame");
         Assert.Equal(lives - 1, PlayFabManager.Instance.livesCount);
+        Assert.Single(cont);
+        Assert.DoesNotContain("menuYouDead", MainScene.Show());
+        Assert.False(InventoryManager.Instance.isPaused);
         Assert.Null(Object.FindObjectOfType<CameraAnimDeadScript>());
         Assert.NotNull(Object.FindObjectOfType<CamearaAnimStart>());
         Assert.Equal(0, Zone.Loc.currControlMode);
@@ -290,15 +295,25 @@ public class WorldHeroTests : TestBase
     }
 
     [Fact]
-    public void ExitEndsTheGame()
+    public void ExitEndsTheGameInTheHouseAndBackOpensTheMenu()
     {
         Zone.Start(0, 0, 2);
+        GameSettings.Instance.enemieKilled();
         W.Box("exit", "exitTrigger", new Vector3(0, 0.5f, 6));
         W.Go(0, 6);
         Host.Frame();
+        MenuMain m = MenuMain.Instance;
         Assert.Equal("House", SceneManager.GetActiveScene().name);
-        Assert.Equal(1, MenuMain.Instance.finalPanelGO.GetComponent<Animator>().GetInteger("intPar"));
-        Assert.Contains(Host.AchievementReports, a => a.id == "ACHIEVEMENT_ID_DIFFICULTY_2");
-        Assert.Contains(Host.AnalyticsEvents, e => e.name == "Game_Complete");
+        Assert.Equal(1, m.finalPanelGO.GetComponent<Animator>().GetInteger("intPar"));
+        Assert.Equal("musicFinishScene", m.audioSource.clip.name);
+        Assert.Contains(("ACHIEVEMENT_ID_DIFFICULTY_2", 100.0), Host.AchievementReports);
+        var e = Host.AnalyticsEvents.Single(x => x.name == "Game_Complete").data;
+        Assert.Equal(new object[] { 2, 0, 1 }, new[] { "difficulty", "enemieType", "enemieKillCount" }.Select(k => e[k]));
+        m.backFromFinishScene();
+        Host.Frame();
+        Assert.Equal("sceneMain", SceneManager.GetActiveScene().name);
+        Assert.Equal(new[] { 2, 1 }, new[] { m.finalPanelGO, m.gameObject }.Select(g => g.GetComponent<Animator>().GetInteger("intPar")));
+        Assert.Equal("musicMenu", m.audioSource.clip.name);
+        Assert.Empty(Host.Exceptions);
     }
 }

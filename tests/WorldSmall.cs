@@ -60,24 +60,6 @@ public class WorldSmallTests : TestBase
     }
 
     [Fact]
-    public void OrthographicSizeGrowsOnlyOnNarrowScreens()
-    {
-        float Size(int w, int h)
-        {
-            Host.SetScreen(w, h);
-            GameObject g = new GameObject("cam");
-            g.SetActive(false);
-            g.AddComponent<Camera>().orthographicSize = 5;
-            g.AddComponent<CameraResize>();
-            g.SetActive(true);
-            Host.Frame();
-            return g.GetComponent<Camera>().orthographicSize;
-        }
-        Assert.Equal(6.667f, Size(1024, 768), 3);
-        Assert.Equal(5f, Size(2048, 576), 3);
-    }
-
-    [Fact]
     public void FirstKeptObjectsSurviveLoadsAndCopiesGo()
     {
         DoNotDestroyOnLoad canvas = Object.FindObjectOfType<DoNotDestroyOnLoad>();

@@ -1,6 +1,5 @@
-// Inside a zone: the inventory (G27 pick up, G28 hand, G29 use up, G30 a slot's inventory).
+// Inside a zone: the inventory (pick up, the hand, use up, a slot's inventory).
 using System.Linq;
-using DigitalRuby.Tween;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityStandIn;
@@ -29,11 +28,12 @@ public class ZoneInventory : TestBase
         Assert.Equal("", Count(Cell(1).amountTextGO));
         Assert.Equal(new[] { "itemIncell5", "itemIncell3" }, Icons());
         Assert.Equal(3, Inv.itemAnimContainer.transform.childCount);
-        Host.Seconds(2.1f);
+        Host.Seconds(1);
         Transform fly = Inv.itemAnimContainer.transform.GetChild(0);
+        Assert.Equal(1.5f, fly.localScale.x, 1);
+        Host.Seconds(1.1f);
         Assert.Equal(new Vector3(900, 50, 0), fly.position);
         Assert.Equal(Vector3.one, fly.localScale);
-        Assert.Equal(0, StandInTweens.Count);
         Host.Seconds(0.5f);
         Assert.Equal(0, Inv.itemAnimContainer.transform.childCount);
         Assert.Empty(Host.Exceptions);

@@ -1,5 +1,5 @@
-// Inside a zone: the in-game menu and HUD (G31), game states (M34), hints (M32, M33), death (M29), back to
-// the menu (M30), the finish (M31), kills (M35) and the overlays (M36).
+// Inside a zone: the in-game menu and HUD, game states, hints, death without lives, back to the menu, kills and
+// the overlays.
 using System.Collections.Generic;
 using System.Linq;
 using PlayFab;
@@ -181,38 +181,6 @@ public class ZoneMeta : TestBase
     }
 
     [Fact]
-    public void DeathShowsThePanelAndContinueSpendsALifeAndWakesTheHero()
-    {
-        Zone.Start(enemie: NoMonster);
-        HeroScript hero = Zone.Hero;
-        GameObject enemy = Zone.Go("enemy");
-        enemy.transform.position = new Vector3(0, 1, 2);
-        hero.killHero(enemy.transform);
-        Assert.False(hero.isAlive);
-        Assert.Equal(0, Zone.Loc.currControlMode);
-        Host.Seconds(1.05f);
-        Assert.Equal(1, Par(Menu.PanelDamageGO));
-        Assert.NotNull(Object.FindObjectOfType<CameraAnimDeadScript>());
-        Host.Seconds(3);
-        Assert.Equal(2, Par(Menu.PanelDamageGO));
-        Assert.Equal(1, Par(Menu.MenuYouDeadGO));
-        Assert.True(Inv.isPaused);
-        int lives = Pf.livesCount;
-        List<string> heard = Heard(MyEventsNames.CONTINUE_GAME_AFTER_DEAD);
-        Menu.pressedMenuYouDeadContinueGame();
-        Host.Seconds(0.55f);
-        Assert.Equal(lives - 1, Pf.livesCount);
-        Assert.Equal(2, Par(Menu.MenuYouDeadGO));
-        Assert.Single(heard);
-        Assert.Null(Object.FindObjectOfType<CameraAnimDeadScript>());
-        Assert.False(Inv.isPaused);
-        Zone.WakeUp();
-        Assert.True(hero.isAlive);
-        Assert.Equal(1, Zone.Loc.currControlMode);
-        Assert.Empty(Host.Exceptions);
-    }
-
-    [Fact]
     public void DeathWithNoLivesOpensGetLivesAndStaysOnThePanel()
     {
         Zone.Start(enemie: NoMonster);
@@ -252,26 +220,6 @@ public class ZoneMeta : TestBase
         Assert.Equal("musicMenu", Menu.audioSource.clip.name);
         Menu.showDailyPrizeMenu(3);
         Assert.Equal("+ 3", Menu.DailyPrizMenuGO.GetComponent<MenuDailyPrizeScript>().coinsText.text);
-        Assert.Empty(Host.Exceptions);
-    }
-
-    [Fact]
-    public void FinishLoadsTheHouseWithTheFinalPanelAndTheDifficultyAchievement()
-    {
-        Zone.Start(difficulty: 3);
-        Menu.showFinishScene();
-        Host.Frame();
-        Assert.Equal("House", SceneManager.GetActiveScene().name);
-        Assert.Equal(1, Par(Menu.finalPanelGO));
-        Assert.Contains(("ACHIEVEMENT_ID_DIFFICULTY_3", 100.0), Host.AchievementReports);
-        Assert.Equal("musicFinishScene", Menu.audioSource.clip.name);
-        Assert.Contains(Host.AnalyticsEvents, e => e.name == "Game_Complete");
-        Menu.backFromFinishScene();
-        Host.Frame();
-        Assert.Equal("sceneMain", SceneManager.GetActiveScene().name);
-        Assert.Equal(2, Par(Menu.finalPanelGO));
-        Assert.Equal(1, Par(Menu));
-        Assert.Equal("musicMenu", Menu.audioSource.clip.name);
         Assert.Empty(Host.Exceptions);
     }
 

@@ -7,7 +7,7 @@ using UnityStandIn;
 namespace DigitalRuby.Tween
 {
     /// <summary>
-    /// The running tweens (not a vendor class: the stand-in's runner and its test hooks). The tweens
+    /// The running tweens (not a vendor class: the stand-in's runner). The tweens
     /// are advanced by Time.deltaTime in the Update of a runner MonoBehaviour on a hidden
     /// DontDestroyOnLoad GameObject, made when a tween starts and the runner is missing (as after
     /// Host.Reset, which also drops every tween).
@@ -20,12 +20,6 @@ namespace DigitalRuby.Tween
         static StandInTweens()
         {
             Host.Resetting += Clear;
-        }
-
-        /// <summary>How many tweens are running.</summary>
-        public static int Count
-        {
-            get { return running.Count; }
         }
 
         internal static void Add(Vector3Tween tween)
