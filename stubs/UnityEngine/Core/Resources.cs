@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     /// <summary>
     /// Load(path): an object registered with Host.RegisterResource for the path; else the data file
-    /// Resources/&lt;path&gt;.json beside the program (a ScriptableObject of the asked type, filled from the JSON; a TextAsset otherwise); else a blank placeholder: an asset GameObject named after the path's last part
-    /// (missing art). Results are cached per path, so loading twice gives the same object.
+    /// Resources/&lt;path&gt;.json beside the program (a ScriptableObject of the asked type, filled from the JSON; a
+    /// TextAsset otherwise); else a blank placeholder: an asset GameObject named after the path's last part (missing art). Results are cached per path, so loading twice gives the same object.
     /// </summary>
     public static class Resources
     {
