@@ -7,6 +7,7 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
     public StateValue[] stateValue;
     public  GameObject targetGO;
     private bool isOnStart = false;
+    private bool isStarted = false;
     private bool inWaitActionDelrayCorooutine = false;
 
     private  Coroutine waitActionDewlayCoroutine;
@@ -18,6 +19,7 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
         loadState(actionID);
         changeStateFunction(((int)actionID).ToString(), true);
         isOnStart = false;
+        isStarted = true;
     }
 
     /// <summary>
@@ -42,7 +44,7 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
                     else 
                     {
                         // Sound is played only for changes the player caused.
-                        if (stateValue[i].sound.ToString() != "none" && isHeroMadeEvent)
+                        if (stateValue[i].sound != 0 && isHeroMadeEvent)
                         {
                             SoundManager.PlaySound(stateValue[i].sound);
                         }
@@ -62,6 +64,12 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
 
         if (actionDelay == 0)
         {
+            // An immediate change also cancels a pending delayed one, so the last state change wins.
+            if (inWaitActionDelrayCorooutine)
+            {
+                StopCoroutine(waitActionDewlayCoroutine);
+                inWaitActionDelrayCorooutine = false;
+            }
             targetGO.SetActive(_sctState);
         }
         else 
@@ -87,8 +95,15 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
         targetGO.SetActive(_sctState);
     }
 
+    /// <summary>
+    /// Subscribes again when enabled after a disable; the first subscription is made in Start.
+    /// </summary>
     void OnEnable()
     {
+        if (isStarted)
+        {
+            EventManager.StartListening(((int)actionID).ToString(), changeStateFunction);
+        }
     }
 
     /// <summary>

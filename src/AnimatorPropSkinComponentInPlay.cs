@@ -8,6 +8,7 @@ public class AnimatorPropSkinComponentInPlay : BasicSkinComponent
     public string animatorParameterName;
     public GameObject targetGO;
     private bool isOnStart;
+    private bool isStarted;
 
 
     void Start()
@@ -17,6 +18,7 @@ public class AnimatorPropSkinComponentInPlay : BasicSkinComponent
         loadState(actionID);
         changeStateFunction(((int)actionID).ToString(), true);
         isOnStart = false;
+        isStarted = true;
     }
 
     public void changeStateFunction(string _s, bool isHeroMadeEvent = true)
@@ -61,7 +63,7 @@ public class AnimatorPropSkinComponentInPlay : BasicSkinComponent
                             if (stateValue[i].animationDelay == 0)
                             {
                                 targetGO.GetComponent<Animator>().SetInteger(animatorParameterName, stateValue[i].animatorState);
-                                if (stateValue[i].sound.ToString() != "none") 
+                                if (stateValue[i].sound != 0) 
                                 {
                                     SoundManager.PlaySound(stateValue[i].sound);
                                 }
@@ -96,6 +98,11 @@ public class AnimatorPropSkinComponentInPlay : BasicSkinComponent
 
     void OnEnable()
     {
+        // Subscribes again after a disable; the first subscription is made in Start.
+        if (isStarted)
+        {
+            EventManager.StartListening(((int)actionID).ToString(), changeStateFunction);
+        }
     }
     void OnDisable()
     {

@@ -48,10 +48,10 @@ public class ArrowScript : MonoBehaviour {
             audioSource.volume=SoundManager.GetSoundVolume();
             if(SoundManager.GetSoundMuted()==false)
             {
-                audioSource.PlayOneShot(enemieClip);
+                AudioSource.PlayClipAtPoint(enemieClip, transform.position, audioSource.volume);
             }
-            // The arrow is destroyed in the same frame it plays, and any sound on its own
-            // AudioSource ends with it.
+            // The arrow is destroyed in the same frame; the hit sound plays from its own
+            // temporary source at the hit point.
             Destroy(gameObject);
 
             return;

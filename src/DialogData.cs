@@ -59,7 +59,7 @@ public class DialogData : ScriptableObject
 		tempText = new string[langCount][];
 
 		for (int i=0; i<langCount; i++)
-			tempText[i] = textAssets[i].text.Split (splChar,20);
+			tempText[i] = textAssets[i].text.Split (splChar);
 
 
 		// <summary> Количество строк в текстовике (с учетом  - вариантов ответа раздела) </summary>

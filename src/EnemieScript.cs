@@ -1062,7 +1062,11 @@ public class EnemieScript : MonoBehaviour
         // The short delay gives the navmesh change time to settle before the path is planned
         // again.
         yield return new WaitForSeconds(0.3f);
-        calculetaPathToTargetPos();
+        // Before setup ends there is no target, and a dead enemy's agent may be disabled.
+        if (completeDelayOnStart && navMeshAgent.enabled)
+        {
+            calculetaPathToTargetPos();
+        }
     }
 
 
@@ -1145,7 +1149,9 @@ public class EnemieScript : MonoBehaviour
 
         if (isHeroLost)
         {
-            // The countdown continues with the saved remainder, not the full timeHuntAfterLost.
+            // The countdown continues with the saved remainder, not the full timeHuntAfterLost. The
+            // start time moves by the pause, so a later pause again saves only what is left.
+            timeStartHeroLost = Time.time - (timeHuntAfterLost - timeRemaningHeroLost);
             heroLostCoroutine = StartCoroutine(heroLostNumerator(timeRemaningHeroLost));
         }
         navMeshAgent.Resume();
@@ -1168,8 +1174,13 @@ public class EnemieScript : MonoBehaviour
 
     IEnumerator callEnemieActionNumerator()
     {
-        // After 1.5 s the call position is read from the location, so the latest call is used.
+        // After 1.5 s the call position is read from the location, so the latest call is used. An
+        // enemy that died or took up a hunt meanwhile ignores the call.
         yield return new WaitForSeconds(1.5f);
+        if (!isAlive || isHuntMode || isHeroLost)
+        {
+            yield break;
+        }
         Transform tr = currLocationGO.GetComponent<LocationScriptBasic>().lastCallEnemeiePosition;
         NavMeshPath path = new NavMeshPath();
         navMeshAgent.CalculatePath(tr.position, path);

@@ -708,16 +708,19 @@ public class GameStates : MonoBehaviour {
 		return _res;
 	}
 	/// <summary>
-	/// An empty _name registers a new enemy, names it from the current count and slot, and saves
-	/// the new count. The name is returned so the caller can pass it back on later updates.
+	/// An empty _name registers a new enemy, names it from the current count and slot (the next
+	/// number when a listed enemy has that name), and saves the new count. The name is returned so
+	/// the caller can pass it back on later updates.
 	/// </summary>
 	public string setEnemiePos(string _name,Transform pos,int _type ){
 		string _enemieName=_name;
 		string _key;
 		if (_enemieName==string.Empty){
 			enemiePosAr.Add(new EnemiePosition());
-			_enemieName=enemieNameKey+enemieCount.ToString()+currGameSlot.ToString();
-			enemiePosAr[enemieCount].enemieName=_enemieName;
+			int _n=enemieCount;
+			while (enemiePosAr.Exists(e=>e.enemieName==enemieNameKey+_n.ToString()+currGameSlot.ToString())) _n++;
+			_enemieName=enemieNameKey+_n.ToString()+currGameSlot.ToString();
+			enemiePosAr[enemiePosAr.Count-1].enemieName=_enemieName;
 			++enemieCount;
 			_key=enemieCountKey+currGameSlot.ToString();
 			PlayerPrefs.SetInt(_key,enemieCount);
@@ -858,7 +861,8 @@ public class GameStates : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Deletes the saved states and the hero position for the given slot; it does not touch the
+	/// Deletes the saved states, the hero's position, posture and alive flag, and the enemy count
+	/// and the counted enemies' positions and types for the given slot; it does not touch the
 	/// in-memory values of the current slot.
 	/// </summary>
 	public void deleteSlot(int slotInd){
@@ -883,6 +887,17 @@ public class GameStates : MonoBehaviour {
 		if (PlayerPrefs.HasKey(_key)){
 			PlayerPrefs.DeleteKey(_key);
 		}
+		PlayerPrefs.DeleteKey(heroSitOrStand_key+slotInd.ToString());
+		PlayerPrefs.DeleteKey(heroIsAlive_key+slotInd.ToString());
+		_key=enemieCountKey+slotInd.ToString();
+		for (int i = 0; i < PlayerPrefs.GetInt(_key); i++){
+			string _name=enemieNameKey+i.ToString()+slotInd.ToString()+slotInd.ToString();
+			PlayerPrefs.DeleteKey(enemiePosKey_x+_name);
+			PlayerPrefs.DeleteKey(enemiePosKey_y+_name);
+			PlayerPrefs.DeleteKey(enemiePosKey_z+_name);
+			PlayerPrefs.DeleteKey(enemieTypeKey+_name);
+		}
+		PlayerPrefs.DeleteKey(_key);
 	}
 
 	/// <summary>

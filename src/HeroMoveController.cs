@@ -264,13 +264,13 @@ public class HeroMoveController : MonoBehaviour {
 			moveDir.y = heroFpsCapsuleGORigitBody.velocity.y;
 			moveDir.z =  moveJoystickScript.Vertical * sppeed + Input.GetAxis("Vertical")* sppeed; 
 		} else {
-			// On a ladder forward input drives vertical speed, and the z part takes the world z
+			// On a ladder forward input drives vertical speed, and the z part keeps the local z
 			// velocity.
 			moveDir = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity);
 			
 			moveDir.x =  moveJoystickScript.Horizontal * sppeed + Input.GetAxis("Horizontal")* sppeed;
 			moveDir.y =  moveJoystickScript.Vertical * sppeed + Input.GetAxis("Vertical")* sppeed;
-			moveDir.z = heroFpsCapsuleGORigitBody.velocity.z; 
+			moveDir.z = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity).z; 
 		}
 
 		// Velocity is set only when grounded; in the air the rigidbody keeps its previous motion.

@@ -191,10 +191,10 @@ public class LocationScriptBasic : MonoBehaviour
         }
 
 
-        // isPlayHuntMusic is never cleared, so after the first hunt every stop call stops the
-        // music.
+        // Only hunt music that is playing is stopped.
         if (isPlayHuntMusic)
         {
+            isPlayHuntMusic = false;
             MenuMain.Instance.stopMusic();
         }
     }

@@ -30,6 +30,7 @@ public class MenuDailyPrizeScript : MonoBehaviour
 	public void show(int _prizeCount)
 	{
 		prizeCount = _prizeCount;
+		isOpenSunduk = false;
 		coinsText.text = "+ " + prizeCount.ToString();
 		s1Cloze.SetActive(true);
 		s2Cloze.SetActive(true);
@@ -43,8 +44,8 @@ public class MenuDailyPrizeScript : MonoBehaviour
 
 	public void pressed1()
 	{
-		// isOpenSunduk is set before the payout so further taps on any chest give nothing; it is
-		// never reset in this class, so a second show() leaves the chests unpickable.
+		// isOpenSunduk is set before the payout so further taps on any chest give nothing until
+		// the next show().
 		if(isOpenSunduk == false)
 		{
 			isOpenSunduk = true;

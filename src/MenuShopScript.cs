@@ -260,7 +260,7 @@ public class MenuShopScript : MonoBehaviour
                     tempScale = minScale;
                 }
 
-                listObjGO[i].transform.localScale = new Vector3(tempScale, tempScale, 1);
+                listObjGO[i].transform.localScale = new Vector3(tempScale, tempScale, tempScale);
             }
         }
 

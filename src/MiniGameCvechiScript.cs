@@ -203,8 +203,9 @@ public class MiniGameCvechiScript : CanvasPanelBasic
         if (_n1 == 3) Vint3.SetActive(false);
         if (_n1 == 4) Vint4.SetActive(false);
         // Every screw's coroutine makes this check, but only the last one to finish sees all four
-        // at 2, so item 5 is removed and hint 7 completed once.
-        if (StateVint1 == 2 && StateVint2 == 2 && StateVint3 == 2 && StateVint4 == 2)
+        // at 2 and hidden, so item 5 is removed and hint 7 completed once.
+        if (StateVint1 == 2 && StateVint2 == 2 && StateVint3 == 2 && StateVint4 == 2
+            && !Vint1.activeSelf && !Vint2.activeSelf && !Vint3.activeSelf && !Vint4.activeSelf)
         {
             PanelVintu.GetComponent<AllRotateMove>().moveTo(-2000, 0, 0, 0.5f);
             InventoryManager.Instance.removeItemFromInventory(5);

@@ -31,6 +31,7 @@ public class MovePropSkinComponentInPlay : BasicSkinComponent
     private bool needMove = false;
 
     public  bool setTempValue = true;
+    private bool isStarted = false;
 
 
     void Start()
@@ -41,6 +42,7 @@ public class MovePropSkinComponentInPlay : BasicSkinComponent
         // evaluation runs at end of frame.
         loadState(actionID);
         changeStateFunction(((int)actionID).ToString(), true);
+        isStarted = true;
     }
     public void changeStateFunction(string _s, bool isHeroMadeEvent = true)
     { 
@@ -81,7 +83,7 @@ public class MovePropSkinComponentInPlay : BasicSkinComponent
                         }
                         else 
                         {
-                            if (stateValue[i].sound.ToString() != "none" && isHeroMadeEvent)
+                            if (stateValue[i].sound != 0 && isHeroMadeEvent)
                             {
                                 SoundManager.PlaySound(stateValue[i].sound);
                             }
@@ -154,9 +156,8 @@ public class MovePropSkinComponentInPlay : BasicSkinComponent
 
         if (needMove)
         {
-            // The lerp factor is elapsed time times speed, not divided by distance, so it reaches
-            // 1 early unless the distance is 1; Lerp clamps at the target.
-            targetGO.transform.position = Vector3.Lerp(startPosition, targetPosition, (Time.time - startTimePos) * speedMove);
+            // Moves speedMove units a second, so the whole distance takes tweenTime.
+            targetGO.transform.position = Vector3.MoveTowards(targetGO.transform.position, targetPosition, Time.deltaTime * speedMove);
             if (Vector3.Distance(targetGO.transform.position, targetPosition) < 0.02f)
             {
                 needMove = false;
@@ -167,6 +168,11 @@ public class MovePropSkinComponentInPlay : BasicSkinComponent
 
     void OnEnable()
     {
+        // Subscribes again after a disable; the first subscription is made in Start.
+        if (isStarted)
+        {
+            EventManager.StartListening(((int)actionID).ToString(), changeStateFunction);
+        }
     }
     void OnDisable()
     {

@@ -269,7 +269,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
                 }
                 else
                 {
-                    SoundManager.PlaySound(106);
+                    SoundManager.PlaySound(24);
                 }
             }
         }

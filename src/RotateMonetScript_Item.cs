@@ -15,7 +15,8 @@ public class RotateMonetScript_Item : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        // A coin the shuffle never flips keeps its placed rotation.
+        target = transform.rotation;
     }
 
     /// <summary>

@@ -16,13 +16,18 @@ public class VodoprovodItem : MonoBehaviour {
 
     }
 
+    // The pieces' own Start hides the one above, so the first target is set here: the placed rotation.
+    void Awake () {
+        target = transform.rotation;
+    }
+
     public void rotateItem() {
         // currState cycles 0..3, one entry per statePosl state.
         currState++;
         if (currState > 3) currState = 0;
 
-        // Built from the current angle, so a press mid-turn aims 90 degrees past it.
-        target = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z - 90);
+        // Built from the last target, so a press mid-turn still ends on the 90 degree grid.
+        target = target * Quaternion.Euler(0, 0, -90);
     }
 
     public void rotateItemOnStart()

@@ -127,12 +127,12 @@ public class LocationController2 : MonoBehaviour
                                     Ray rayDown = mainCamera.ScreenPointToRay(new Vector3(t.position.x, t.position.y, 0));
                                     // Tap detection reaches only 3 units, so only nearby objects
                                     // can be pressed.
-                                    Physics.Raycast(rayDown, out InfoLuchDown, 3);
+                                    Physics.Raycast(rayDown, out InfoLuchDown, 3, layerMask);
 
                                     if (InfoLuchDown.transform != null)
                                     {
                                         MBdown = true;
-                                        mousePos1 = Input.mousePosition;
+                                        mousePos1 = new Vector3(t.position.x, t.position.y, 0);
                                     }
                                 }
                                 break;
@@ -162,7 +162,7 @@ public class LocationController2 : MonoBehaviour
                                     {
                                         Ray rayUp =
                                             mainCamera.ScreenPointToRay(new Vector3(t.position.x, t.position.y, 0));
-                                        Physics.Raycast(rayUp, out InfoLuchUp, 3);
+                                        Physics.Raycast(rayUp, out InfoLuchUp, 3, layerMask);
                                         // The tap counts only when the press and the release hit
                                         // the same transform. A drag longer than 30/screenK
                                         // cancels it first.
@@ -189,7 +189,7 @@ public class LocationController2 : MonoBehaviour
                         {
                             if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == 1)
                             {
-                                if (MBdown && Vector3.Distance(Input.mousePosition, mousePos1) >
+                                if (MBdown && Vector3.Distance(new Vector3(t.position.x, t.position.y, 0), mousePos1) >
                                     30f / GameSettings.Instance.screenK)
                                 {
                                     MBdown = false;

@@ -362,7 +362,7 @@ public class PuzzleTests : TestBase
         Assert.Equal((2, "1", 2), (St(GS.finialMiniGameKeyState), p.textGoAr[0].text, p.keySkinAnimator.GetInteger("intPar")));
         int[] shapes = { 20, 19, 17, 18 }, presses = { 1, 6, 2, 5 };
         for (int i = 0; i < 4; i++) { Hold(shapes[i]); p.pressedSlot(i); }
-        Sounds(106, p.pressedKey);
+        Sounds(24, p.pressedKey);
         for (int i = 0; i < 4; i++) for (int k = 0; k < presses[i]; k++) p.pressedText(i);
         p.pressedKey();
         Assert.Equal((3, 2, true), (St(GS.finialMiniGameKeyState), St(GS.doorStete17), p.slotsGoAr[0].transform.GetChild(4).gameObject.activeSelf));

@@ -78,7 +78,7 @@ namespace ProGrids
 					return 0.3048f;
 
 				case SnapUnit.Yard:
-					return 1.09361f;
+					return 0.9144f;
 
 				case SnapUnit.Parsec:
 					return 5f;
