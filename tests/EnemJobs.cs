@@ -383,6 +383,10 @@ public class EnemJobs : TestBase
         HeroAt(new Vector3(-15, 0, -15));
         Host.Seconds(15);
         Assert.True(Played(dem, "skripDerevoAudioClip"));
+        Zone.Loc.callEnemieTrigger_Enter_Loc1(call.transform);
+        dem.killFireAction();
+        Host.Seconds(1.6f);
+        Assert.Equal(5, Par(dem.gameObject));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -400,7 +404,11 @@ public class EnemJobs : TestBase
         Assert.Equal(p, e.transform.position);
         Assert.True(Hunts(e));
         InventoryManager.Instance.resumeGame();
-        Host.Seconds(0.8f);
+        Host.Seconds(0.4f);
+        InventoryManager.Instance.pauseGame();
+        Host.Seconds(1);
+        InventoryManager.Instance.resumeGame();
+        Host.Seconds(0.4f);
         Assert.True(Hunts(e));
         Assert.NotEqual(p, e.transform.position);
         Host.Seconds(0.4f);

@@ -197,6 +197,8 @@ public class MenuJobs : TestBase
         PlayerPrefs.SetInt("hintManagercurrAction0", 7);
         PlayerPrefs.SetInt("cellState011", 3);
         PlayerPrefs.SetInt("itemAmount011", 2);
+        string[] hero = { "heroIsAlive_key0", "heroSitOrStand_key0", "enemieCountKey0", "enemiePosKey_xenemieNameKey000", "enemieTypeKeyenemieNameKey000" };
+        foreach (string k in hero) PlayerPrefs.SetInt(k, 1);
         Saved(0, 0, 1, 1, 4);
         P("MenuMain.showSetCurrSlot");
         P("MenuSetSlotScript.pressedDeleteSlot", 0);
@@ -208,7 +210,7 @@ public class MenuJobs : TestBase
         Assert.DoesNotContain("animatorYouSure", Open);
         Assert.EndsWith("1: new game", Rows.Split('|')[0].Trim());
         Assert.Equal(new[] { 0, 0, 0, 1 }, new[] { "isEmpty", "enemieKillCount", "progress", "enemie" }.Select(k => PlayerPrefs.GetInt("SlotState" + k + 0)));
-        Assert.DoesNotContain(new[] { "hintManagerActionCompleteInd040", "hintManagercurrAction0", "cellState011", "itemAmount011" }, PlayerPrefs.HasKey);
+        Assert.DoesNotContain(new[] { "hintManagerActionCompleteInd040", "hintManagercurrAction0", "cellState011", "itemAmount011" }.Concat(hero), PlayerPrefs.HasKey);
     }
 
     [Fact]
@@ -339,6 +341,9 @@ public class MenuJobs : TestBase
         Assert.True(d.s3Open.activeSelf && d.s1Cloze.activeSelf);
         Host.Seconds(3);
         Assert.DoesNotContain("menuDailyPrize", Open);
+        M.showDailyPrizeMenu(20);
+        d.pressed2();
+        Assert.Equal(50, Pf.coinsCount);
         Assert.Empty(Host.Exceptions);
     }
 

@@ -180,22 +180,24 @@ public class WorldHeroTests : TestBase
         List<string> got = W.Listen("lever", "far");
         W.Tap();
         Assert.Equal(new[] { "lever" }, got);
+        W.Box("glass", "Untagged", eye + new Vector3(0, 0, 1), false).layer = LayerMask.NameToLayer("ignoreNavMesh");
+        W.Tap();
+        Assert.Equal(2, got.Count);
 
         W.Tap(512, 288, 200, 288);
         near.transform.position = eye + new Vector3(0, 0, 4);
         W.Tap();
-        near.transform.position = eye + new Vector3(0, 0, 2);
+        near.transform.position = Rig("MainCameraHero").position + new Vector3(0, 0, 2);
         Host.PointerOverUI = true;
         W.Tap();
         Host.PointerOverUI = false;
         Host.SetTouches(W.T(TouchPhase.Began));
         Host.Frame();
-        Host.MousePosition = new Vector3(200, 0, 0);
-        Host.SetTouches(W.T(TouchPhase.Moved, 512, 288, 1, 0));
+        Host.SetTouches(W.T(TouchPhase.Moved, 200, 288));
         Host.Frame();
         Host.SetTouches(W.T(TouchPhase.Ended));
         Host.Frame();
-        Assert.Single(got);
+        Assert.Equal(2, got.Count);
     }
 
     [Fact]

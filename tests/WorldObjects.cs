@@ -226,6 +226,10 @@ public class WorldObjectsTests : TestBase
         MovePropSkinComponent mv = Zone.Go("skinC").AddComponent<MovePropSkinComponent>();
         mv.actionID = st; mv.targetGO = moved;
         mv.stateValue = new[] { new StateValueMove { value = 1, pos = new Vector3(1, 0, 0), needMove = true, tweenTime = 1 }, new StateValueMove { value = 2, pos = new Vector3(1, 0, 3), needMove = true, tweenTime = 1, sound = 11 } };
+        GameObject late = Zone.Go("late");
+        ActivePropSkinComponent ad = Zone.Go("skinD").AddComponent<ActivePropSkinComponent>();
+        ad.actionID = S.doorStete8; ad.targetGO = late;
+        ad.stateValue = new[] { new StateValue { value = 1, actState = true }, new StateValue { value = 2, actState = false, actionDelay = 0.5f } };
         Host.Frame(2);
         GameObject vc = GameObject.Find("VC_container");
         Assert.NotNull(vc.GetComponent<ActivePropSkinComponentInPlay>());
@@ -240,7 +244,9 @@ public class WorldObjectsTests : TestBase
         Assert.True(shown.activeSelf);
         Assert.Equal(GameStates.tempGameStateValue, State(st));
         Assert.Equal(4, Par(anim));
-        Host.Seconds(1.1f);
+        Host.Seconds(0.5f);
+        Assert.InRange(moved.transform.position.z, 1f, 2f);
+        Host.Seconds(0.6f);
         Assert.Equal(2, Par(anim));
         Assert.Equal(new Vector3(1, 0, 3), moved.transform.position);
         Assert.Equal(2, State(st));
@@ -253,6 +259,13 @@ public class WorldObjectsTests : TestBase
         Assert.Equal(1, Par(anim));
         Assert.Equal(new Vector3(1, 0, 0), moved.transform.position);
         Assert.Empty(W.Sounds());
+
+        // A change with no delay cancels a pending delayed one.
+        GameStates.Instance.setGameStateValue((int)S.doorStete8, 2);
+        Host.Frame(2);
+        GameStates.Instance.setGameStateValue((int)S.doorStete8, 1);
+        Host.Seconds(1);
+        Assert.True(late.activeSelf);
     }
 
     static void Hint(LocationScript1 loc)
