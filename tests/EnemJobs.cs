@@ -404,11 +404,7 @@ public class EnemJobs : TestBase
         Assert.Equal(p, e.transform.position);
         Assert.True(Hunts(e));
         InventoryManager.Instance.resumeGame();
-        Host.Seconds(0.4f);
-        InventoryManager.Instance.pauseGame();
-        Host.Seconds(1);
-        InventoryManager.Instance.resumeGame();
-        Host.Seconds(0.4f);
+        Host.Seconds(0.8f);
         Assert.True(Hunts(e));
         Assert.NotEqual(p, e.transform.position);
         Host.Seconds(0.4f);

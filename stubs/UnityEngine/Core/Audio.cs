@@ -54,15 +54,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 
-        /// <summary>Plays the clip on a new "One shot audio" object at position; the clips here have no length, so it goes at the frame's end.</summary>
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
-        {
-            GameObject go = new GameObject("One shot audio");
-            go.transform.position = position;
-            go.AddComponent<AudioSource>().PlayOneShot(clip, volume);
-            Object.Destroy(go);
-        }
-
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (Object.IsNullish(clip))
@@ -71,6 +62,15 @@ namespace UnityEngine
                 return;
             }
             PlayedOneShots.Add(clip);
+        }
+
+        /// <summary>Plays the clip on a new "One shot audio" object at position; the clips here have no length, so it goes at the frame's end.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
+        {
+            GameObject go = new GameObject("One shot audio");
+            go.transform.position = position;
+            go.AddComponent<AudioSource>().PlayOneShot(clip, volume);
+            Object.Destroy(go);
         }
     }
 }
