@@ -26,7 +26,6 @@ public class MovePropSkinComponentInPlay : BasicSkinComponent
 
     private Vector3 startPosition;
     private Vector3 targetPosition;
-    private float startTimePos;
     private float speedMove = 10f;
     private bool needMove = false;
 
@@ -99,7 +98,6 @@ public class MovePropSkinComponentInPlay : BasicSkinComponent
 
                             if (stateValue[i].needMove)
                             {
-                                startTimePos = Time.time;
                                 startPosition = targetGO.transform.position;
                                 targetPosition = stateValue[i].pos;
                                 // Speed makes the tween span tweenTime: 5 units over 2 s gives 2.5
