@@ -883,8 +883,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 				// localizedPrice is a decimal, so casting it to float can lose precision on large
 				// or fine-grained prices.
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
 			}
@@ -905,8 +905,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
 			}
@@ -925,8 +925,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
 			}
@@ -946,8 +946,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -966,8 +966,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -986,8 +986,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1006,8 +1006,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1025,8 +1025,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1045,8 +1045,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1065,8 +1065,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1085,8 +1085,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1106,8 +1106,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1126,8 +1126,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1146,8 +1146,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
@@ -1167,8 +1167,8 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 					{"fb_iap_purchase_time", (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalMilliseconds}
 				};
 				float localPrice = (float)args.purchasedProduct.metadata.localizedPrice;
-				string cuurency = args.purchasedProduct.metadata.isoCurrencyCode;
-				FBManager.Instance.logPurch (localPrice, cuurency, sendparam);
+				string currency = args.purchasedProduct.metadata.isoCurrencyCode;
+				FBManager.Instance.logPurch (localPrice, currency, sendparam);
 
 				return PurchaseProcessingResult.Complete;
             }
