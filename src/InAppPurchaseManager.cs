@@ -603,10 +603,10 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
     private void purchaseLives1Complete()
     {
         // For example, "+ 3 <text27>" when addLives1 is 3.
-        string msgcompleteHint = "+ " + GameSettings.addLives1
+        string msgcompleteLives = "+ " + GameSettings.addLives1
             + " " + textData.textItems[27].textItems[MenuMain.Instance.getCurrLang()];
 
-        MenuMain.Instance.showMenuMsg(msgcompleteHint);
+        MenuMain.Instance.showMenuMsg(msgcompleteLives);
 
         PlayFabManager.Instance.addLives(GameSettings.addLives1);
 
@@ -616,10 +616,10 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
     private void purchaseLives2Complete()
     {
 
-        string msgcompleteHint = "+ " + GameSettings.addLives2
+        string msgcompleteLives = "+ " + GameSettings.addLives2
             + " " + textData.textItems[27].textItems[MenuMain.Instance.getCurrLang()];
 
-        MenuMain.Instance.showMenuMsg(msgcompleteHint);
+        MenuMain.Instance.showMenuMsg(msgcompleteLives);
         PlayFabManager.Instance.addLives(GameSettings.addLives2);
 
         PlayFabManager.Instance.removeInterstitital();
@@ -628,9 +628,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
     private void purchaseLives3Complete()
     {
         // The unlimited-lives pack shows entry 29 and closes the lives menu.
-        string msgcompleteHint = textData.textItems[29].textItems[MenuMain.Instance.getCurrLang()];
+        string msgcompleteLives = textData.textItems[29].textItems[MenuMain.Instance.getCurrLang()];
 
-        MenuMain.Instance.showMenuMsg(msgcompleteHint);
+        MenuMain.Instance.showMenuMsg(msgcompleteLives);
 
         PlayFabManager.Instance.unlockInfinityLives();
 
@@ -665,11 +665,11 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
     {
         // For example, "+ 100 <text28>" when addCoins1 is 100. Coins packs 2 and 3 use the same
         // entry 28.
-        string msgcompleteHint = "+ " + GameSettings.addCoins1
+        string msgcompleteCoins = "+ " + GameSettings.addCoins1
             + " " + textData.textItems[28].textItems[MenuMain.Instance.getCurrLang()];
 
 
-        MenuMain.Instance.showMenuMsg(msgcompleteHint);
+        MenuMain.Instance.showMenuMsg(msgcompleteCoins);
 
         PlayFabManager.Instance.addCoins(GameSettings.addCoins1);
         PlayFabManager.Instance.removeInterstitital();
@@ -679,10 +679,10 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
     public void purchaseCoins2Complete()
     {
-        string msgcompleteHint = "+ " + GameSettings.addCoins2
+        string msgcompleteCoins = "+ " + GameSettings.addCoins2
             + " " + textData.textItems[28].textItems[MenuMain.Instance.getCurrLang()];
 
-        MenuMain.Instance.showMenuMsg(msgcompleteHint);
+        MenuMain.Instance.showMenuMsg(msgcompleteCoins);
 
 
         PlayFabManager.Instance.addCoins(GameSettings.addCoins2);
@@ -692,10 +692,10 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
     public void purchaseCoins3Complete()
     {
-        string msgcompleteHint = "+ " + GameSettings.addCoins3
+        string msgcompleteCoins = "+ " + GameSettings.addCoins3
             + " " + textData.textItems[28].textItems[MenuMain.Instance.getCurrLang()];
 
-        MenuMain.Instance.showMenuMsg(msgcompleteHint);
+        MenuMain.Instance.showMenuMsg(msgcompleteCoins);
 
         PlayFabManager.Instance.addCoins(GameSettings.addCoins3);
         PlayFabManager.Instance.removeInterstitital();
