@@ -93,8 +93,7 @@ public class MenuGetArrowScript : MonoBehaviour
 	{
 		
 		// A false result sends the player to the coin shop instead.
-		bool b = InAppPurchaseManager.Instance.priceArrowCoins1Purch();
-		if(b == false)
+		if(InAppPurchaseManager.Instance.priceArrowCoins1Purch() == false)
 		{
 			MenuMain.Instance.showGetCoinsMenu();
 		}
@@ -103,8 +102,7 @@ public class MenuGetArrowScript : MonoBehaviour
 
 	public void pressedBtnPurch2()
 	{
-		bool b = InAppPurchaseManager.Instance.priceArrowCoins2Purch();
-		if(b == false)
+		if(InAppPurchaseManager.Instance.priceArrowCoins2Purch() == false)
 		{
 			MenuMain.Instance.showGetCoinsMenu();
 		}
