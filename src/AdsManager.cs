@@ -361,8 +361,7 @@ public class AdsManager : MonoBehaviour {
         {
                     // Text entry 44, in the current language, is shown when no video is loaded
                     // yet.
-                    string tempText=textData.textItems[44].textItems[MenuMain.Instance.getCurrLang()];
-                    MenuMain.Instance.showMenuMsg(tempText);
+                    MenuMain.Instance.showMenuMsg(textData.textItems[44].textItems[MenuMain.Instance.getCurrLang()]);
         }
     }
 
