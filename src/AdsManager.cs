@@ -118,7 +118,7 @@ public class AdsManager : MonoBehaviour {
         PlayFabManager.Instance.addOutText4("initAdsManger2");
     }
 
-    IEnumerator isEEaNumerator()
+    IEnumerator isEEANumerator()
     {
         UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get("http://www.geoplugin.net/xml.gp");
         yield return www.SendWebRequest();
