@@ -52,7 +52,7 @@ public class EnemieScript : MonoBehaviour
 
     Transform targetHero;//цель - герой
     LayerMask layerMask;//исключения для маски
-    private float timeRemaningHeroLost = 2;//если пауза осталось времени штоб враг перестал охотится
+    private float timeRemainingHeroLost = 2;//если пауза осталось времени штоб враг перестал охотится
     private bool isInstantiateEnemie = true;//вкл по умолчанию, для яисключения вызова пауза при создании врага
 
     public AudioSource audioSorse;
@@ -102,7 +102,7 @@ public class EnemieScript : MonoBehaviour
 
     private int blockedDoorTryOpenCounter = 0;
     private int pointIndToGoIfDoorIsLock;
-    private int doorIndToCobtinueHunt;
+    private int doorIndToContinueHunt;
     private int passDoorInd;
     private int passDoorDirection;
     private int blockedDoorInd=-1;//если -1, то нет двери, через которую не может пройти 
@@ -380,7 +380,7 @@ public class EnemieScript : MonoBehaviour
         {
             navMeshAgent.stoppingDistance = 0.5f;
         }
-        calculetaPathToTargetPos();
+        calculatePathToTargetPos();
 
         // A new target ends any pending idle wait at a waypoint.
         if (inGotoRandomMainPointCoroutine)
@@ -391,7 +391,7 @@ public class EnemieScript : MonoBehaviour
 
     }
 
-    void calculetaPathToTargetPos()
+    void calculatePathToTargetPos()
     {
 
         // Inside one zone the destination is set directly. Between zones a full path is checked
@@ -458,7 +458,7 @@ public class EnemieScript : MonoBehaviour
         if (tartPosDist > 1f)
         {
             prevTargetPos = targetToMove.position;
-            calculetaPathToTargetPos();
+            calculatePathToTargetPos();
         }
 
 
@@ -772,7 +772,7 @@ public class EnemieScript : MonoBehaviour
                     passDoorDirection = 1;
                     // When the door passed is the one a door-driven chase was aimed at, the chase
                     // block ends.
-                    if(doorIndToCobtinueHunt == cdt.doorInd)
+                    if(doorIndToContinueHunt == cdt.doorInd)
                     {
                         blockHeroLostMode = false;
                         stopHuntMisic();
@@ -804,7 +804,7 @@ public class EnemieScript : MonoBehaviour
                 if (passDoorDirection == 1)
                 {
                     passDoorDirection = 2;
-                    if (doorIndToCobtinueHunt == cdt.doorInd)
+                    if (doorIndToContinueHunt == cdt.doorInd)
                     {
                         blockHeroLostMode = false;
                         stopHuntMisic();
@@ -1065,7 +1065,7 @@ public class EnemieScript : MonoBehaviour
         // Before setup ends there is no target, and a dead enemy's agent may be disabled.
         if (completeDelayOnStart && navMeshAgent.enabled)
         {
-            calculetaPathToTargetPos();
+            calculatePathToTargetPos();
         }
     }
 
@@ -1128,7 +1128,7 @@ public class EnemieScript : MonoBehaviour
             
             // The countdown is stopped and the time left is saved. For example, with a 5 s hunt
             // lost 2 s before the pause, 3 s are left.
-            timeRemaningHeroLost = timeHuntAfterLost - (Time.time - timeStartHeroLost);
+            timeRemainingHeroLost = timeHuntAfterLost - (Time.time - timeStartHeroLost);
         }
 
 
@@ -1151,8 +1151,8 @@ public class EnemieScript : MonoBehaviour
         {
             // The countdown continues with the saved remainder, not the full timeHuntAfterLost. The
             // start time moves by the pause, so a later pause again saves only what is left.
-            timeStartHeroLost = Time.time - (timeHuntAfterLost - timeRemaningHeroLost);
-            heroLostCoroutine = StartCoroutine(heroLostNumerator(timeRemaningHeroLost));
+            timeStartHeroLost = Time.time - (timeHuntAfterLost - timeRemainingHeroLost);
+            heroLostCoroutine = StartCoroutine(heroLostNumerator(timeRemainingHeroLost));
         }
         navMeshAgent.Resume();
     }
@@ -1274,7 +1274,7 @@ public class EnemieScript : MonoBehaviour
                     return;
                 }
                 currMovePointTargetInd = dt.pointIndHuntHeroL;
-                doorIndToCobtinueHunt = dt.doorInd;
+                doorIndToContinueHunt = dt.doorInd;
             }
             if (targetHero.gameObject.GetComponent<HeroScript>().doorHeroEntryDirection == 2)
             {
@@ -1292,7 +1292,7 @@ public class EnemieScript : MonoBehaviour
                     return;
                 }
                 currMovePointTargetInd = dt.pointIndHuntHeroR;
-                doorIndToCobtinueHunt = dt.doorInd;
+                doorIndToContinueHunt = dt.doorInd;
             }
             
 
@@ -1311,7 +1311,7 @@ public class EnemieScript : MonoBehaviour
             }
 
             // While set, sighting cannot start a normal hunt. It lasts until the enemy passes
-            // doorIndToCobtinueHunt or another reset happens.
+            // doorIndToContinueHunt or another reset happens.
             blockHeroLostMode = true;
 
             animator.SetInteger("intPar", 3);
@@ -1425,7 +1425,7 @@ public class EnemieScript : MonoBehaviour
         {
             audioSorse.PlayOneShot(enemieDeadAudioClip);
         }
-        StartCoroutine(soundUpalSkilyev());
+        StartCoroutine(soundUpalSkolyev());
         SocialManager.Instance.unlockAchivment("ACHIEVEMENT_ID_KOLYA"); //koluu
         try
         {
@@ -1440,7 +1440,7 @@ public class EnemieScript : MonoBehaviour
         }
     }
 
-    IEnumerator soundUpalSkilyev()
+    IEnumerator soundUpalSkolyev()
     {
         // The fall sound plays seven seconds after the spike death.
         yield return new WaitForSeconds(7);
