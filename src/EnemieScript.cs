@@ -313,12 +313,12 @@ public class EnemieScript : MonoBehaviour
 
     void RayToScan()
     {
-        Vector3 enemePoint = transform.position + offset;
+        Vector3 enemiePoint = transform.position + offset;
         // The extra metre lets the ray reach past the hero's pivot instead of stopping just short
         // of it.
-        float dist = Vector3.Distance(enemePoint, targetHero.position) + 1;
+        float dist = Vector3.Distance(enemiePoint, targetHero.position) + 1;
 
-        float heroDistance = GetRaycast(enemePoint, dist);
+        float heroDistance = GetRaycast(enemiePoint, dist);
         if (heroDistance >= 0)//нашло - считаем дистанцию и угол
         {
             // Inside distanceBackward the hero is seen from any direction, with no angle check.
@@ -330,7 +330,7 @@ public class EnemieScript : MonoBehaviour
             if (heroDistance <= distanceForward)//если на расст. обзора
             {
 
-                Vector3 targetDir = targetHero.position - enemePoint;
+                Vector3 targetDir = targetHero.position - enemiePoint;
                 // Height is dropped, so a hero above or below the enemy does not widen the angle.
                 targetDir = new Vector3(targetDir.x, 0, targetDir.z);
 
@@ -454,8 +454,8 @@ public class EnemieScript : MonoBehaviour
 
         // This mainly follows the hero. When the target has moved more than 1 m since the last
         // path was planned, the path is planned again.
-        float tartPosDist= Vector3.Distance(prevTargetPos, targetToMove.position);
-        if (tartPosDist > 1f)
+        float targetPosDist= Vector3.Distance(prevTargetPos, targetToMove.position);
+        if (targetPosDist > 1f)
         {
             prevTargetPos = targetToMove.position;
             calculatePathToTargetPos();
