@@ -1266,10 +1266,10 @@ public class EnemieScript : MonoBehaviour
                     return;
                 }
 
-                float d1 = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
-                float d2 = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
+                float distToL = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
+                float distToR = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
                 // For direction 1, the chase is skipped when the enemy is nearer LGo than RGo.
-                if(d1<d2)
+                if(distToL<distToR)
                 {
                     return;
                 }
@@ -1284,10 +1284,10 @@ public class EnemieScript : MonoBehaviour
                 }
                
 
-                float d1 = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
-                float d2 = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
+                float distToL = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
+                float distToR = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
                 // For direction 2, the chase is skipped when the enemy is nearer RGo than LGo.
-                if (d2 < d1)
+                if (distToR < distToL)
                 {
                     return;
                 }
