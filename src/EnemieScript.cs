@@ -400,7 +400,7 @@ public class EnemieScript : MonoBehaviour
         int nextZone = targetToMove.gameObject.GetComponent<ZoneIndScript>().currZoneInd;
         if (myZone == nextZone)
         {
-            bool b = navMeshAgent.SetDestination(targetToMove.position);
+            navMeshAgent.SetDestination(targetToMove.position);
 
             return;
         }
@@ -409,7 +409,7 @@ public class EnemieScript : MonoBehaviour
         if (path.status != NavMeshPathStatus.PathInvalid)
         {
 
-            bool b = navMeshAgent.SetPath(path);
+            navMeshAgent.SetPath(path);
         }
         else
         {
@@ -419,7 +419,7 @@ public class EnemieScript : MonoBehaviour
             navMeshAgent.stoppingDistance = 0.2f;
             NavMeshPath path0 = new NavMeshPath();
             navMeshAgent.CalculatePath(targetToMove.position, path0);
-            bool b = navMeshAgent.SetPath(path0);
+            navMeshAgent.SetPath(path0);
         }
     }
 
