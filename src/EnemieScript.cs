@@ -493,7 +493,7 @@ public class EnemieScript : MonoBehaviour
         RayToScan();//скан перед распознавоы
 
         // In control mode 0 the scan still runs, but no hunt or attack decisions are made.
-        if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == 0)//если движение запрещенно отключем
+        if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.disable)//если движение запрещенно отключем
         {
             return;
         }
@@ -579,7 +579,7 @@ public class EnemieScript : MonoBehaviour
 
                     // Control mode 2 hands control back from the ballista before the hero is
                     // killed.
-                    if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == 2)
+                    if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.balista)
                     {
                         InventoryManager.Instance.balistaBackFromControl();
                     }
