@@ -24,13 +24,13 @@ public class enemieMovePoint : MonoBehaviour
    {
       if (nearCounter == nearFrequency)
       {
-         float sd = Random.value;
+         float rnd = Random.value;
          
-         if (sd <= nearProp)
+         if (rnd <= nearProp)
          {
             nearCounter = 0;
-            int skn = Random.Range(0, nearMovePoints.Length);
-            return nearMovePoints[skn];
+            int nearInd = Random.Range(0, nearMovePoints.Length);
+            return nearMovePoints[nearInd];
          }
          else
          {
