@@ -291,7 +291,7 @@ public class EnemJobs : TestBase
         Assert.Equal(2, Par(MenuMain.Instance.PanelDamageGO));
         Assert.True(InventoryManager.Instance.isPaused);
         Assert.Equal(1, Par(MenuMain.Instance.MenuYouDeadGO));
-        Assert.Contains(120, Sounds());
+        Assert.Contains((int)SoundsIDenum.HERO_DEAD_ALARM, Sounds());
         Assert.Equal(1, Par(e.gameObject));
         Assert.Empty(Host.Exceptions);
     }
@@ -373,7 +373,7 @@ public class EnemJobs : TestBase
         EnemieScript dem = Enemies().Single(x => x.type == T.dementor), ven = Enemies().Single(x => x.type == T.venom);
         HeroAt(call.transform.position);
         Host.Frame(3);
-        Assert.Contains(123, Sounds());
+        Assert.Contains((int)SoundsIDenum.CALL_ENEMIE, Sounds());
         Assert.Same(call.transform, Zone.Loc.lastCallEnemeiePosition);
         Host.Seconds(1.6f);
         Assert.Same(call.transform, dem.targetToMove);
