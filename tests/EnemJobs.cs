@@ -493,7 +493,7 @@ public class EnemJobs : TestBase
         LocationScript1 loc = Zone.Loc;
         HeroAt(pad.transform.position);
         Host.Frame(2);
-        Assert.Equal(2, State(72));
+        Assert.Equal(2, State((int)GameStates.gameStates.fireKillState));
         Assert.False(PlayerPrefs.HasKey("fireKillState0"));
         Assert.True(pad.GetComponent<AudioSource>().isPlaying);
         Assert.True(loc.killFireContainerGO.activeSelf && loc.fireTriggerEnemieGO.activeSelf);
@@ -502,17 +502,17 @@ public class EnemJobs : TestBase
         Host.Seconds(2);
         HeroAt(pad.transform.position);
         Host.Seconds(2.1f);
-        Assert.Equal(1, State(72));
+        Assert.Equal(1, State((int)GameStates.gameStates.fireKillState));
         Assert.False(loc.killFireContainerGO.activeSelf || loc.fireTriggerEnemieGO.activeSelf);
         Trap("kolyaActivateTag", e.transform.position);
         Host.Frame(2);
-        Assert.Equal(2, State(73));
+        Assert.Equal(2, State((int)GameStates.gameStates.kolyaKillState));
         Assert.Equal(0, loc.killKolyaGO.GetComponent<Animator>().GetInteger("state"));
         Host.Seconds(0.5f);
         Assert.Equal(1, loc.killKolyaGO.GetComponent<Animator>().GetInteger("state"));
         Host.Seconds(8);
         Assert.Equal(0, loc.killKolyaGO.GetComponent<Animator>().GetInteger("state"));
-        Assert.Equal(1, State(73));
+        Assert.Equal(1, State((int)GameStates.gameStates.kolyaKillState));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -539,14 +539,14 @@ public class EnemJobs : TestBase
         for (int i = 0; i < 4; i++) g.listRight();
         Assert.Equal(new[] { 4 }, on());
         g.actionPressed();
-        Assert.Equal(new[] { 2, 1, 1 }, new[] { State(73), State(72), State(74) });
+        Assert.Equal(new[] { 2, 1, 1 }, new[] { State((int)GameStates.gameStates.kolyaKillState), State((int)GameStates.gameStates.fireKillState), State((int)GameStates.gameStates.platformaKillState) });
         for (int i = 0; i < 5; i++) g.listLeft();
         Assert.Equal("camera 7", g.textGO.GetComponent<TMPro.TextMeshPro>().text);
         g.actionPressed();
-        Assert.Equal(2, State(72));
+        Assert.Equal(2, State((int)GameStates.gameStates.fireKillState));
         g.listLeft();
         g.actionPressed();
-        Assert.Equal(2, State(74));
+        Assert.Equal(2, State((int)GameStates.gameStates.platformaKillState));
         Assert.Equal(1, Zone.Loc.killPlatformaGO.GetComponent<Animator>().GetInteger("state"));
         HeroAt(Vector3.zero);
         Host.Frame(2);
