@@ -52,7 +52,7 @@ public class EnemieScript : MonoBehaviour
 
     Transform targetHero;//цель - герой
     LayerMask layerMask;//исключения для маски
-    private float timeRemaningHeroLost = 2;//если пауза осталось времени штоб враг перестал охотится
+    private float timeRemainingHeroLost = 2;//если пауза осталось времени штоб враг перестал охотится
     private bool isInstantiateEnemie = true;//вкл по умолчанию, для яисключения вызова пауза при создании врага
 
     public AudioSource audioSorse;
@@ -102,7 +102,7 @@ public class EnemieScript : MonoBehaviour
 
     private int blockedDoorTryOpenCounter = 0;
     private int pointIndToGoIfDoorIsLock;
-    private int doorIndToCobtinueHunt;
+    private int doorIndToContinueHunt;
     private int passDoorInd;
     private int passDoorDirection;
     private int blockedDoorInd=-1;//если -1, то нет двери, через которую не может пройти 
@@ -313,12 +313,12 @@ public class EnemieScript : MonoBehaviour
 
     void RayToScan()
     {
-        Vector3 enemePoint = transform.position + offset;
+        Vector3 enemiePoint = transform.position + offset;
         // The extra metre lets the ray reach past the hero's pivot instead of stopping just short
         // of it.
-        float dist = Vector3.Distance(enemePoint, targetHero.position) + 1;
+        float dist = Vector3.Distance(enemiePoint, targetHero.position) + 1;
 
-        float heroDistance = GetRaycast(enemePoint, dist);
+        float heroDistance = GetRaycast(enemiePoint, dist);
         if (heroDistance >= 0)//нашло - считаем дистанцию и угол
         {
             // Inside distanceBackward the hero is seen from any direction, with no angle check.
@@ -330,7 +330,7 @@ public class EnemieScript : MonoBehaviour
             if (heroDistance <= distanceForward)//если на расст. обзора
             {
 
-                Vector3 targetDir = targetHero.position - enemePoint;
+                Vector3 targetDir = targetHero.position - enemiePoint;
                 // Height is dropped, so a hero above or below the enemy does not widen the angle.
                 targetDir = new Vector3(targetDir.x, 0, targetDir.z);
 
@@ -380,7 +380,7 @@ public class EnemieScript : MonoBehaviour
         {
             navMeshAgent.stoppingDistance = 0.5f;
         }
-        calculetaPathToTargetPos();
+        calculatePathToTargetPos();
 
         // A new target ends any pending idle wait at a waypoint.
         if (inGotoRandomMainPointCoroutine)
@@ -391,7 +391,7 @@ public class EnemieScript : MonoBehaviour
 
     }
 
-    void calculetaPathToTargetPos()
+    void calculatePathToTargetPos()
     {
 
         // Inside one zone the destination is set directly. Between zones a full path is checked
@@ -400,7 +400,7 @@ public class EnemieScript : MonoBehaviour
         int nextZone = targetToMove.gameObject.GetComponent<ZoneIndScript>().currZoneInd;
         if (myZone == nextZone)
         {
-            bool b = navMeshAgent.SetDestination(targetToMove.position);
+            navMeshAgent.SetDestination(targetToMove.position);
 
             return;
         }
@@ -409,7 +409,7 @@ public class EnemieScript : MonoBehaviour
         if (path.status != NavMeshPathStatus.PathInvalid)
         {
 
-            bool b = navMeshAgent.SetPath(path);
+            navMeshAgent.SetPath(path);
         }
         else
         {
@@ -419,7 +419,7 @@ public class EnemieScript : MonoBehaviour
             navMeshAgent.stoppingDistance = 0.2f;
             NavMeshPath path0 = new NavMeshPath();
             navMeshAgent.CalculatePath(targetToMove.position, path0);
-            bool b = navMeshAgent.SetPath(path0);
+            navMeshAgent.SetPath(path0);
         }
     }
 
@@ -454,11 +454,11 @@ public class EnemieScript : MonoBehaviour
 
         // This mainly follows the hero. When the target has moved more than 1 m since the last
         // path was planned, the path is planned again.
-        float tartPosDist= Vector3.Distance(prevTargetPos, targetToMove.position);
-        if (tartPosDist > 1f)
+        float targetPosDist= Vector3.Distance(prevTargetPos, targetToMove.position);
+        if (targetPosDist > 1f)
         {
             prevTargetPos = targetToMove.position;
-            calculetaPathToTargetPos();
+            calculatePathToTargetPos();
         }
 
 
@@ -493,7 +493,7 @@ public class EnemieScript : MonoBehaviour
         RayToScan();//скан перед распознавоы
 
         // In control mode 0 the scan still runs, but no hunt or attack decisions are made.
-        if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == 0)//если движение запрещенно отключем
+        if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.disable)//если движение запрещенно отключем
         {
             return;
         }
@@ -579,7 +579,7 @@ public class EnemieScript : MonoBehaviour
 
                     // Control mode 2 hands control back from the ballista before the hero is
                     // killed.
-                    if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == 2)
+                    if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.balista)
                     {
                         InventoryManager.Instance.balistaBackFromControl();
                     }
@@ -772,7 +772,7 @@ public class EnemieScript : MonoBehaviour
                     passDoorDirection = 1;
                     // When the door passed is the one a door-driven chase was aimed at, the chase
                     // block ends.
-                    if(doorIndToCobtinueHunt == cdt.doorInd)
+                    if(doorIndToContinueHunt == cdt.doorInd)
                     {
                         blockHeroLostMode = false;
                         stopHuntMisic();
@@ -804,7 +804,7 @@ public class EnemieScript : MonoBehaviour
                 if (passDoorDirection == 1)
                 {
                     passDoorDirection = 2;
-                    if (doorIndToCobtinueHunt == cdt.doorInd)
+                    if (doorIndToContinueHunt == cdt.doorInd)
                     {
                         blockHeroLostMode = false;
                         stopHuntMisic();
@@ -1065,7 +1065,7 @@ public class EnemieScript : MonoBehaviour
         // Before setup ends there is no target, and a dead enemy's agent may be disabled.
         if (completeDelayOnStart && navMeshAgent.enabled)
         {
-            calculetaPathToTargetPos();
+            calculatePathToTargetPos();
         }
     }
 
@@ -1128,7 +1128,7 @@ public class EnemieScript : MonoBehaviour
             
             // The countdown is stopped and the time left is saved. For example, with a 5 s hunt
             // lost 2 s before the pause, 3 s are left.
-            timeRemaningHeroLost = timeHuntAfterLost - (Time.time - timeStartHeroLost);
+            timeRemainingHeroLost = timeHuntAfterLost - (Time.time - timeStartHeroLost);
         }
 
 
@@ -1151,8 +1151,8 @@ public class EnemieScript : MonoBehaviour
         {
             // The countdown continues with the saved remainder, not the full timeHuntAfterLost. The
             // start time moves by the pause, so a later pause again saves only what is left.
-            timeStartHeroLost = Time.time - (timeHuntAfterLost - timeRemaningHeroLost);
-            heroLostCoroutine = StartCoroutine(heroLostNumerator(timeRemaningHeroLost));
+            timeStartHeroLost = Time.time - (timeHuntAfterLost - timeRemainingHeroLost);
+            heroLostCoroutine = StartCoroutine(heroLostNumerator(timeRemainingHeroLost));
         }
         navMeshAgent.Resume();
     }
@@ -1266,15 +1266,15 @@ public class EnemieScript : MonoBehaviour
                     return;
                 }
 
-                float d1 = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
-                float d2 = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
+                float distToL = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
+                float distToR = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
                 // For direction 1, the chase is skipped when the enemy is nearer LGo than RGo.
-                if(d1<d2)
+                if(distToL<distToR)
                 {
                     return;
                 }
                 currMovePointTargetInd = dt.pointIndHuntHeroL;
-                doorIndToCobtinueHunt = dt.doorInd;
+                doorIndToContinueHunt = dt.doorInd;
             }
             if (targetHero.gameObject.GetComponent<HeroScript>().doorHeroEntryDirection == 2)
             {
@@ -1284,15 +1284,15 @@ public class EnemieScript : MonoBehaviour
                 }
                
 
-                float d1 = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
-                float d2 = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
+                float distToL = Vector3.Distance(gameObject.transform.position, dt.LGo.transform.position);//первая точка
+                float distToR = Vector3.Distance(gameObject.transform.position, dt.RGo.transform.position);
                 // For direction 2, the chase is skipped when the enemy is nearer RGo than LGo.
-                if (d2 < d1)
+                if (distToR < distToL)
                 {
                     return;
                 }
                 currMovePointTargetInd = dt.pointIndHuntHeroR;
-                doorIndToCobtinueHunt = dt.doorInd;
+                doorIndToContinueHunt = dt.doorInd;
             }
             
 
@@ -1311,7 +1311,7 @@ public class EnemieScript : MonoBehaviour
             }
 
             // While set, sighting cannot start a normal hunt. It lasts until the enemy passes
-            // doorIndToCobtinueHunt or another reset happens.
+            // doorIndToContinueHunt or another reset happens.
             blockHeroLostMode = true;
 
             animator.SetInteger("intPar", 3);
@@ -1425,7 +1425,7 @@ public class EnemieScript : MonoBehaviour
         {
             audioSorse.PlayOneShot(enemieDeadAudioClip);
         }
-        StartCoroutine(soundUpalSkilyev());
+        StartCoroutine(soundUpalSkolyev());
         SocialManager.Instance.unlockAchivment("ACHIEVEMENT_ID_KOLYA"); //koluu
         try
         {
@@ -1440,7 +1440,7 @@ public class EnemieScript : MonoBehaviour
         }
     }
 
-    IEnumerator soundUpalSkilyev()
+    IEnumerator soundUpalSkolyev()
     {
         // The fall sound plays seven seconds after the spike death.
         yield return new WaitForSeconds(7);
