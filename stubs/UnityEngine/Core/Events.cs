@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events (UnityEvent, UnityEvent<T0>, UnityEvent<T0,T1>, UnityAction delegates).
+// Stand-in for UnityEngine.Events (UnityEvent, UnityEvent<T0>, UnityAction delegates).
 using System;
 using System.Collections.Generic;
 
