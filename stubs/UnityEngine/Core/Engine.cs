@@ -142,8 +142,7 @@ namespace UnityEngine
             if (ReferenceEquals(o, null) || o.m_Destroyed) return;
             GameObject go = o as GameObject;
             if (go != null) { DestroyGameObject(go); return; }
-            Transform tr = o as Transform;
-            if (tr != null)
+            if (o is Transform)
             {
                 o.m_DestroyQueued = false;
                 Debug.LogError("Destroying the Transform component is not allowed; destroy the GameObject instead.");
@@ -314,8 +313,7 @@ namespace UnityEngine
         /// <summary>1 Update, 2 FixedUpdate, 3 LateUpdate, to every live, started component that declares it.</summary>
         static void Dispatch(int which)
         {
-            Component[] list = components.ToArray();
-            foreach (Component c in list)
+            foreach (Component c in components.ToArray())
             {
                 MethodInfo m = which == 1 ? c.m_Messages.Update : which == 2 ? c.m_Messages.FixedUpdate : c.m_Messages.LateUpdate;
                 if (m == null || !c.m_Live || !c.m_Started || c.m_Destroyed) continue;
