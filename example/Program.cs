@@ -9,24 +9,24 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        List<string> a = new List<string>(args);
+        List<string> presses = new List<string>(args);
         string prefs = Environment.GetEnvironmentVariable("GAME_PREFS") ?? "prefs.json";
-        int p = a.IndexOf("--prefs");
+        int p = presses.IndexOf("--prefs");
         if (p >= 0)
         {
-            prefs = a[p + 1];
-            a.RemoveRange(p, 2);
+            prefs = presses[p + 1];
+            presses.RemoveRange(p, 2);
         }
         MainScene.Start(Path.GetFullPath(prefs));
         Console.WriteLine("== start\n" + MainScene.Show());
-        for (int i = 0; i < a.Count; i++)
+        for (int i = 0; i < presses.Count; i++)
         {
-            List<string> words = new List<string>(a[i].Split(' ', StringSplitOptions.RemoveEmptyEntries));
-            while (i + 1 < a.Count && !IsPress(a[i + 1])) words.Add(a[++i]);
-            List<object> arg = words.GetRange(1, words.Count - 1).ConvertAll(Parse);
+            List<string> words = new List<string>(presses[i].Split(' ', StringSplitOptions.RemoveEmptyEntries));
+            while (i + 1 < presses.Count && !IsPress(presses[i + 1])) words.Add(presses[++i]);
+            List<object> pressArgs = words.GetRange(1, words.Count - 1).ConvertAll(Parse);
             try
             {
-                MainScene.Press(words[0], arg.ToArray());
+                MainScene.Press(words[0], pressArgs.ToArray());
             }
             catch (Exception e)
             {
