@@ -45,8 +45,7 @@ public static class MainScene
         string[] p = press.Split('.');
         Type t = typeof(MenuMain).Assembly.GetType(p[0]) ?? throw new ArgumentException("no class " + p[0]);
         MethodInfo m = t.GetMethods().First(x => x.Name == p[1] && x.GetParameters().Length >= args.Length);
-        ParameterInfo[] ps = m.GetParameters();
-        object[] a = ps.Select((x, i) => i < args.Length ? Convert.ChangeType(args[i], x.ParameterType) : x.DefaultValue).ToArray();
+        object[] a = m.GetParameters().Select((x, i) => i < args.Length ? Convert.ChangeType(args[i], x.ParameterType) : x.DefaultValue).ToArray();
         object target = m.IsStatic ? null : Find(t) ?? throw new InvalidOperationException("no active " + p[0]);
         object r = m.Invoke(target, a);
         Host.Seconds(1);
