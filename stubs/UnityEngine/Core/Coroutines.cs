@@ -126,11 +126,11 @@ namespace UnityEngine
                 if (co.m_Done) return;
                 if (!more) { co.m_Stack.Pop(); continue; }
                 object y = top.Current;
-                if (y == null) { WaitFrames(co); return; }
+                if (y == null) { WaitOneFrame(co); return; }
                 WaitForSeconds seconds = y as WaitForSeconds;
                 if (seconds != null)
                 {
-                    WaitFrames(co);
+                    WaitOneFrame(co);
                     co.m_Wait = WaitTime;
                     co.m_ResumeTime = Time.s_Time + seconds.m_Seconds - 1e-6;
                     return;
@@ -158,12 +158,12 @@ namespace UnityEngine
                 }
                 IEnumerator nested = y as IEnumerator;
                 if (nested != null) { co.m_Stack.Push(nested); continue; }
-                WaitFrames(co); // any other yielded value waits one frame
+                WaitOneFrame(co); // any other yielded value waits one frame
                 return;
             }
         }
 
-        static void WaitFrames(Coroutine co)
+        static void WaitOneFrame(Coroutine co)
         {
             co.m_Wait = WaitFrame;
             co.m_ResumeFrame = Time.frameCount + 1;
