@@ -48,10 +48,10 @@ public class MiniGameCvechiScript : CanvasPanelBasic
         SoundManager.PlaySound(106);
         chekIsCopmleteGO.GetComponent<ChekIsCompleteScript>().setCloze();
 
-        StateVint1 = GameStates.Instance.getGameStateValue(100);
-        StateVint2 = GameStates.Instance.getGameStateValue(101);
-        StateVint3 = GameStates.Instance.getGameStateValue(102);
-        StateVint4 = GameStates.Instance.getGameStateValue(103);
+        StateVint1 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint1);
+        StateVint2 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint2);
+        StateVint3 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint3);
+        StateVint4 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint4);
         // A screw already removed in an earlier visit stays hidden along with its button.
         if (StateVint1 == 2)
         {
@@ -145,7 +145,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
         if (InventoryManager.Instance.inHandItemInd == 5 && StateVint1 == 1)
         {
             StateVint1 = 2;
-            GameStates.Instance.setGameStateValue(100, StateVint1, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint1, StateVint1, true, true);
             Vint1.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint1.SetActive(false);
             StartCoroutine(waitClickVint(1));
@@ -158,7 +158,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
         if (InventoryManager.Instance.inHandItemInd == 5 && StateVint2 == 1)
         {
             StateVint2 = 2;
-            GameStates.Instance.setGameStateValue(101, StateVint2, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint2, StateVint2, true, true);
             Vint2.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint2.SetActive(false);
             StartCoroutine(waitClickVint(2));
@@ -171,7 +171,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
         if (InventoryManager.Instance.inHandItemInd == 5 && StateVint3 == 1)
         {
             StateVint3 = 2;
-            GameStates.Instance.setGameStateValue(102, StateVint3, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint3, StateVint3, true, true);
             Vint3.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint3.SetActive(false);
             StartCoroutine(waitClickVint(3));
@@ -184,7 +184,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
         if (InventoryManager.Instance.inHandItemInd == 5 && StateVint4 == 1)
         {
             StateVint4 = 2;
-            GameStates.Instance.setGameStateValue(103, StateVint4, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint4, StateVint4, true, true);
             Vint4.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint4.SetActive(false);
             StartCoroutine(waitClickVint(4));

@@ -46,9 +46,9 @@ public class Panel3DetalsScript : CanvasPanelBasic
         SoundManager.PlaySound(106);
         chekIsCopmleteGO.GetComponent<ChekIsCompleteScript>().setCloze();
         // Game state keys 97 to 99 hold each dial's presence; a value of 1 hides the dial.
-        isDetal1 = GameStates.Instance.getGameStateValue(97);
-        isDetal2 = GameStates.Instance.getGameStateValue(98);
-        isDetal3 = GameStates.Instance.getGameStateValue(99);
+        isDetal1 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.Panel3DetalsDet1);
+        isDetal2 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.Panel3DetalsDet2);
+        isDetal3 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.Panel3DetalsDet3);
         if (isDetal1 == 1) detal1.SetActive(false);
         if (isDetal2 == 1) detal2.SetActive(false);
         if (isDetal3 == 1) detal3.SetActive(false);
@@ -59,7 +59,7 @@ public class Panel3DetalsScript : CanvasPanelBasic
     public void addDetal1()
     {
         isDetal1 = 2;
-        GameStates.Instance.setGameStateValue(97, isDetal1, true, true);
+        GameStates.Instance.setGameStateValue((int)GameStates.gameStates.Panel3DetalsDet1, isDetal1, true, true);
         detal1.SetActive(true);
 
 
@@ -69,7 +69,7 @@ public class Panel3DetalsScript : CanvasPanelBasic
     public void addDetal2()
     {
         isDetal2 = 2;
-        GameStates.Instance.setGameStateValue(98, isDetal2, true, true);
+        GameStates.Instance.setGameStateValue((int)GameStates.gameStates.Panel3DetalsDet2, isDetal2, true, true);
         detal2.SetActive(true);
         SoundManager.PlaySound(79);
 
@@ -79,7 +79,7 @@ public class Panel3DetalsScript : CanvasPanelBasic
     public void addDetal3()
     {
         isDetal3 = 2;
-        GameStates.Instance.setGameStateValue(99, isDetal3, true, true);
+        GameStates.Instance.setGameStateValue((int)GameStates.gameStates.Panel3DetalsDet3, isDetal3, true, true);
         detal3.SetActive(true);
         SoundManager.PlaySound(79);
 

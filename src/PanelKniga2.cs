@@ -9,7 +9,7 @@ public class PanelKniga2 : CanvasPanelBasic
         SoundManager.PlaySound(10);
         // Key 42 is 1 while the part is still on the page and 2 once taken, so a page reopened
         // after taking stays empty.
-        if (GameStates.Instance.getGameStateValue(42) == 2) {
+        if (GameStates.Instance.getGameStateValue((int)GameStates.gameStates.detal3State) == 2) {
             detalGO.SetActive(false);
         }
     }
@@ -17,10 +17,10 @@ public class PanelKniga2 : CanvasPanelBasic
     public void detalPressed()
     {
         // Taking the part only works in state 1, so item 4 can be given once.
-        if (GameStates.Instance.getGameStateValue(42) == 1)
+        if (GameStates.Instance.getGameStateValue((int)GameStates.gameStates.detal3State) == 1)
         {
             SoundManager.PlaySound(12);
-            GameStates.Instance.setGameStateValue(42,2,true,true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.detal3State,2,true,true);
             detalGO.SetActive(false);
             InventoryManager.Instance.addItemToInventory(4);
             HintManager.Instance.completeAction(19);

@@ -21,8 +21,8 @@ public class PanelKulonRotateScript : CanvasPanelBasic
     public override void myStart()
     {
         SoundManager.PlaySound(106);
-        kulon1 = GameStates.Instance.getGameStateValue(104);
-        kulon2 = GameStates.Instance.getGameStateValue(105);
+        kulon1 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.PanelKulonRotateScriptKulon1);
+        kulon2 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.PanelKulonRotateScriptKulon2);
         // A value of 1 hides the pendant; any other saved value leaves it as set up in the scene.
         if (kulon1 == 1) kulon1GO.SetActive(false); 
         if (kulon2 == 1) kulon2GO.SetActive(false); 
@@ -34,7 +34,7 @@ public class PanelKulonRotateScript : CanvasPanelBasic
             SoundManager.PlaySound(79);         
             InventoryManager.Instance.removeItemFromInventory(15);
             kulon1 = 2;
-            GameStates.Instance.setGameStateValue(104,kulon1,true,true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.PanelKulonRotateScriptKulon1,kulon1,true,true);
             kulon1GO.SetActive(true);
         }
         if (InventoryManager.Instance.inHandItemInd == 16)
@@ -42,7 +42,7 @@ public class PanelKulonRotateScript : CanvasPanelBasic
             SoundManager.PlaySound(79);
             InventoryManager.Instance.removeItemFromInventory(16);
             kulon2 = 2;
-            GameStates.Instance.setGameStateValue(105, kulon2, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.PanelKulonRotateScriptKulon2, kulon2, true, true);
             kulon2GO.SetActive(true);
         }
     }

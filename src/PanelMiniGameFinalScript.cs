@@ -37,15 +37,15 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
     public override void myStart()
     {
         SoundManager.PlaySound(106);
-        currSlotStateAr[0] = GameStates.Instance.getGameStateValue(109);
-        currSlotStateAr[1] = GameStates.Instance.getGameStateValue(110);
-        currSlotStateAr[2] = GameStates.Instance.getGameStateValue(111);
-        currSlotStateAr[3] = GameStates.Instance.getGameStateValue(112);
-        currTextStateAr[0] = GameStates.Instance.getGameStateValue(113);
-        currTextStateAr[1] = GameStates.Instance.getGameStateValue(114);
-        currTextStateAr[2] = GameStates.Instance.getGameStateValue(115);
-        currTextStateAr[3] = GameStates.Instance.getGameStateValue(116);
-        keyState = GameStates.Instance.getGameStateValue(117);
+        currSlotStateAr[0] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameSlot0State);
+        currSlotStateAr[1] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameSlot1State);
+        currSlotStateAr[2] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameSlot2State);
+        currSlotStateAr[3] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameSlot3State);
+        currTextStateAr[0] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameText0State);
+        currTextStateAr[1] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameText1State);
+        currTextStateAr[2] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameText2State);
+        currTextStateAr[3] = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameText3State);
+        keyState = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.finialMiniGameKeyState);
 
         for (var i = 0; i < slotsGoAr.Length; i++)
         {
@@ -84,22 +84,22 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
         textGoAr[slotInd].text = currTextStateAr[slotInd].ToString();
         if (slotInd == 0)
         {
-            GameStates.Instance.setGameStateValue(113, currTextStateAr[0], true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameText0State, currTextStateAr[0], true, true);
         }
         else
         if (slotInd == 1)
         {
-            GameStates.Instance.setGameStateValue(114, currTextStateAr[1], true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameText1State, currTextStateAr[1], true, true);
         }
         else
         if (slotInd == 2)
         {
-            GameStates.Instance.setGameStateValue(115, currTextStateAr[2], true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameText2State, currTextStateAr[2], true, true);
         }
         else
         if (slotInd == 3)
         {
-            GameStates.Instance.setGameStateValue(116, currTextStateAr[3], true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameText3State, currTextStateAr[3], true, true);
         }
         SoundManager.PlaySound(78);
     }
@@ -199,19 +199,19 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
     private void saveSlotState(int slotInd) {
         if (slotInd == 0)
         {
-            GameStates.Instance.setGameStateValue(109,currSlotStateAr[slotInd],true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameSlot0State,currSlotStateAr[slotInd],true, true);
         }
         else if (slotInd == 1)
         {
-            GameStates.Instance.setGameStateValue(110, currSlotStateAr[slotInd], true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameSlot1State, currSlotStateAr[slotInd], true, true);
         }
         else if (slotInd == 2)
         {
-            GameStates.Instance.setGameStateValue(111, currSlotStateAr[slotInd], true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameSlot2State, currSlotStateAr[slotInd], true, true);
         }
         else if (slotInd == 3)
         {
-            GameStates.Instance.setGameStateValue(112, currSlotStateAr[slotInd], true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameSlot3State, currSlotStateAr[slotInd], true, true);
         }
     }
 
@@ -224,7 +224,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
                 if (InventoryManager.Instance.inHandItemInd == 12) {
                     InventoryManager.Instance.removeItemFromInventory(12);
                     keyState = 2;
-                    GameStates.Instance.setGameStateValue(117,keyState,true, true);
+                    GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameKeyState,keyState,true, true);
                     keySkinAnimator.SetInteger("intPar", keyState);
                     for (var i = 0; i < textGoAr.Length; i++)
                     {
@@ -262,7 +262,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
                 {
                     SoundManager.PlaySound(81);
                     keyState = 3;
-                    GameStates.Instance.setGameStateValue(117, keyState, true, true);
+                    GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameKeyState, keyState, true, true);
                     keySkinAnimator.SetInteger("intPar", keyState);
                     isCompleteMiniGame = true;
                     CanvasGameCompleteDelegateFunc();

@@ -28,7 +28,7 @@ public class PanelTVScript : CanvasPanelBasic
         SoundManager.PlaySound(106);
 
         // Game state 61 set to 1 shows the interference overlay.
-        if (GameStates.Instance.getGameStateValue(61) == 1)
+        if (GameStates.Instance.getGameStateValue((int)GameStates.gameStates.tvEkranState) == 1)
         {
             pomehiGO.SetActive(true);
         }

@@ -44,9 +44,9 @@ public class RotateLettersScript : CanvasPanelBasic
 
         // Both the lock state and the wheel position are restored from game state, so they persist
         // between openings.
-        zamokState = GameStates.Instance.getGameStateValue(106);
+        zamokState = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.RotateLettersScriptzamokState);
 
-        currLetterState = GameStates.Instance.getGameStateValue(107);
+        currLetterState = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.RotateLettersScriptcurrLetterState);
 
         arrowSkin.transform.eulerAngles = new Vector3(0, 0, targetRotation[currLetterState]);
 
@@ -96,7 +96,7 @@ public class RotateLettersScript : CanvasPanelBasic
             InventoryManager.Instance.removeItemFromInventory(8);
             HintManager.Instance.completeAction(14);
             zamokState = 2;
-            GameStates.Instance.setGameStateValue(106, zamokState);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.RotateLettersScriptzamokState, zamokState);
             batSkin.SetActive(true);
             lockSkin.SetActive(true);
             unLockSkin.SetActive(false);
@@ -140,7 +140,7 @@ public class RotateLettersScript : CanvasPanelBasic
 
             StartCoroutine(canRotateToTrue());
 
-            GameStates.Instance.setGameStateValue(107, currLetterState);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.RotateLettersScriptcurrLetterState, currLetterState);
             SoundManager.PlaySound(78);
         }
     }
@@ -162,7 +162,7 @@ public class RotateLettersScript : CanvasPanelBasic
 
             StartCoroutine(canRotateToTrue());
 
-            GameStates.Instance.setGameStateValue(107, currLetterState);            
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.RotateLettersScriptcurrLetterState, currLetterState);            
             SoundManager.PlaySound(78);
         }   
     }
@@ -189,7 +189,7 @@ public class RotateLettersScript : CanvasPanelBasic
                 if (currText.Equals(targetText))
                 {
                     zamokState = 3;
-                    GameStates.Instance.setGameStateValue(106, zamokState);
+                    GameStates.Instance.setGameStateValue((int)GameStates.gameStates.RotateLettersScriptzamokState, zamokState);
                     batSkin.SetActive(true);
                     lockSkin.SetActive(false);
                     unLockSkin.SetActive(true);
