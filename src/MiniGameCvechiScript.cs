@@ -142,7 +142,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
     /// </summary>
     public void ClickVint1()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint1 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint1 == 1)
         {
             StateVint1 = 2;
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint1, StateVint1, true, true);
@@ -155,7 +155,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
 
     public void ClickVint2()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint2 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint2 == 1)
         {
             StateVint2 = 2;
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint2, StateVint2, true, true);
@@ -168,7 +168,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
 
     public void ClickVint3()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint3 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint3 == 1)
         {
             StateVint3 = 2;
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint3, StateVint3, true, true);
@@ -181,7 +181,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
 
     public void ClickVint4()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint4 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint4 == 1)
         {
             StateVint4 = 2;
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint4, StateVint4, true, true);
@@ -208,7 +208,7 @@ public class MiniGameCvechiScript : CanvasPanelBasic
             && !Vint1.activeSelf && !Vint2.activeSelf && !Vint3.activeSelf && !Vint4.activeSelf)
         {
             PanelVintu.GetComponent<AllRotateMove>().moveTo(-2000, 0, 0, 0.5f);
-            InventoryManager.Instance.removeItemFromInventory(5);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.otvertka);
             HintManager.Instance.completeAction(7);
             PanelVintu.GetComponent<UnityEngine.UI.Image>().CrossFadeAlpha(0, 2, true);
             SoundManager.PlaySound(46);

@@ -91,15 +91,15 @@ public class Panel3DetalsScript : CanvasPanelBasic
     /// </summary>
     public void addDetal()
     {
-        if (InventoryManager.Instance.inHandItemInd == 3)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.detal2)
         {
-            InventoryManager.Instance.removeItemFromInventory(3);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.detal2);
             HintManager.Instance.completeAction(20);
             addDetal2();
         }
-        if (InventoryManager.Instance.inHandItemInd == 4)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.detal3)
         {
-            InventoryManager.Instance.removeItemFromInventory(4);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.detal3);
             HintManager.Instance.completeAction(21);
             addDetal3();
         }

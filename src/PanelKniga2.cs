@@ -22,7 +22,7 @@ public class PanelKniga2 : CanvasPanelBasic
             SoundManager.PlaySound(12);
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.detal3State,2,true,true);
             detalGO.SetActive(false);
-            InventoryManager.Instance.addItemToInventory(4);
+            InventoryManager.Instance.addItemToInventory((int)Items.gameItems.detal3);
             HintManager.Instance.completeAction(19);
         }
     }

@@ -29,18 +29,18 @@ public class PanelKulonRotateScript : CanvasPanelBasic
     }
 
     public void addKulonPressed() {
-        if (InventoryManager.Instance.inHandItemInd == 15)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.kulon1)
         {
             SoundManager.PlaySound(79);         
-            InventoryManager.Instance.removeItemFromInventory(15);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.kulon1);
             kulon1 = 2;
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.PanelKulonRotateScriptKulon1,kulon1,true,true);
             kulon1GO.SetActive(true);
         }
-        if (InventoryManager.Instance.inHandItemInd == 16)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.kulon2)
         {
             SoundManager.PlaySound(79);
-            InventoryManager.Instance.removeItemFromInventory(16);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.kulon2);
             kulon2 = 2;
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.PanelKulonRotateScriptKulon2, kulon2, true, true);
             kulon2GO.SetActive(true);

@@ -116,7 +116,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
         }
         else if (currSlotStateAr[slotInd] == 2)
         {
-            InventoryManager.Instance.addItemToInventory(19);
+            InventoryManager.Instance.addItemToInventory((int)Items.gameItems.detKvadrat);
             currSlotStateAr[slotInd] = 1;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
@@ -125,7 +125,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
         }
         else if (currSlotStateAr[slotInd] == 3)
         {
-            InventoryManager.Instance.addItemToInventory(17);
+            InventoryManager.Instance.addItemToInventory((int)Items.gameItems.detKrug);
             currSlotStateAr[slotInd] = 1;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
@@ -134,7 +134,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
         }
         else if (currSlotStateAr[slotInd] == 4)
         {
-            InventoryManager.Instance.addItemToInventory(18);
+            InventoryManager.Instance.addItemToInventory((int)Items.gameItems.detTreug);
             currSlotStateAr[slotInd] = 1;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
@@ -143,7 +143,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
         }
         else if (currSlotStateAr[slotInd] == 5)
         {
-            InventoryManager.Instance.addItemToInventory(20);
+            InventoryManager.Instance.addItemToInventory((int)Items.gameItems.detZvezda);
             currSlotStateAr[slotInd] = 1;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
@@ -158,34 +158,34 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
     /// </summary>
     private void tryAddItemFromHand(int slotInd)
     {
-        if (InventoryManager.Instance.inHandItemInd == 19)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.detKvadrat)
         {
             SoundManager.PlaySound(79);
-            InventoryManager.Instance.removeItemFromInventory(19);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.detKvadrat);
             currSlotStateAr[slotInd] = 2;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
         }
-        else if(InventoryManager.Instance.inHandItemInd == 17)
+        else if(InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.detKrug)
         {
             SoundManager.PlaySound(79);
-            InventoryManager.Instance.removeItemFromInventory(17);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.detKrug);
             currSlotStateAr[slotInd] = 3;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
         }
-        else if(InventoryManager.Instance.inHandItemInd == 18)
+        else if(InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.detTreug)
         {
             SoundManager.PlaySound(79);
-            InventoryManager.Instance.removeItemFromInventory(18);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.detTreug);
             currSlotStateAr[slotInd] = 4;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
         }
-        else if(InventoryManager.Instance.inHandItemInd == 20)
+        else if(InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.detZvezda)
         {
             SoundManager.PlaySound(79);
-            InventoryManager.Instance.removeItemFromInventory(20);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.detZvezda);
             currSlotStateAr[slotInd] = 5;
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
@@ -221,8 +221,8 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
             if (keyState == 1)
             {
                 // Without item 12 in hand the key click only plays the failure sound.
-                if (InventoryManager.Instance.inHandItemInd == 12) {
-                    InventoryManager.Instance.removeItemFromInventory(12);
+                if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.key3) {
+                    InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.key3);
                     keyState = 2;
                     GameStates.Instance.setGameStateValue((int)GameStates.gameStates.finialMiniGameKeyState,keyState,true, true);
                     keySkinAnimator.SetInteger("intPar", keyState);

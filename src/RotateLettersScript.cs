@@ -90,10 +90,10 @@ public class RotateLettersScript : CanvasPanelBasic
 
         // Only inventory item 8 held in hand powers the lock; anything else plays the refusal
         // sound.
-        if (InventoryManager.Instance.inHandItemInd == 8)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.batareyka)
         {
             SoundManager.PlaySound(79);
-            InventoryManager.Instance.removeItemFromInventory(8);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.batareyka);
             HintManager.Instance.completeAction(14);
             zamokState = 2;
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.RotateLettersScriptzamokState, zamokState);
