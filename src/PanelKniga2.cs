@@ -19,7 +19,7 @@ public class PanelKniga2 : CanvasPanelBasic
         // Taking the part only works in state 1, so item 4 can be given once.
         if (GameStates.Instance.getGameStateValue((int)GameStates.gameStates.detal3State) == 1)
         {
-            SoundManager.PlaySound(12);
+            SoundManager.PlaySound(SoundsIDenum.CLIK);
             GameStates.Instance.setGameStateValue((int)GameStates.gameStates.detal3State,2,true,true);
             detalGO.SetActive(false);
             InventoryManager.Instance.addItemToInventory((int)Items.gameItems.detal3);

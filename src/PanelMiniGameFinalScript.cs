@@ -121,7 +121,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
             tryAddItemFromHand(slotInd);
-            SoundManager.PlaySound(12);
+            SoundManager.PlaySound(SoundsIDenum.CLIK);
         }
         else if (currSlotStateAr[slotInd] == 3)
         {
@@ -130,7 +130,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
             tryAddItemFromHand(slotInd);
-            SoundManager.PlaySound(12);
+            SoundManager.PlaySound(SoundsIDenum.CLIK);
         }
         else if (currSlotStateAr[slotInd] == 4)
         {
@@ -139,7 +139,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
             tryAddItemFromHand(slotInd);
-            SoundManager.PlaySound(12);
+            SoundManager.PlaySound(SoundsIDenum.CLIK);
         }
         else if (currSlotStateAr[slotInd] == 5)
         {
@@ -148,7 +148,7 @@ public class PanelMiniGameFinalScript : CanvasPanelBasic
             saveSlotState(slotInd);
             slotsGoAr[slotInd].GetComponent<MiniGameFinalSlotScript>().setState(currSlotStateAr[slotInd]);
             tryAddItemFromHand(slotInd);
-            SoundManager.PlaySound(12);
+            SoundManager.PlaySound(SoundsIDenum.CLIK);
         }
         
     }
