@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Seven-digit lock; targetState holds the digits the player has entered and currState the required
+/// Seven-digit lock; currState holds the digits the player has entered and targetState the required
 /// code.
 /// </summary>
 public class PanelZamokCifriScript : CanvasPanelBasic
@@ -14,11 +14,11 @@ public class PanelZamokCifriScript : CanvasPanelBasic
     public GameObject[] textGO;
 
     /// <summary>
-    /// The required code; every digit starts at 0 in targetState, so a fresh lock never matches.
+    /// The required code; every digit starts at 0 in currState, so a fresh lock never matches.
     /// </summary>
-    int[] currState = { 7, 3, 6, 2, 5, 1, 4 };
+    int[] targetState = { 7, 3, 6, 2, 5, 1, 4 };
 
-    int[] targetState = new int[7];
+    int[] currState = new int[7];
 
     public override void myStart()
     {
@@ -31,9 +31,9 @@ public class PanelZamokCifriScript : CanvasPanelBasic
     {
         bool complete = true;
 
-        for (int i = 0; i < currState.Length; i++)
+        for (int i = 0; i < targetState.Length; i++)
         {
-            if (currState[i] != targetState[i])
+            if (targetState[i] != currState[i])
             {
                 complete = false;
                 break;
@@ -62,14 +62,14 @@ public class PanelZamokCifriScript : CanvasPanelBasic
             SoundManager.PlaySound(78);
 
             // Each press adds 1 and wraps 9 to 0, so from 0 reaching 7 takes seven presses.
-            targetState[ind] = targetState[ind] + 1;
+            currState[ind] = currState[ind] + 1;
 
-            if (targetState[ind] > 9)
+            if (currState[ind] > 9)
             {
-                targetState[ind] = 0;
+                currState[ind] = 0;
             }
 
-            textGO[ind].GetComponent<Text>().text = targetState[ind].ToString();
+            textGO[ind].GetComponent<Text>().text = currState[ind].ToString();
         }
     }
 }
