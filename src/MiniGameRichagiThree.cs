@@ -23,7 +23,7 @@ public class MiniGameRichagiThree : CanvasPanelBasic
     /// matches a full rotation.
     /// </summary>
     bool[] mayClick = { true, true, true };
-    private float rotationStaep = -45f;
+    private float rotationStep = -45f;
 
 
     public override void myStart()
@@ -72,7 +72,7 @@ public class MiniGameRichagiThree : CanvasPanelBasic
                 mayClick[rInd] = false;
                              
                 Vector3 startRot = rGO[rInd].transform.rotation.eulerAngles;
-                Vector3 endRot = new Vector3(rGO[rInd].transform.rotation.eulerAngles.x, rGO[rInd].transform.rotation.eulerAngles.y, rGO[rInd].transform.rotation.eulerAngles.z + rotationStaep);
+                Vector3 endRot = new Vector3(rGO[rInd].transform.rotation.eulerAngles.x, rGO[rInd].transform.rotation.eulerAngles.y, rGO[rInd].transform.rotation.eulerAngles.z + rotationStep);
 
                 Debug.Log(startRot);
                 Debug.Log(endRot);

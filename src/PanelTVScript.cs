@@ -21,7 +21,7 @@ public class PanelTVScript : CanvasPanelBasic
 
     bool[] mayClick = new bool[] { true, true, true };
 
-    float rotationStaep = -45f;
+    float rotationStep = -45f;
 
     public override void myStart()
     {
@@ -49,7 +49,7 @@ public class PanelTVScript : CanvasPanelBasic
             mayClick[rInd] = false;
 
             Vector3 curTransform = rGO[rInd].transform.rotation.eulerAngles;
-            Vector3 targetTransform = new Vector3(rGO[rInd].transform.rotation.eulerAngles.x, rGO[rInd].transform.rotation.eulerAngles.y, rGO[rInd].transform.rotation.eulerAngles.z + rotationStaep);
+            Vector3 targetTransform = new Vector3(rGO[rInd].transform.rotation.eulerAngles.x, rGO[rInd].transform.rotation.eulerAngles.y, rGO[rInd].transform.rotation.eulerAngles.z + rotationStep);
 
             rGO[rInd].gameObject.Tween("rotaterichagTV" + rInd, curTransform, targetTransform, 0.3f, TweenScaleFunctions.Linear, (t) =>
             {                           
