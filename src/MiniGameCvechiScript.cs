@@ -195,13 +195,13 @@ public class MiniGameCvechiScript : CanvasPanelBasic
     /// <summary>
     /// Waits one unscaled second so the rotation can play before the screw is hidden.
     /// </summary>
-    public IEnumerator waitClickVint(int _n1)
+    public IEnumerator waitClickVint(int _vintNum)
     {
         yield return new WaitForRealTime(1);
-        if (_n1 == 1) Vint1.SetActive(false);
-        if (_n1 == 2) Vint2.SetActive(false);
-        if (_n1 == 3) Vint3.SetActive(false);
-        if (_n1 == 4) Vint4.SetActive(false);
+        if (_vintNum == 1) Vint1.SetActive(false);
+        if (_vintNum == 2) Vint2.SetActive(false);
+        if (_vintNum == 3) Vint3.SetActive(false);
+        if (_vintNum == 4) Vint4.SetActive(false);
         // Every screw's coroutine makes this check, but only the last one to finish sees all four
         // at 2 and hidden, so item 5 is removed and hint 7 completed once.
         if (StateVint1 == 2 && StateVint2 == 2 && StateVint3 == 2 && StateVint4 == 2
