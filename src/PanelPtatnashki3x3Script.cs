@@ -77,9 +77,6 @@ public class PanelPtatnashki3x3Script : CanvasPanelBasic
                 {
                     if (currPosition[links[randNum][j]] == emptyPos)
                     {
-                        Vector3 curTransform = items[randNum].transform.position;
-                        Vector3 emptyTransform = buttons[links[randNum][j]].transform.position;
-
                         // Moves instantly with no tween, since no animation is wanted while
                         // shuffling.
                         items[randNum].gameObject.transform.position = buttons[links[randNum][j]].transform.position;
