@@ -48,10 +48,10 @@ public class MiniGameCvechiScript : CanvasPanelBasic
         SoundManager.PlaySound(106);
         chekIsCopmleteGO.GetComponent<ChekIsCompleteScript>().setCloze();
 
-        StateVint1 = GameStates.Instance.getGameStateValue(100);
-        StateVint2 = GameStates.Instance.getGameStateValue(101);
-        StateVint3 = GameStates.Instance.getGameStateValue(102);
-        StateVint4 = GameStates.Instance.getGameStateValue(103);
+        StateVint1 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint1);
+        StateVint2 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint2);
+        StateVint3 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint3);
+        StateVint4 = GameStates.Instance.getGameStateValue((int)GameStates.gameStates.miniGameSvechiVint4);
         // A screw already removed in an earlier visit stays hidden along with its button.
         if (StateVint1 == 2)
         {
@@ -142,10 +142,10 @@ public class MiniGameCvechiScript : CanvasPanelBasic
     /// </summary>
     public void ClickVint1()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint1 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint1 == 1)
         {
             StateVint1 = 2;
-            GameStates.Instance.setGameStateValue(100, StateVint1, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint1, StateVint1, true, true);
             Vint1.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint1.SetActive(false);
             StartCoroutine(waitClickVint(1));
@@ -155,10 +155,10 @@ public class MiniGameCvechiScript : CanvasPanelBasic
 
     public void ClickVint2()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint2 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint2 == 1)
         {
             StateVint2 = 2;
-            GameStates.Instance.setGameStateValue(101, StateVint2, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint2, StateVint2, true, true);
             Vint2.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint2.SetActive(false);
             StartCoroutine(waitClickVint(2));
@@ -168,10 +168,10 @@ public class MiniGameCvechiScript : CanvasPanelBasic
 
     public void ClickVint3()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint3 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint3 == 1)
         {
             StateVint3 = 2;
-            GameStates.Instance.setGameStateValue(102, StateVint3, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint3, StateVint3, true, true);
             Vint3.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint3.SetActive(false);
             StartCoroutine(waitClickVint(3));
@@ -181,10 +181,10 @@ public class MiniGameCvechiScript : CanvasPanelBasic
 
     public void ClickVint4()
     {
-        if (InventoryManager.Instance.inHandItemInd == 5 && StateVint4 == 1)
+        if (InventoryManager.Instance.inHandItemInd == (int)Items.gameItems.otvertka && StateVint4 == 1)
         {
             StateVint4 = 2;
-            GameStates.Instance.setGameStateValue(103, StateVint4, true, true);
+            GameStates.Instance.setGameStateValue((int)GameStates.gameStates.miniGameSvechiVint4, StateVint4, true, true);
             Vint4.GetComponent<AllRotateMove>().rotateTo(0, 0, 200, 100);
             BtnVint4.SetActive(false);
             StartCoroutine(waitClickVint(4));
@@ -195,20 +195,20 @@ public class MiniGameCvechiScript : CanvasPanelBasic
     /// <summary>
     /// Waits one unscaled second so the rotation can play before the screw is hidden.
     /// </summary>
-    public IEnumerator waitClickVint(int _n1)
+    public IEnumerator waitClickVint(int _vintNum)
     {
         yield return new WaitForRealTime(1);
-        if (_n1 == 1) Vint1.SetActive(false);
-        if (_n1 == 2) Vint2.SetActive(false);
-        if (_n1 == 3) Vint3.SetActive(false);
-        if (_n1 == 4) Vint4.SetActive(false);
+        if (_vintNum == 1) Vint1.SetActive(false);
+        if (_vintNum == 2) Vint2.SetActive(false);
+        if (_vintNum == 3) Vint3.SetActive(false);
+        if (_vintNum == 4) Vint4.SetActive(false);
         // Every screw's coroutine makes this check, but only the last one to finish sees all four
         // at 2 and hidden, so item 5 is removed and hint 7 completed once.
         if (StateVint1 == 2 && StateVint2 == 2 && StateVint3 == 2 && StateVint4 == 2
             && !Vint1.activeSelf && !Vint2.activeSelf && !Vint3.activeSelf && !Vint4.activeSelf)
         {
             PanelVintu.GetComponent<AllRotateMove>().moveTo(-2000, 0, 0, 0.5f);
-            InventoryManager.Instance.removeItemFromInventory(5);
+            InventoryManager.Instance.removeItemFromInventory((int)Items.gameItems.otvertka);
             HintManager.Instance.completeAction(7);
             PanelVintu.GetComponent<UnityEngine.UI.Image>().CrossFadeAlpha(0, 2, true);
             SoundManager.PlaySound(46);
