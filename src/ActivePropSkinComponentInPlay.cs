@@ -8,9 +8,9 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
     public  GameObject targetGO;
     private bool isOnStart = false;
     private bool isStarted = false;
-    private bool inWaitActionDelrayCorooutine = false;
+    private bool inWaitActionDelayCoroutine = false;
 
-    private  Coroutine waitActionDewlayCoroutine;
+    private  Coroutine waitActionDelayCoroutine;
 
     void Start()
     {
@@ -56,7 +56,7 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
         }
     }
 
-    IEnumerator setActiveState(bool _sctState, float actionDelay)
+    IEnumerator setActiveState(bool _actState, float actionDelay)
     {
         
         // Waiting until the end of the frame lets other listeners of the same event finish first.
@@ -65,34 +65,34 @@ public class ActivePropSkinComponentInPlay : BasicSkinComponent
         if (actionDelay == 0)
         {
             // An immediate change also cancels a pending delayed one, so the last state change wins.
-            if (inWaitActionDelrayCorooutine)
+            if (inWaitActionDelayCoroutine)
             {
-                StopCoroutine(waitActionDewlayCoroutine);
-                inWaitActionDelrayCorooutine = false;
+                StopCoroutine(waitActionDelayCoroutine);
+                inWaitActionDelayCoroutine = false;
             }
-            targetGO.SetActive(_sctState);
+            targetGO.SetActive(_actState);
         }
         else 
         {
             // A newer delayed change cancels a pending one, so the last state change wins.
-            if (inWaitActionDelrayCorooutine)
+            if (inWaitActionDelayCoroutine)
             {
-                StopCoroutine(waitActionDewlayCoroutine);
+                StopCoroutine(waitActionDelayCoroutine);
             }
-            inWaitActionDelrayCorooutine = true;
+            inWaitActionDelayCoroutine = true;
 
-            waitActionDewlayCoroutine = StartCoroutine(waitActionDewlay(_sctState, actionDelay));
+            waitActionDelayCoroutine = StartCoroutine(waitActionDelay(_actState, actionDelay));
             
         }
         
     }
 
 
-    IEnumerator waitActionDewlay(bool _sctState, float actionDelay)
+    IEnumerator waitActionDelay(bool _actState, float actionDelay)
     {
         yield return new WaitForSeconds(actionDelay);
-        inWaitActionDelrayCorooutine = false;
-        targetGO.SetActive(_sctState);
+        inWaitActionDelayCoroutine = false;
+        targetGO.SetActive(_actState);
     }
 
     /// <summary>
