@@ -85,10 +85,10 @@ public class AnimatorPropSkinComponentInPlay : BasicSkinComponent
     /// Here a sound id of 0 means silence, checked after the delay, so the sound lines up with the
     /// animator change.
     /// </summary>
-    IEnumerator animatorAction(int _animatrState, float _animationDelay, int _sound, bool isHeroMadeEvent = true)
+    IEnumerator animatorAction(int _animatorState, float _animationDelay, int _sound, bool isHeroMadeEvent = true)
     {
         yield return new WaitForSeconds(_animationDelay);
-        targetGO.GetComponent<Animator>().SetInteger(animatorParameterName, _animatrState);
+        targetGO.GetComponent<Animator>().SetInteger(animatorParameterName, _animatorState);
 
         if (_sound != 0 && isHeroMadeEvent)
         {
