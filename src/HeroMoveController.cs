@@ -14,7 +14,7 @@ public class HeroMoveController : MonoBehaviour {
 	public float limitUp = 300f;
 	public float limitDown = 60f;
 
-	private float sppeed;
+	private float speed;
 
 	private GameObject rotateContYGO;
 	private GameObject rotateContXGO;
@@ -110,7 +110,7 @@ public class HeroMoveController : MonoBehaviour {
 		moveJoystickScript.reset ();
 
 		// Respawn always resumes standing speed.
-		sppeed = sppeedUpState;
+		speed = sppeedUpState;
 
 		mainCameraGO.transform.rotation = Quaternion.Euler (0 ,0,0);
 	}
@@ -174,10 +174,10 @@ public class HeroMoveController : MonoBehaviour {
 	public void sitAndUp(bool state){
 		if (state) {   // up
 			UpDownDirection = 2;
-			sppeed = sppeedUpState;
+			speed = sppeedUpState;
 		} else {  //down
 			UpDownDirection = 1;
-			sppeed = sppeedDownState;
+			speed = sppeedDownState;
 		}
 	}
 
@@ -260,16 +260,16 @@ public class HeroMoveController : MonoBehaviour {
 			// keeping the current fall speed.
 			moveDir = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity);
 
-			moveDir.x =  moveJoystickScript.Horizontal * sppeed + Input.GetAxis("Horizontal")* sppeed;
+			moveDir.x =  moveJoystickScript.Horizontal * speed + Input.GetAxis("Horizontal")* speed;
 			moveDir.y = heroFpsCapsuleGORigitBody.velocity.y;
-			moveDir.z =  moveJoystickScript.Vertical * sppeed + Input.GetAxis("Vertical")* sppeed; 
+			moveDir.z =  moveJoystickScript.Vertical * speed + Input.GetAxis("Vertical")* speed; 
 		} else {
 			// On a ladder forward input drives vertical speed, and the z part keeps the local z
 			// velocity.
 			moveDir = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity);
 			
-			moveDir.x =  moveJoystickScript.Horizontal * sppeed + Input.GetAxis("Horizontal")* sppeed;
-			moveDir.y =  moveJoystickScript.Vertical * sppeed + Input.GetAxis("Vertical")* sppeed;
+			moveDir.x =  moveJoystickScript.Horizontal * speed + Input.GetAxis("Horizontal")* speed;
+			moveDir.y =  moveJoystickScript.Vertical * speed + Input.GetAxis("Vertical")* speed;
 			moveDir.z = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity).z; 
 		}
 
