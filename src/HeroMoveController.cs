@@ -68,7 +68,7 @@ public class HeroMoveController : MonoBehaviour {
 		posContGO = GameObject.Find ("posCont");
 		sitUpContGO = GameObject.Find ("sitUpCont");
 
-		heroFpsCapsuleGORigitBody = this.gameObject.GetComponent<Rigidbody> ()  as Rigidbody;
+		heroFpsCapsuleGORigitBody = this.gameObject.GetComponent<Rigidbody> ();
 
 
 		moveJoystickScript = GameObject.Find ("moveJoystick").GetComponent<FixedJoystick> ();
