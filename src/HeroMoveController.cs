@@ -23,7 +23,7 @@ public class HeroMoveController : MonoBehaviour {
 	private GameObject sitUpContGO;
 
 
-	private Rigidbody heroFpsCapsuleGORigitBody;
+	private Rigidbody heroFpsCapsuleGORigidbody;
 
 	private FixedJoystick moveJoystickScript;
 
@@ -68,7 +68,7 @@ public class HeroMoveController : MonoBehaviour {
 		posContGO = GameObject.Find ("posCont");
 		sitUpContGO = GameObject.Find ("sitUpCont");
 
-		heroFpsCapsuleGORigitBody = this.gameObject.GetComponent<Rigidbody> ();
+		heroFpsCapsuleGORigidbody = this.gameObject.GetComponent<Rigidbody> ();
 
 
 		moveJoystickScript = GameObject.Find ("moveJoystick").GetComponent<FixedJoystick> ();
@@ -185,7 +185,7 @@ public class HeroMoveController : MonoBehaviour {
 	public void setLestnicaState(bool state){
 		isLestnicaMove = state;
 		// Gravity is off while on a ladder so the vertical input can hold the hero in place.
-		heroFpsCapsuleGORigitBody.useGravity = !isLestnicaMove;
+		heroFpsCapsuleGORigidbody.useGravity = !isLestnicaMove;
 	}
 
 
@@ -250,7 +250,7 @@ public class HeroMoveController : MonoBehaviour {
 	private void moveHeroRB(){
 
 		posContGO.transform.position = this.transform.position;
-		heroFpsCapsuleGORigitBody.rotation = rotateContYGO.transform.rotation;
+		heroFpsCapsuleGORigidbody.rotation = rotateContYGO.transform.rotation;
         
 		Vector3 moveDir;
     
@@ -258,30 +258,30 @@ public class HeroMoveController : MonoBehaviour {
 		if (!isLestnicaMove) {
 			// Works in local space, overwriting the sideways and forward parts with input while
 			// keeping the current fall speed.
-			moveDir = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity);
+			moveDir = heroFpsCapsuleGORigidbody.transform.InverseTransformDirection (heroFpsCapsuleGORigidbody.velocity);
 
 			moveDir.x =  moveJoystickScript.Horizontal * speed + Input.GetAxis("Horizontal")* speed;
-			moveDir.y = heroFpsCapsuleGORigitBody.velocity.y;
+			moveDir.y = heroFpsCapsuleGORigidbody.velocity.y;
 			moveDir.z =  moveJoystickScript.Vertical * speed + Input.GetAxis("Vertical")* speed; 
 		} else {
 			// On a ladder forward input drives vertical speed, and the z part keeps the local z
 			// velocity.
-			moveDir = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity);
+			moveDir = heroFpsCapsuleGORigidbody.transform.InverseTransformDirection (heroFpsCapsuleGORigidbody.velocity);
 			
 			moveDir.x =  moveJoystickScript.Horizontal * speed + Input.GetAxis("Horizontal")* speed;
 			moveDir.y =  moveJoystickScript.Vertical * speed + Input.GetAxis("Vertical")* speed;
-			moveDir.z = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity).z; 
+			moveDir.z = heroFpsCapsuleGORigidbody.transform.InverseTransformDirection (heroFpsCapsuleGORigidbody.velocity).z; 
 		}
 
 		// Velocity is set only when grounded; in the air the rigidbody keeps its previous motion.
 		if (this.gameObject.GetComponent <HeroScript> ().isGrounded) {
-			heroFpsCapsuleGORigitBody.velocity = heroFpsCapsuleGORigitBody.transform.TransformDirection (moveDir);
+			heroFpsCapsuleGORigidbody.velocity = heroFpsCapsuleGORigidbody.transform.TransformDirection (moveDir);
 		}
 	}
 
 
 	public float getVelocitiMagnitude(){
-		return heroFpsCapsuleGORigitBody.velocity.magnitude;
+		return heroFpsCapsuleGORigidbody.velocity.magnitude;
 	}
 
 
