@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class KillActivationTriggerSound : MonoBehaviour
 {
-    private AudioSource audioSorse;
+    private AudioSource audioSource;
     // Use this for initialization
     void Start()
     {
@@ -17,12 +17,12 @@ public class KillActivationTriggerSound : MonoBehaviour
     {
         // The AudioSource is fetched on each call, so one must be on this GameObject; volume is
         // reapplied every time so settings changes take effect.
-        audioSorse = GetComponent<AudioSource>();
-        audioSorse.volume = SoundManager.GetSoundVolume();
+        audioSource = GetComponent<AudioSource>();
+        audioSource.volume = SoundManager.GetSoundVolume();
 
         if (!SoundManager.GetSoundMuted())
         {
-            audioSorse.Play();
+            audioSource.Play();
         }
     }
 }
