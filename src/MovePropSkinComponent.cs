@@ -67,18 +67,18 @@ public class MovePropSkinComponent : MonoBehaviour
     /// </summary>
     public  void setActiveCurrState()
     { 
-        bool o = false;
+        bool changed = false;
         for (int i = 0; i < stateValue.Length; i++)
         {
             // currSt must have stateValue's length, which initStateValueArray ensures.
             if (currSt[i] != stateValue[i].currState)
             {
-                o = true;
+                changed = true;
             }
         }
 
         // Nothing changed since the last call, so nothing is done.
-        if (!o)
+        if (!changed)
         {
             return;
         }
