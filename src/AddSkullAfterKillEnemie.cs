@@ -11,7 +11,7 @@ public class AddSkullAfterKillEnemie : MonoBehaviour
     public void btnPressed() {
 
         // Adds inventory item 23, then removes the pickup so it can only be collected once.
-        InventoryManager.Instance.addItemToInventory(23);
+        InventoryManager.Instance.addItemToInventory((int)Items.gameItems.skull);
         Destroy(this.gameObject);
     }
 
