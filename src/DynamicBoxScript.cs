@@ -25,7 +25,7 @@ public class DynamicBoxScript : MonoBehaviour
 
         if (collision.relativeVelocity.magnitude > 2f)
         {
-            SoundManager.PlaySound(12);
+            SoundManager.PlaySound(SoundsIDenum.CLIK);
         }
     }
 }
