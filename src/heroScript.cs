@@ -624,8 +624,7 @@ public class HeroScript : MonoBehaviour
          {
             // Type 0 plays the main call sound; any other type plays the second one at half
             // volume.
-            var s = SoundManager.PlaySound(SoundsIDenum.CALL_ENEMIE2);
-            s.SetVolume(0.5f);
+            SoundManager.PlaySound(SoundsIDenum.CALL_ENEMIE2).SetVolume(0.5f);
          }
          
          currLocationGO.GetComponent<LocationScriptBasic>().
