@@ -79,18 +79,18 @@ public class LocationController2 : MonoBehaviour
     /// </summary>
     private void getNewCoord(Touch _t)
     {
-        Vector2 abs = _t.deltaPosition;
-        abs = abs * GameSettings.Instance.screenK;
-        abs = abs / 3f;
-        if (abs.magnitude > 30)
+        Vector2 delta = _t.deltaPosition;
+        delta = delta * GameSettings.Instance.screenK;
+        delta = delta / 3f;
+        if (delta.magnitude > 30)
         {
-            abs = abs.normalized * 30;
+            delta = delta.normalized * 30;
         }
 
-        abs = abs * GameSettings.Instance.getSensitivityControl();
+        delta = delta * GameSettings.Instance.getSensitivityControl();
 
-        NewCoord.x = -abs.y;
-        NewCoord.y = abs.x;
+        NewCoord.x = -delta.y;
+        NewCoord.y = delta.x;
     }
 
     /// <summary>
