@@ -21,7 +21,7 @@ public class LocationController2 : MonoBehaviour
     public RaycastHit InfoLuchUp;
 
     private bool MBdown = false;
-    private Vector3 mousePos1;
+    private Vector3 touchDownPos;
 
     public int fingerIdMove = -1;
 
@@ -132,7 +132,7 @@ public class LocationController2 : MonoBehaviour
                                     if (InfoLuchDown.transform != null)
                                     {
                                         MBdown = true;
-                                        mousePos1 = new Vector3(t.position.x, t.position.y, 0);
+                                        touchDownPos = new Vector3(t.position.x, t.position.y, 0);
                                     }
                                 }
                                 break;
@@ -189,7 +189,7 @@ public class LocationController2 : MonoBehaviour
                         {
                             if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == 1)
                             {
-                                if (MBdown && Vector3.Distance(new Vector3(t.position.x, t.position.y, 0), mousePos1) >
+                                if (MBdown && Vector3.Distance(new Vector3(t.position.x, t.position.y, 0), touchDownPos) >
                                     30f / GameSettings.Instance.screenK)
                                 {
                                     MBdown = false;
