@@ -83,7 +83,7 @@ public class HighlightNearestFace : MonoBehaviour
 			center.z += v[i].z;
 		}
 
-		float denom = (float)face.distinctIndices.Length;
+		float denom = face.distinctIndices.Length;
 		center.x /= denom;
 		center.y /= denom;
 		center.z /= denom;
