@@ -28,8 +28,7 @@ public class HighlightNearestFace : MonoBehaviour
 		float t = Time.time * speed;
 		// PerlinNoise returns roughly 0..1, so X and Z drift over about 0..travel. The +1 offset
 		// on Z keeps the two axes from moving in step.
-		Vector3 pos = new Vector3(Mathf.PerlinNoise(t, t) * travel, 2f, Mathf.PerlinNoise(t + 1f, t + 1f) * travel);
-		transform.position = pos;
+		transform.position = new Vector3(Mathf.PerlinNoise(t, t) * travel, 2f, Mathf.PerlinNoise(t + 1f, t + 1f) * travel);
 
 		if(target == null)
 		{
