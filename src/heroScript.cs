@@ -143,24 +143,24 @@ public class HeroScript : MonoBehaviour
       EventManager.TriggerEvent(MyEventsNames.HERO_IS_DEAD,true);
      InventoryManager.Instance.totalHide();
       rotateToEnemie = true;
-      float add = 1f;
+      float aimHeight = 1f;
       float waitT = 1f;
       // type 1 aims at the enemy's origin with a 1 s wait; type 2 aims 0.5 higher and waits 1.5 s;
       // any other type keeps the defaults of +1 and 1 s.
       if (type == 1)
       {
-         add = 0;
+         aimHeight = 0;
          waitT = 1f;
       } else if (type == 2)
       {
-         add = 0.5f;
+         aimHeight = 0.5f;
          waitT = 1.5f;
       } else if (type == 2)
       {
-         add = 1f;
+         aimHeight = 1f;
          waitT = 1f;
       }
-     targetDeadPos = new Vector3(enemieTransform.position.x, enemieTransform.position.y + add, enemieTransform.position.z);
+     targetDeadPos = new Vector3(enemieTransform.position.x, enemieTransform.position.y + aimHeight, enemieTransform.position.z);
      // Clearing isAlive first makes every kill and activation trigger skip while the death
      // sequence runs.
      isAlive = false;
