@@ -14,7 +14,7 @@ public class HeroMoveController : MonoBehaviour {
 	public float limitUp = 300f;
 	public float limitDown = 60f;
 
-	private float sppeed;
+	private float speed;
 
 	private GameObject rotateContYGO;
 	private GameObject rotateContXGO;
@@ -23,7 +23,7 @@ public class HeroMoveController : MonoBehaviour {
 	private GameObject sitUpContGO;
 
 
-	private Rigidbody heroFpsCapsuleGORigitBody;
+	private Rigidbody heroFpsCapsuleGORigidbody;
 
 	private FixedJoystick moveJoystickScript;
 
@@ -68,7 +68,7 @@ public class HeroMoveController : MonoBehaviour {
 		posContGO = GameObject.Find ("posCont");
 		sitUpContGO = GameObject.Find ("sitUpCont");
 
-		heroFpsCapsuleGORigitBody = this.gameObject.GetComponent<Rigidbody> ()  as Rigidbody;
+		heroFpsCapsuleGORigidbody = this.gameObject.GetComponent<Rigidbody> ();
 
 
 		moveJoystickScript = GameObject.Find ("moveJoystick").GetComponent<FixedJoystick> ();
@@ -110,7 +110,7 @@ public class HeroMoveController : MonoBehaviour {
 		moveJoystickScript.reset ();
 
 		// Respawn always resumes standing speed.
-		sppeed = sppeedUpState;
+		speed = sppeedUpState;
 
 		mainCameraGO.transform.rotation = Quaternion.Euler (0 ,0,0);
 	}
@@ -174,10 +174,10 @@ public class HeroMoveController : MonoBehaviour {
 	public void sitAndUp(bool state){
 		if (state) {   // up
 			UpDownDirection = 2;
-			sppeed = sppeedUpState;
+			speed = sppeedUpState;
 		} else {  //down
 			UpDownDirection = 1;
-			sppeed = sppeedDownState;
+			speed = sppeedDownState;
 		}
 	}
 
@@ -185,7 +185,7 @@ public class HeroMoveController : MonoBehaviour {
 	public void setLestnicaState(bool state){
 		isLestnicaMove = state;
 		// Gravity is off while on a ladder so the vertical input can hold the hero in place.
-		heroFpsCapsuleGORigitBody.useGravity = !isLestnicaMove;
+		heroFpsCapsuleGORigidbody.useGravity = !isLestnicaMove;
 	}
 
 
@@ -250,7 +250,7 @@ public class HeroMoveController : MonoBehaviour {
 	private void moveHeroRB(){
 
 		posContGO.transform.position = this.transform.position;
-		heroFpsCapsuleGORigitBody.rotation = rotateContYGO.transform.rotation;
+		heroFpsCapsuleGORigidbody.rotation = rotateContYGO.transform.rotation;
         
 		Vector3 moveDir;
     
@@ -258,30 +258,30 @@ public class HeroMoveController : MonoBehaviour {
 		if (!isLestnicaMove) {
 			// Works in local space, overwriting the sideways and forward parts with input while
 			// keeping the current fall speed.
-			moveDir = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity);
+			moveDir = heroFpsCapsuleGORigidbody.transform.InverseTransformDirection (heroFpsCapsuleGORigidbody.velocity);
 
-			moveDir.x =  moveJoystickScript.Horizontal * sppeed + Input.GetAxis("Horizontal")* sppeed;
-			moveDir.y = heroFpsCapsuleGORigitBody.velocity.y;
-			moveDir.z =  moveJoystickScript.Vertical * sppeed + Input.GetAxis("Vertical")* sppeed; 
+			moveDir.x =  moveJoystickScript.Horizontal * speed + Input.GetAxis("Horizontal")* speed;
+			moveDir.y = heroFpsCapsuleGORigidbody.velocity.y;
+			moveDir.z =  moveJoystickScript.Vertical * speed + Input.GetAxis("Vertical")* speed; 
 		} else {
 			// On a ladder forward input drives vertical speed, and the z part keeps the local z
 			// velocity.
-			moveDir = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity);
+			moveDir = heroFpsCapsuleGORigidbody.transform.InverseTransformDirection (heroFpsCapsuleGORigidbody.velocity);
 			
-			moveDir.x =  moveJoystickScript.Horizontal * sppeed + Input.GetAxis("Horizontal")* sppeed;
-			moveDir.y =  moveJoystickScript.Vertical * sppeed + Input.GetAxis("Vertical")* sppeed;
-			moveDir.z = heroFpsCapsuleGORigitBody.transform.InverseTransformDirection (heroFpsCapsuleGORigitBody.velocity).z; 
+			moveDir.x =  moveJoystickScript.Horizontal * speed + Input.GetAxis("Horizontal")* speed;
+			moveDir.y =  moveJoystickScript.Vertical * speed + Input.GetAxis("Vertical")* speed;
+			moveDir.z = heroFpsCapsuleGORigidbody.transform.InverseTransformDirection (heroFpsCapsuleGORigidbody.velocity).z; 
 		}
 
 		// Velocity is set only when grounded; in the air the rigidbody keeps its previous motion.
 		if (this.gameObject.GetComponent <HeroScript> ().isGrounded) {
-			heroFpsCapsuleGORigitBody.velocity = heroFpsCapsuleGORigitBody.transform.TransformDirection (moveDir);
+			heroFpsCapsuleGORigidbody.velocity = heroFpsCapsuleGORigidbody.transform.TransformDirection (moveDir);
 		}
 	}
 
 
 	public float getVelocitiMagnitude(){
-		return heroFpsCapsuleGORigitBody.velocity.magnitude;
+		return heroFpsCapsuleGORigidbody.velocity.magnitude;
 	}
 
 

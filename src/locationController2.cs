@@ -21,7 +21,7 @@ public class LocationController2 : MonoBehaviour
     public RaycastHit InfoLuchUp;
 
     private bool MBdown = false;
-    private Vector3 mousePos1;
+    private Vector3 touchDownPos;
 
     public int fingerIdMove = -1;
 
@@ -79,18 +79,18 @@ public class LocationController2 : MonoBehaviour
     /// </summary>
     private void getNewCoord(Touch _t)
     {
-        Vector2 abs = _t.deltaPosition;
-        abs = abs * GameSettings.Instance.screenK;
-        abs = abs / 3f;
-        if (abs.magnitude > 30)
+        Vector2 delta = _t.deltaPosition;
+        delta = delta * GameSettings.Instance.screenK;
+        delta = delta / 3f;
+        if (delta.magnitude > 30)
         {
-            abs = abs.normalized * 30;
+            delta = delta.normalized * 30;
         }
 
-        abs = abs * GameSettings.Instance.getSensitivityControl();
+        delta = delta * GameSettings.Instance.getSensitivityControl();
 
-        NewCoord.x = -abs.y;
-        NewCoord.y = abs.x;
+        NewCoord.x = -delta.y;
+        NewCoord.y = delta.x;
     }
 
     /// <summary>
@@ -132,7 +132,7 @@ public class LocationController2 : MonoBehaviour
                                     if (InfoLuchDown.transform != null)
                                     {
                                         MBdown = true;
-                                        mousePos1 = new Vector3(t.position.x, t.position.y, 0);
+                                        touchDownPos = new Vector3(t.position.x, t.position.y, 0);
                                     }
                                 }
                                 break;
@@ -189,7 +189,7 @@ public class LocationController2 : MonoBehaviour
                         {
                             if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == 1)
                             {
-                                if (MBdown && Vector3.Distance(new Vector3(t.position.x, t.position.y, 0), mousePos1) >
+                                if (MBdown && Vector3.Distance(new Vector3(t.position.x, t.position.y, 0), touchDownPos) >
                                     30f / GameSettings.Instance.screenK)
                                 {
                                     MBdown = false;
