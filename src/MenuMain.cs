@@ -115,8 +115,7 @@ public class MenuMain : MonoBehaviour
                 inFadeAudioSource = false;
             }
 
-            float currAudio = audioSource.volume;
-            audioSource.volume = currAudio - .01f;
+            audioSource.volume -= .01f;
         }
     }
 
