@@ -60,12 +60,12 @@ public class MenuMain : MonoBehaviour
         {
             audioSource.volume = SoundManager.GetMusicVolume();
             // Splits Random.value into three roughly equal bands to choose one of the hunt tracks.
-            float procHunt = UnityEngine.Random.value;
-            if (procHunt < .33)
+            float huntTrackRoll = UnityEngine.Random.value;
+            if (huntTrackRoll < .33)
             {
                 audioSource.clip = hunt1;
             }
-            else if (procHunt < .66)
+            else if (huntTrackRoll < .66)
             {
                 audioSource.clip = hunt2;
             }
