@@ -140,7 +140,7 @@ public class MenuMain : MonoBehaviour
     /// language is not one of the six listed, currLang keeps its current value and nothing is
     /// saved.
     /// </summary>
-    private void getSysytemLanguage()
+    private void getSystemLanguage()
     {
         if (PlayerPrefs.HasKey(CURR_LANG_KEY))
         {
@@ -268,7 +268,7 @@ public class MenuMain : MonoBehaviour
     GameObject menuEnemiesContGO;
     Vector3 prevRotEnemiePointerPos;
     Vector3 currRotEnemiePointerPos;
-    Vector3 downSDhowAttackPos;
+    Vector3 downShowAttackPos;
 
     /// <summary>
     /// Only the first instance initialises itself. Any later instance returns early and keeps its
@@ -310,7 +310,7 @@ public class MenuMain : MonoBehaviour
     {
         animator = gameObject.GetComponent(typeof(Animator)) as Animator;
         isShow = true;
-        getSysytemLanguage();
+        getSystemLanguage();
         loadingSceneMenu.SetActive(false);
         loadingSceneMenu.GetComponent<panelLoadingScript>().hide();
         PanelLoadIntertititalAdGO.SetActive(false);
@@ -344,7 +344,7 @@ public class MenuMain : MonoBehaviour
         }
         else
         {
-            StartCoroutine(waitToActoveScene());
+            StartCoroutine(waitToActiveScene());
         }
     }
 
@@ -367,25 +367,25 @@ public class MenuMain : MonoBehaviour
     /// Tries again every 0.2 s until the enemies container exists, because it lives in a scene that
     /// may not be active yet. The retry has no limit, so it only ends once the object is found.
     /// </summary>
-    IEnumerator waitToActoveScene()
+    IEnumerator waitToActiveScene()
     {
         yield return new WaitForSeconds(.2f);
         menuEnemiesContGO = GameObject.Find("menuEnemiesCont");
         if (menuEnemiesContGO)
         {
-            Debug.Log("waitToActoveScene");
+            Debug.Log("waitToActiveScene");
             menuEnemiesContGO.GetComponent<MenuMainEnemieContScript>().show();
         }
         else
         {
-            StartCoroutine(waitToActoveScene());
+            StartCoroutine(waitToActiveScene());
         }
     }
 
     public void downRotateEnemie()
     {
         prevRotEnemiePointerPos = Input.mousePosition;
-        downSDhowAttackPos = Input.mousePosition;
+        downShowAttackPos = Input.mousePosition;
     }
 
     /// <summary>
@@ -417,7 +417,7 @@ public class MenuMain : MonoBehaviour
     /// </summary>
     public void upRotateEnemie()
     {
-        if (Vector3.Distance(Input.mousePosition, downSDhowAttackPos) < 30f / GameSettings.Instance.screenK)
+        if (Vector3.Distance(Input.mousePosition, downShowAttackPos) < 30f / GameSettings.Instance.screenK)
         {
             if (!menuEnemiesContGO)
             {
@@ -518,7 +518,7 @@ public class MenuMain : MonoBehaviour
     }
     public GameObject DailyPrizMenuGO;
 
-    bool neddShowDailyPrizeAfterGame;
+    bool needShowDailyPrizeAfterGame;
     int prizeCountAfterGame;
 
     /// <summary>
@@ -531,7 +531,7 @@ public class MenuMain : MonoBehaviour
         if (inGameZone)
         {
             prizeCountAfterGame = prizeCount;
-            neddShowDailyPrizeAfterGame = true;
+            needShowDailyPrizeAfterGame = true;
         }
         else
         {
@@ -590,14 +590,14 @@ public class MenuMain : MonoBehaviour
     public void backFromCheckZone()
     {
         MenuSelectZoneGO.GetComponent<MenuSelectZoneScript>().hide();
-        StartCoroutine(backFromCheckZoneelay());
+        StartCoroutine(backFromCheckZoneDelay());
     }
 
     /// <summary>
     /// Each back step waits 0.5 s so the closing panel can finish animating before the previous one
     /// appears.
     /// </summary>
-    IEnumerator backFromCheckZoneelay()
+    IEnumerator backFromCheckZoneDelay()
     {
         yield return new WaitForSeconds(.5f);
         menuSetSlotGO.GetComponent<MenuSetSlotScript>().show();
@@ -974,9 +974,9 @@ public class MenuMain : MonoBehaviour
                 PlayFabManager.Instance.tryStartUpdateLives();
                 // A reward that arrived during a hunt was stored by showDailyPrizeMenu. It is
                 // shown once here, and the flag is cleared so it does not appear again.
-                if (neddShowDailyPrizeAfterGame)
+                if (needShowDailyPrizeAfterGame)
                 {
-                    neddShowDailyPrizeAfterGame = false;
+                    needShowDailyPrizeAfterGame = false;
                     DailyPrizMenuGO.GetComponent<MenuDailyPrizeScript>().show(prizeCountAfterGame);
                 }
 
@@ -1043,9 +1043,9 @@ public class MenuMain : MonoBehaviour
         finalPanelGO.GetComponent<Animator>().SetInteger("intPar", 2);
         SceneManager.LoadScene("sceneMain", LoadSceneMode.Single);
         inGameZone = false;
-        if (neddShowDailyPrizeAfterGame)
+        if (needShowDailyPrizeAfterGame)
         {
-            neddShowDailyPrizeAfterGame = false;
+            needShowDailyPrizeAfterGame = false;
             DailyPrizMenuGO.GetComponent<MenuDailyPrizeScript>().show(prizeCountAfterGame);
         }
 
