@@ -11,7 +11,7 @@ public class CameraResize : MonoBehaviour {
     float currHeight;
 
     float factorWidth;
-    float factorHeigh;
+    float factorHeight;
     
     
 
@@ -30,10 +30,10 @@ public class CameraResize : MonoBehaviour {
         currHeight=Screen.height;
         
         factorWidth=(float)currWidth/targetWidth;
-        factorHeigh=currHeight/targetHeight;
+        factorHeight=currHeight/targetHeight;
         
         // Ratio of screen aspect to 16:9; for example 1024x768 gives 1.0/1.333, about 0.75.
-        factor = factorWidth/factorHeigh;
+        factor = factorWidth/factorHeight;
 
         // Only narrower screens grow the size, for example 5/0.75 to about 6.67; wider screens
         // keep their size.

@@ -14,7 +14,7 @@ public class ChangeImageByTimer : MonoBehaviour {
 
     int currState=0;
 
-    float cuurDeltaTime= 0;
+    float currDeltaTime= 0;
     float timeToChangeImage=1.0f;
     
 
@@ -36,12 +36,12 @@ public class ChangeImageByTimer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	 	cuurDeltaTime+=Time.deltaTime;
-	 	if(cuurDeltaTime>timeToChangeImage)
+	 	currDeltaTime+=Time.deltaTime;
+	 	if(currDeltaTime>timeToChangeImage)
 		{
 			// Reset to 0 rather than subtracting, so leftover time is lost and the period runs
 			// slightly over one second.
-			cuurDeltaTime=0;
+			currDeltaTime=0;
 			changeImage();	
 		}
 	}
