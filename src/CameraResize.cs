@@ -29,7 +29,7 @@ public class CameraResize : MonoBehaviour {
         currWidth=Screen.width;
         currHeight=Screen.height;
         
-        factorWidth=(float)currWidth/targetWidth;
+        factorWidth=currWidth/targetWidth;
         factorHeight=currHeight/targetHeight;
         
         // Ratio of screen aspect to 16:9; for example 1024x768 gives 1.0/1.333, about 0.75.
