@@ -153,7 +153,7 @@ public class MenuSelectDifficultyScript : MonoBehaviour
                 // Recovers the index from position: x = -800 gives -(-800 / 400) = 2.
                 currListObjInCentre = Mathf.RoundToInt(listObjContGO.transform.localPosition.x / listStep) * -1;
 
-                SoundManager.PlaySound(82);
+                SoundManager.PlaySound(SoundNames.NONE_SELECT);
                 InitListObjInCentre();
             }
         }
@@ -196,7 +196,7 @@ public class MenuSelectDifficultyScript : MonoBehaviour
                     if(i != currListObjInCentre)
                     {
                         currListObjInCentre = i;
-                        SoundManager.PlaySound(82);
+                        SoundManager.PlaySound(SoundNames.NONE_SELECT);
                         InitListObjInCentre();
                     }
                 }

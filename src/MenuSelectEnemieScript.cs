@@ -179,7 +179,7 @@ public class MenuSelectEnemieScript : MonoBehaviour
 
                 currListObjInCentre = Mathf.RoundToInt(listObjContGO.transform.localPosition.x / listStep) * -1;
 
-                SoundManager.PlaySound(82);
+                SoundManager.PlaySound(SoundNames.NONE_SELECT);
                 InitListObjInCentre();
             }
         }
@@ -220,7 +220,7 @@ public class MenuSelectEnemieScript : MonoBehaviour
                     if (i != currListObjInCentre)
                     {
                         currListObjInCentre = i;
-                        SoundManager.PlaySound(82);
+                        SoundManager.PlaySound(SoundNames.NONE_SELECT);
                         InitListObjInCentre();
                     }
                 }
