@@ -270,11 +270,11 @@ public class MenuShopScript : MonoBehaviour
     void Start()
     {
         animator = gameObject.GetComponent<Animator>();
-        int tenemiesCount = System.Enum.GetValues(typeof(GameSettings.GameStateEnemieType)).Length;
+        int enemiesCount = System.Enum.GetValues(typeof(GameSettings.GameStateEnemieType)).Length;
         listObjCount = 0;
         // The first and last enemy enum values are skipped. Only the values in between are sold,
         // so shop index i matches enemy i + 1.
-        for (int i = 1; i < (tenemiesCount - 1); i++)
+        for (int i = 1; i < (enemiesCount - 1); i++)
         {
             priceRealMoney.Add(InAppPurchaseManager.Instance.getpriceEnemiesRealMoney(i).ToString());
             priceCoins.Add(InAppPurchaseManager.Instance.getpriceEnemiesCoins(i).ToString());
