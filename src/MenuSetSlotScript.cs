@@ -134,17 +134,14 @@ public class MenuSetSlotScript : MonoBehaviour
                     TextDifficulty[i].text = textData.textItems[16].textItems[MenuMain.Instance.getCurrLang()];
                 }
 
-                int tempZone = ss.zoneInd;
-                if (tempZone == 0)
+                if (ss.zoneInd == 0)
                 {
                     TextZone[i].text = textData.textItems[19].textItems[MenuMain.Instance.getCurrLang()];
                 }
 
-                int tempEnen = ss.enemieType;
-                TextEnenie[i].text = textData.textItems[GameSettings.Instance.enemiesNameIndexInTextData[tempEnen]].textItems[MenuMain.Instance.getCurrLang()];
+                TextEnenie[i].text = textData.textItems[GameSettings.Instance.enemiesNameIndexInTextData[ss.enemieType]].textItems[MenuMain.Instance.getCurrLang()];
 
-                int tempKillCount = ss.enemieKillCount;
-                TextKillEnemiesCount[i].text = textData.textItems[20].textItems[MenuMain.Instance.getCurrLang()] + " - " + tempKillCount.ToString();
+                TextKillEnemiesCount[i].text = textData.textItems[20].textItems[MenuMain.Instance.getCurrLang()] + " - " + ss.enemieKillCount.ToString();
             }
         }
     }
