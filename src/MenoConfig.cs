@@ -278,10 +278,10 @@ public class MenoConfig : MonoBehaviour
 			// units.
 			deltaMousePos = deltaMousePos * GameSettings.Instance.screenK;
 
-			float n = deltaMousePos.magnitude;
+			float moveLength = deltaMousePos.magnitude;
 			deltaMousePos = deltaMousePos.normalized;
-			n = n * 1.453066f;
-			deltaMousePos = deltaMousePos * n;
+			moveLength = moveLength * 1.453066f;
+			deltaMousePos = deltaMousePos * moveLength;
 
 
 			prevMousePos = Input.mousePosition;
