@@ -43,14 +43,14 @@ public class LanguageListenerBasic : MonoBehaviour {
 		// Prefab path is resourcesPath followed by the current language's name, so each language
 		// needs its own prefab under Resources.
 		string path = resourcesPath + MenuMain.Instance.getCurrLang().ToString();
-		GameObject GO = Resources.Load(path) as GameObject;
+		GameObject prefabGO = Resources.Load(path) as GameObject;
 
 		// Destroying a null currGO on the first call does nothing; the old object is removed
 		// before its replacement is created under parentGO.
 		Destroy(currGO);
 
 
-		currGO = Instantiate(GO, parentGO.transform);
+		currGO = Instantiate(prefabGO, parentGO.transform);
 
 	}
 
