@@ -5,19 +5,19 @@ using UnityEngine;
 /// </summary>
 public class WaitForRealTime : CustomYieldInstruction
 {
-    float waitTime;
+    float endTime;
 
     public WaitForRealTime(float time)
     {
         // Deadline is fixed at construction, so a reused instance does not wait again.
-        waitTime = Time.realtimeSinceStartup + time;
+        endTime = Time.realtimeSinceStartup + time;
     }
 
     public override bool keepWaiting
     {
         get
         {
-            return Time.realtimeSinceStartup < waitTime;
+            return Time.realtimeSinceStartup < endTime;
         }
     }
 }
