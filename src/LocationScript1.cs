@@ -48,10 +48,10 @@ public class LocationScript1 : LocationScriptBasic
     private SaveSlotState slotState;
 
     //нужно ли добавлять врага при старте
-    private bool neddAdEnemieOnStart = false;
+    private bool needAddEnemieOnStart = false;
 
     //нужно ли обновить таблицу врагов при следующей смерти одного из врагов
-    private bool neddAdEnemieOnEnemieDead = false;
+    private bool needAddEnemieOnEnemieDead = false;
 
     public GameObject firstHintGO;
 
@@ -214,13 +214,13 @@ public class LocationScript1 : LocationScriptBasic
 
         // Resetting the timer here makes the first queued enemy wait a further 3 seconds before it
         // appears.
-        lastaAddEnemieTime = Time.timeSinceLevelLoad;
-        enemieNeddAdd.Add(enemieType);
+        lastAddEnemieTime = Time.timeSinceLevelLoad;
+        enemieNeedAdd.Add(enemieType);
 
     }
 
-    private List<int> enemieNeddAdd = new List<int>();
-    private float lastaAddEnemieTime = 0;
+    private List<int> enemieNeedAdd = new List<int>();
+    private float lastAddEnemieTime = 0;
 
     private void updateSpawnEnemie()
     {
@@ -230,16 +230,16 @@ public class LocationScript1 : LocationScriptBasic
             // camera has been handed back.
             if (currControlMode != 0)
             {
-                if (enemieNeddAdd.Count > 0)
+                if (enemieNeedAdd.Count > 0)
                 {
                     // чтобы враги появляились нет чаще чем раз в 3 секунды. 
-                    if (Time.timeSinceLevelLoad - lastaAddEnemieTime > 3)
+                    if (Time.timeSinceLevelLoad - lastAddEnemieTime > 3)
                     {
                         // FIFO: at most one enemy every 3 seconds. For example, three deaths
                         // together spawn at t, t+3 and t+6 once the game is unpaused.
-                        lastaAddEnemieTime = Time.timeSinceLevelLoad;
-                        spawnEnemie(enemieNeddAdd[0]);
-                        enemieNeddAdd.RemoveAt(0);
+                        lastAddEnemieTime = Time.timeSinceLevelLoad;
+                        spawnEnemie(enemieNeedAdd[0]);
+                        enemieNeedAdd.RemoveAt(0);
                     }
                 }
             }
