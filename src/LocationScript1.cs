@@ -727,25 +727,25 @@ public class LocationScript1 : LocationScriptBasic
     {
         // x is the Z angle (pitch) and y is the Y angle (yaw), both in degrees from 0 to 360 as
         // Unity reports them.
-        Vector2 tmpROt = new Vector2(balistaZGO.transform.rotation.eulerAngles.z + newCoord.x, balistaYGO.transform.rotation.eulerAngles.y + newCoord.y);
+        Vector2 targetRot = new Vector2(balistaZGO.transform.rotation.eulerAngles.z + newCoord.x, balistaYGO.transform.rotation.eulerAngles.y + newCoord.y);
 
         // Pitch is held outside (limitDown, limitUp), treating angles above 180 as negative. With
         // the defaults, 300 is raised to 340 and 40 is lowered to 20.
-        if (tmpROt.x > 180 && tmpROt.x < limitUp)
+        if (targetRot.x > 180 && targetRot.x < limitUp)
         {
-            tmpROt.x = limitUp;
+            targetRot.x = limitUp;
         }
 
-        if (tmpROt.x < 180 && tmpROt.x > limitDown)
+        if (targetRot.x < 180 && targetRot.x > limitDown)
         {
-            tmpROt.x = limitDown;
+            targetRot.x = limitDown;
         }
 
         // The blend factor deltaTime*20 gives smoothing, not a fixed step. Above 1 per frame,
         // Slerp clamps and snaps to the target.
-        balistaYGO.transform.rotation = Quaternion.Slerp(balistaYGO.transform.rotation, Quaternion.Euler(0, tmpROt.y, 0), Time.deltaTime * 20);
+        balistaYGO.transform.rotation = Quaternion.Slerp(balistaYGO.transform.rotation, Quaternion.Euler(0, targetRot.y, 0), Time.deltaTime * 20);
 
-        balistaZGO.transform.rotation = Quaternion.Slerp(balistaZGO.transform.rotation, Quaternion.Euler(0, balistaYGO.transform.rotation.eulerAngles.y, tmpROt.x), Time.deltaTime * 20);
+        balistaZGO.transform.rotation = Quaternion.Slerp(balistaZGO.transform.rotation, Quaternion.Euler(0, balistaYGO.transform.rotation.eulerAngles.y, targetRot.x), Time.deltaTime * 20);
 
 
         balistaRotationY = balistaYGO.transform.rotation.eulerAngles;
@@ -790,9 +790,9 @@ public class LocationScript1 : LocationScriptBasic
             newArrow.transform.position = arrowInitContGO.transform.position;
             // The arrow's pitch follows the ballista Z angle, and its yaw is turned -90° from the
             // ballista's Y.
-            Vector3 tmpRot = new Vector3(balistaZGO.transform.rotation.eulerAngles.z, balistaYGO.transform.rotation.eulerAngles.y-90, 0);
+            Vector3 arrowRot = new Vector3(balistaZGO.transform.rotation.eulerAngles.z, balistaYGO.transform.rotation.eulerAngles.y-90, 0);
 
-            newArrow.transform.rotation = Quaternion.Euler(tmpRot);
+            newArrow.transform.rotation = Quaternion.Euler(arrowRot);
 
 
 
