@@ -189,15 +189,15 @@ public class LocationScript1 : LocationScriptBasic
     /// </summary>
     public override void enemieIsDead( int deadType, Transform enemieTransform)
     {
-        if (deadType == 0)
+        if (deadType == DEMENTOR)
         {
             StartCoroutine( spawnEnemieCoroutine(timeToRespawnEnemie, DEMENTOR));
         }
-        else if (deadType == 1)
+        else if (deadType == VENOM)
         {
             StartCoroutine(spawnEnemieCoroutine(timeToRespawnEnemie, VENOM));
         }
-        else if (deadType == 2)
+        else if (deadType == SHIVA)
         {
             StartCoroutine(spawnEnemieCoroutine(timeToRespawnEnemie, SHIVA));
         }
