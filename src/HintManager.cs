@@ -596,14 +596,14 @@ public class HintManager : MonoBehaviour
     {
         currHintFrameInd--;
         showHintFrame();
-        SoundManager.PlaySound(82);
+        SoundManager.PlaySound(SoundNames.NONE_SELECT);
     }
 
     public void btnRightShowHintPressed()
     {
         currHintFrameInd++;
         showHintFrame();
-        SoundManager.PlaySound(82);
+        SoundManager.PlaySound(SoundNames.NONE_SELECT);
     }
 
 

@@ -357,7 +357,7 @@ public class InventoryManager : MonoBehaviour
 	public void hintPrecced()
 	{
 		HintManager.Instance.hintPrecced();
-		SoundManager.PlaySound(12);
+		SoundManager.PlaySound(SoundsIDenum.CLIK);
 	}
 
 	public void backToMenuPressed()
@@ -432,7 +432,7 @@ public class InventoryManager : MonoBehaviour
 		pauseGame();
 		joystickGO.GetComponent<FixedJoystick>().deactivate();
 
-		SoundManager.PlaySound(12);
+		SoundManager.PlaySound(SoundsIDenum.CLIK);
 
 		if (PlayFabManager.Instance.infinityHints == 1)
 		{
@@ -636,7 +636,7 @@ public class InventoryManager : MonoBehaviour
 	public void upDownPressed()
 	{
 		EventManager.TriggerEvent(MyEventsNames.UP_DOWN_PRESSED, true);
-		SoundManager.PlaySound(12);
+		SoundManager.PlaySound(SoundsIDenum.CLIK);
 	}
 
 	/// <summary>
