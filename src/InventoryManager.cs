@@ -280,7 +280,7 @@ public class InventoryManager : MonoBehaviour
 	{
 
 		// Item 24 is arrow in gameItems, so the arrow stock held elsewhere is lowered as well.
-		if (_itemInd == 24)
+		if (_itemInd == (int)Items.gameItems.arrow)
 		{
 			PlayFabManager.Instance.decArrow();
 		}
