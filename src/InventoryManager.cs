@@ -106,7 +106,7 @@ public class InventoryManager : MonoBehaviour
 		// Start ends with every panel hidden and the down button showing; the HUD alpha comes from
 		// saved settings.
 		totalHide();
-		shoDownBtn();
+		showDownBtn();
 
 		setAlphaHud(GameSettings.Instance.getAlphaHud());
 
@@ -193,7 +193,7 @@ public class InventoryManager : MonoBehaviour
 	public void addItemToInventory(int _itemInd)
 	{
 
-		bool isEndRace = false;
+		bool isAdded = false;
 
 		for (int i = 0; i < cellCount; i++)
 		{
@@ -207,14 +207,14 @@ public class InventoryManager : MonoBehaviour
 				PlayerPrefs.Save();
 
 				cellGO[i].GetComponent<cellScript>().setAmount(itemAmount[i]);
-				isEndRace = true;
+				isAdded = true;
 
                 GameObject itemPrefabAnim = Resources.Load("InventoryItems/item" + _itemInd) as GameObject;
-                GameObject itemICAmin1 = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
+                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
                 // The pickup animation starts at the last touch or mouse position, moves to this
                 // object's position, then to the hand.
-                itemICAmin1.transform.position = Input.mousePosition;
-                itemICAmin1.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
+                itemICAnim.transform.position = Input.mousePosition;
+                itemICAnim.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
                 // itemAddedInd makes the tween names unique, so back-to-back pickups of the same
                 // item do not replace each other's tweens.
                 itemAddedInd++;
@@ -230,7 +230,7 @@ public class InventoryManager : MonoBehaviour
 	
 		}
 
-		if (isEndRace)
+		if (isAdded)
 		{
 			
 			return;
@@ -252,9 +252,9 @@ public class InventoryManager : MonoBehaviour
 
 
                 GameObject itemPrefabAnim = Resources.Load("InventoryItems/item" + _itemInd) as GameObject;
-                GameObject itemICAmin1 = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
-                itemICAmin1.transform.position = Input.mousePosition;
-                itemICAmin1.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
+                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
+                itemICAnim.transform.position = Input.mousePosition;
+                itemICAnim.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
                 itemAddedInd++;
 
 				// The prefab already loaded for the animation is reused to make the static icon in
@@ -602,12 +602,12 @@ public class InventoryManager : MonoBehaviour
 
 	public void ShowUpListener(string _s, bool isHeroMadeEvent)
 	{
-		shoUpBtn();
+		showUpBtn();
 	}
 
 	public void ShowDownListener(string _s, bool isHeroMadeEvent)
 	{
-		shoDownBtn();
+		showDownBtn();
 	}
 
 	public void HideUpDownListener(string _s, bool isHeroMadeEvent)
@@ -615,13 +615,13 @@ public class InventoryManager : MonoBehaviour
 		hideUpDownBtn();
 	}
 
-	private void shoUpBtn()
+	private void showUpBtn()
 	{
 		downBtnSkinGO.SetActive(false);
 		upBtnSkinGO.SetActive(true);
 	}
 
-	private void shoDownBtn()
+	private void showDownBtn()
 	{
 		downBtnSkinGO.SetActive(true);
 		upBtnSkinGO.SetActive(false);
