@@ -27,7 +27,7 @@ public class InvInHandScript : MonoBehaviour
 			Destroy(currItemInHandGO);
 			itemIhHandPrefab = Resources.Load("InventoryItems/item" + _state) as GameObject;
 
-			currItemInHandGO = Instantiate(itemIhHandPrefab, inHandContainer.transform) as GameObject;
+			currItemInHandGO = Instantiate(itemIhHandPrefab, inHandContainer.transform);
 			currItemInHandGO.transform.localPosition = new Vector3(0f,0f,0f);
 
 			Color _color = currItemInHandGO.GetComponent<Image>().color;

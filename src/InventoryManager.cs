@@ -162,7 +162,7 @@ public class InventoryManager : MonoBehaviour
 			if (cellState[i] != 0)
 			{
 				GameObject itemPrefab = Resources.Load("InventoryItems/item"+cellState[i]) as GameObject;
-				GameObject itemIC = Instantiate(itemPrefab, itemInPanelContainer.transform) as GameObject;
+				GameObject itemIC = Instantiate(itemPrefab, itemInPanelContainer.transform);
 				itemIC.name = "itemIncell" + cellState[i];
 				itemIC.transform.position = cellGO[i].transform.position;
 				// One icon is kept per item id, so an id stored in two cells keeps only the icon
@@ -210,7 +210,7 @@ public class InventoryManager : MonoBehaviour
 				isAdded = true;
 
                 GameObject itemPrefabAnim = Resources.Load("InventoryItems/item" + _itemInd) as GameObject;
-                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
+                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform);
                 // The pickup animation starts at the last touch or mouse position, moves to this
                 // object's position, then to the hand.
                 itemICAnim.transform.position = Input.mousePosition;
@@ -252,14 +252,14 @@ public class InventoryManager : MonoBehaviour
 
 
                 GameObject itemPrefabAnim = Resources.Load("InventoryItems/item" + _itemInd) as GameObject;
-                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
+                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform);
                 itemICAnim.transform.position = Input.mousePosition;
                 itemICAnim.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
                 itemAddedInd++;
 
 				// The prefab already loaded for the animation is reused to make the static icon in
 				// the new cell.
-				GameObject itemIC=Instantiate(itemPrefabAnim, itemInPanelContainer.transform) as GameObject;
+				GameObject itemIC=Instantiate(itemPrefabAnim, itemInPanelContainer.transform);
 				itemIC.name = "itemIncell" + _itemInd;
 				itemIC.transform.position = cellGO[i].transform.position;
 				itemsInPanelAr[_itemInd] = itemIC;
