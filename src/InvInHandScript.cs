@@ -5,7 +5,7 @@ public class InvInHandScript : MonoBehaviour
 {
 	public GameObject inHandContainer;
 	private GameObject currItemInHandGO;
-	private GameObject itemIhHandPrefab;
+	private GameObject itemInHandPrefab;
 
 	public GameObject amountTextGO;
 
@@ -25,9 +25,9 @@ public class InvInHandScript : MonoBehaviour
 
 			inHandContainer.SetActive(true);
 			Destroy(currItemInHandGO);
-			itemIhHandPrefab = Resources.Load("InventoryItems/item" + _state) as GameObject;
+			itemInHandPrefab = Resources.Load("InventoryItems/item" + _state) as GameObject;
 
-			currItemInHandGO = Instantiate(itemIhHandPrefab, inHandContainer.transform);
+			currItemInHandGO = Instantiate(itemInHandPrefab, inHandContainer.transform);
 			currItemInHandGO.transform.localPosition = new Vector3(0f,0f,0f);
 
 			Color _color = currItemInHandGO.GetComponent<Image>().color;
