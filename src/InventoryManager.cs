@@ -137,8 +137,7 @@ public class InventoryManager : MonoBehaviour
 			// both give "cellState112" and share one stored value.
 			if (PlayerPrefs.HasKey("cellState" + currGameSlot + i))
 			{
-				int _stateInd = PlayerPrefs.GetInt("cellState" + currGameSlot + i);
-				cellState[i] = _stateInd;
+				cellState[i] = PlayerPrefs.GetInt("cellState" + currGameSlot + i);
 
 				// The amount is read only when a cellState key exists; a cell with no stored state
 				// starts empty with count 0.
