@@ -38,11 +38,11 @@ public class cellScript : MonoBehaviour
         // The trigger is added in code, so the cell prefab needs no EventTrigger of its own.
         EventTrigger trigger = gameObject.AddComponent<EventTrigger>();
 
-        EventTrigger.Entry pointerEnter = new EventTrigger.Entry();
-        pointerEnter.eventID = EventTriggerType.PointerDown;
-        pointerEnter.callback.AddListener((data) => { OnPointerDownDelegate((PointerEventData)data); });
+        EventTrigger.Entry pointerDown = new EventTrigger.Entry();
+        pointerDown.eventID = EventTriggerType.PointerDown;
+        pointerDown.callback.AddListener((data) => { OnPointerDownDelegate((PointerEventData)data); });
 
-        trigger.triggers.Add(pointerEnter);
+        trigger.triggers.Add(pointerDown);
 
 
 
