@@ -362,16 +362,16 @@ public class HintManager : MonoBehaviour
     /// </summary>
     private bool isGameComplete()
     {
-        bool isComlete = true;
+        bool isComplete = true;
         for (int i = 0; i < actionCount; i++)
         {
             if (isActionCompleteList[i] == 0)
             {
-                isComlete = false;
+                isComplete = false;
                 break;
             }
         }
-        return isComlete;
+        return isComplete;
     }
 
     /// <summary>
@@ -551,14 +551,14 @@ public class HintManager : MonoBehaviour
 
 
 
-        int indicatortCount = itemData.indicatorItem.Count;
-        indicatorGO = new GameObject[indicatortCount];
+        int indicatorCount = itemData.indicatorItem.Count;
+        indicatorGO = new GameObject[indicatorCount];
         // Old markers are removed first so frames do not stack them.
         foreach (Transform child in indicatorContainer.transform)
         {
             Destroy(child.gameObject);
         }
-        for (int i = 0; i < indicatortCount; i++)
+        for (int i = 0; i < indicatorCount; i++)
         {
             indicatorPrefab = Resources.Load("hints/" + itemData.indicatorItem[i].indicatorName) as GameObject;
 
