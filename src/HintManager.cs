@@ -418,11 +418,9 @@ public class HintManager : MonoBehaviour
                     showAskUserHintPanel();
                     // Text entries 3 and 4 hold the localized prompt lines; the remaining hint
                     // count is added after entry 3.
-                    string s = textData.textItems[3].textItems[MenuMain.Instance.getCurrLang()] + PlayFabManager.Instance.hintsCount.ToString();
-                    askUseHintPanelTextGO.text = s;
+                    askUseHintPanelTextGO.text = textData.textItems[3].textItems[MenuMain.Instance.getCurrLang()] + PlayFabManager.Instance.hintsCount.ToString();
 
-                    string s1 = textData.textItems[4].textItems[MenuMain.Instance.getCurrLang()];
-                    askUseHintPanelText1GO.text = s1;
+                    askUseHintPanelText1GO.text = textData.textItems[4].textItems[MenuMain.Instance.getCurrLang()];
                 }
                 else
                 {
