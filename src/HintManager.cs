@@ -539,7 +539,7 @@ public class HintManager : MonoBehaviour
         if (itemData.needUseItem)
         {
             // Prefab path uses the enum's integer value, for example "InventoryItems/item5".
-            itemPrefab = Resources.Load("InventoryItems/item" + ((int)(Items.gameItems)(itemData.itemToUse))) as GameObject;
+            itemPrefab = Resources.Load("InventoryItems/item" + ((int)itemData.itemToUse)) as GameObject;
 
             itemGO = Instantiate(itemPrefab, itemContainer.transform);
             itemGO.transform.localPosition = new Vector3(0, 0, 0);
