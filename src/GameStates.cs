@@ -747,7 +747,7 @@ public class GameStates : MonoBehaviour {
 		PlayerPrefs.SetFloat(_key,enemiePosAr[_ind].enemiePosZ);
 		_key=enemieTypeKey+enemiePosAr[_ind].enemieName+currGameSlot.ToString();
 		// The type is saved as a float, so it must be read back with GetFloat.
-		PlayerPrefs.SetFloat(_key,(float)enemiePosAr[_ind].enemieType);
+		PlayerPrefs.SetFloat(_key,enemiePosAr[_ind].enemieType);
 		PlayerPrefs.Save();
 		return _enemieName;
 	}
