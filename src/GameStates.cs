@@ -807,15 +807,13 @@ public class GameStates : MonoBehaviour {
 	/// An axis with no saved value keeps its in-memory value, which is 0 before anything is set.
 	/// </summary>
 	public Vector3 GetHeroPos(){
-		Vector3 defPos;
 		string _key=heroPosKey_x+currGameSlot.ToString();
 		if (PlayerPrefs.HasKey(_key)) heroPos.posX=PlayerPrefs.GetFloat(_key);
 		_key=heroPosKey_y+currGameSlot.ToString();
 		if (PlayerPrefs.HasKey(_key)) heroPos.posY=PlayerPrefs.GetFloat(_key);
 		_key=heroPosKey_z+currGameSlot.ToString();
 		if (PlayerPrefs.HasKey(_key)) heroPos.posZ=PlayerPrefs.GetFloat(_key);
-		defPos=new Vector3(heroPos.posX,heroPos.posY,heroPos.posZ);
-		return defPos;
+		return new Vector3(heroPos.posX,heroPos.posY,heroPos.posZ);
 	}
 	/// <summary>
 	/// Returns the saved flag, or the in-memory value (1 by default) when nothing is saved.
