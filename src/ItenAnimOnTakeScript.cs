@@ -70,12 +70,12 @@ public class ItenAnimOnTakeScript : MonoBehaviour
 			});
 
 		Vector3 scale = this.gameObject.transform.localScale;
-		Vector3 scale2 = new Vector3(scale.x * 0.5f, scale.y * 0.5f, 1);
+		Vector3 scaleStart = new Vector3(scale.x * 0.5f, scale.y * 0.5f, 1);
 
-		Vector3 scale1 = new Vector3(scale.x * 1.5f, scale.y * 1.5f, 1);
-		Vector3 scale3 = new Vector3(scale.x, scale.y, 1);
+		Vector3 scalePeak = new Vector3(scale.x * 1.5f, scale.y * 1.5f, 1);
+		Vector3 scaleEnd = new Vector3(scale.x, scale.y, 1);
 
-		this.gameObject.Tween(("itemgoScale1" + _itemInd), scale2, scale1, 1,
+		this.gameObject.Tween(("itemgoScale1" + _itemInd), scaleStart, scalePeak, 1,
 			TweenScaleFunctions.QuarticEaseOut, t =>
 			{
 				try
@@ -89,7 +89,7 @@ public class ItenAnimOnTakeScript : MonoBehaviour
 			}, t =>
 			{
 
-				this.gameObject.Tween(("itemgoScale2" + _itemInd), scale1, scale3, 1,
+				this.gameObject.Tween(("itemgoScale2" + _itemInd), scalePeak, scaleEnd, 1,
 					TweenScaleFunctions.QuarticEaseOut, t2 =>
 					{
 						try
