@@ -69,10 +69,10 @@ public class ZoneMeta : TestBase
         PlayerPrefs.SetInt(key, 4);
         gs.loadGameStateValue(5);
         Assert.Equal(4, gs.getGameStateValue(5));
-        string a = gs.setEnemiePos("", Zone.Hero.transform, 1), b = gs.setEnemiePos("", Zone.Hero.transform, 2);
-        gs.removeEnemie(a);
-        Assert.NotEqual(b, gs.setEnemiePos("", Zone.Hero.transform, 3));
-        Assert.Equal(2f, PlayerPrefs.GetFloat("enemieTypeKey" + b + "2"));
+        string removed = gs.setEnemiePos("", Zone.Hero.transform, 1), kept = gs.setEnemiePos("", Zone.Hero.transform, 2);
+        gs.removeEnemie(removed);
+        Assert.NotEqual(kept, gs.setEnemiePos("", Zone.Hero.transform, 3));
+        Assert.Equal(2f, PlayerPrefs.GetFloat("enemieTypeKey" + kept + "2"));
         gs.initStatesOnCurrGameSlot(0);
         Assert.Equal(1, gs.getGameStateValue(5));
         Host.Frame();
