@@ -362,16 +362,16 @@ public class HintManager : MonoBehaviour
     /// </summary>
     private bool isGameComplete()
     {
-        bool isComlete = true;
+        bool isComplete = true;
         for (int i = 0; i < actionCount; i++)
         {
             if (isActionCompleteList[i] == 0)
             {
-                isComlete = false;
+                isComplete = false;
                 break;
             }
         }
-        return isComlete;
+        return isComplete;
     }
 
     /// <summary>
@@ -418,11 +418,9 @@ public class HintManager : MonoBehaviour
                     showAskUserHintPanel();
                     // Text entries 3 and 4 hold the localized prompt lines; the remaining hint
                     // count is added after entry 3.
-                    string s = textData.textItems[3].textItems[MenuMain.Instance.getCurrLang()] + PlayFabManager.Instance.hintsCount.ToString();
-                    askUseHintPanelTextGO.text = s;
+                    askUseHintPanelTextGO.text = textData.textItems[3].textItems[MenuMain.Instance.getCurrLang()] + PlayFabManager.Instance.hintsCount.ToString();
 
-                    string s1 = textData.textItems[4].textItems[MenuMain.Instance.getCurrLang()];
-                    askUseHintPanelText1GO.text = s1;
+                    askUseHintPanelText1GO.text = textData.textItems[4].textItems[MenuMain.Instance.getCurrLang()];
                 }
                 else
                 {
@@ -541,7 +539,7 @@ public class HintManager : MonoBehaviour
         if (itemData.needUseItem)
         {
             // Prefab path uses the enum's integer value, for example "InventoryItems/item5".
-            itemPrefab = Resources.Load("InventoryItems/item" + ((int)(Items.gameItems)(itemData.itemToUse))) as GameObject;
+            itemPrefab = Resources.Load("InventoryItems/item" + ((int)itemData.itemToUse)) as GameObject;
 
             itemGO = Instantiate(itemPrefab, itemContainer.transform);
             itemGO.transform.localPosition = new Vector3(0, 0, 0);
@@ -551,14 +549,14 @@ public class HintManager : MonoBehaviour
 
 
 
-        int indicatortCount = itemData.indicatorItem.Count;
-        indicatorGO = new GameObject[indicatortCount];
+        int indicatorCount = itemData.indicatorItem.Count;
+        indicatorGO = new GameObject[indicatorCount];
         // Old markers are removed first so frames do not stack them.
         foreach (Transform child in indicatorContainer.transform)
         {
             Destroy(child.gameObject);
         }
-        for (int i = 0; i < indicatortCount; i++)
+        for (int i = 0; i < indicatorCount; i++)
         {
             indicatorPrefab = Resources.Load("hints/" + itemData.indicatorItem[i].indicatorName) as GameObject;
 
@@ -596,14 +594,14 @@ public class HintManager : MonoBehaviour
     {
         currHintFrameInd--;
         showHintFrame();
-        SoundManager.PlaySound(82);
+        SoundManager.PlaySound(SoundNames.NONE_SELECT);
     }
 
     public void btnRightShowHintPressed()
     {
         currHintFrameInd++;
         showHintFrame();
-        SoundManager.PlaySound(82);
+        SoundManager.PlaySound(SoundNames.NONE_SELECT);
     }
 
 

@@ -106,7 +106,7 @@ public class InventoryManager : MonoBehaviour
 		// Start ends with every panel hidden and the down button showing; the HUD alpha comes from
 		// saved settings.
 		totalHide();
-		shoDownBtn();
+		showDownBtn();
 
 		setAlphaHud(GameSettings.Instance.getAlphaHud());
 
@@ -137,8 +137,7 @@ public class InventoryManager : MonoBehaviour
 			// both give "cellState112" and share one stored value.
 			if (PlayerPrefs.HasKey("cellState" + currGameSlot + i))
 			{
-				int _stateInd = PlayerPrefs.GetInt("cellState" + currGameSlot + i);
-				cellState[i] = _stateInd;
+				cellState[i] = PlayerPrefs.GetInt("cellState" + currGameSlot + i);
 
 				// The amount is read only when a cellState key exists; a cell with no stored state
 				// starts empty with count 0.
@@ -162,7 +161,7 @@ public class InventoryManager : MonoBehaviour
 			if (cellState[i] != 0)
 			{
 				GameObject itemPrefab = Resources.Load("InventoryItems/item"+cellState[i]) as GameObject;
-				GameObject itemIC = Instantiate(itemPrefab, itemInPanelContainer.transform) as GameObject;
+				GameObject itemIC = Instantiate(itemPrefab, itemInPanelContainer.transform);
 				itemIC.name = "itemIncell" + cellState[i];
 				itemIC.transform.position = cellGO[i].transform.position;
 				// One icon is kept per item id, so an id stored in two cells keeps only the icon
@@ -193,7 +192,7 @@ public class InventoryManager : MonoBehaviour
 	public void addItemToInventory(int _itemInd)
 	{
 
-		bool isEndRace = false;
+		bool isAdded = false;
 
 		for (int i = 0; i < cellCount; i++)
 		{
@@ -207,14 +206,14 @@ public class InventoryManager : MonoBehaviour
 				PlayerPrefs.Save();
 
 				cellGO[i].GetComponent<cellScript>().setAmount(itemAmount[i]);
-				isEndRace = true;
+				isAdded = true;
 
                 GameObject itemPrefabAnim = Resources.Load("InventoryItems/item" + _itemInd) as GameObject;
-                GameObject itemICAmin1 = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
+                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform);
                 // The pickup animation starts at the last touch or mouse position, moves to this
                 // object's position, then to the hand.
-                itemICAmin1.transform.position = Input.mousePosition;
-                itemICAmin1.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
+                itemICAnim.transform.position = Input.mousePosition;
+                itemICAnim.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
                 // itemAddedInd makes the tween names unique, so back-to-back pickups of the same
                 // item do not replace each other's tweens.
                 itemAddedInd++;
@@ -230,7 +229,7 @@ public class InventoryManager : MonoBehaviour
 	
 		}
 
-		if (isEndRace)
+		if (isAdded)
 		{
 			
 			return;
@@ -252,14 +251,14 @@ public class InventoryManager : MonoBehaviour
 
 
                 GameObject itemPrefabAnim = Resources.Load("InventoryItems/item" + _itemInd) as GameObject;
-                GameObject itemICAmin1 = Instantiate(itemPrefabAnim, itemAnimContainer.transform) as GameObject;
-                itemICAmin1.transform.position = Input.mousePosition;
-                itemICAmin1.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
+                GameObject itemICAnim = Instantiate(itemPrefabAnim, itemAnimContainer.transform);
+                itemICAnim.transform.position = Input.mousePosition;
+                itemICAnim.AddComponent<ItenAnimOnTakeScript>().takeAnim(this.gameObject.transform.position, inHandGO.transform.position, itemAddedInd);
                 itemAddedInd++;
 
 				// The prefab already loaded for the animation is reused to make the static icon in
 				// the new cell.
-				GameObject itemIC=Instantiate(itemPrefabAnim, itemInPanelContainer.transform) as GameObject;
+				GameObject itemIC=Instantiate(itemPrefabAnim, itemInPanelContainer.transform);
 				itemIC.name = "itemIncell" + _itemInd;
 				itemIC.transform.position = cellGO[i].transform.position;
 				itemsInPanelAr[_itemInd] = itemIC;
@@ -280,7 +279,7 @@ public class InventoryManager : MonoBehaviour
 	{
 
 		// Item 24 is arrow in gameItems, so the arrow stock held elsewhere is lowered as well.
-		if (_itemInd == 24)
+		if (_itemInd == (int)Items.gameItems.arrow)
 		{
 			PlayFabManager.Instance.decArrow();
 		}
@@ -357,7 +356,7 @@ public class InventoryManager : MonoBehaviour
 	public void hintPrecced()
 	{
 		HintManager.Instance.hintPrecced();
-		SoundManager.PlaySound(12);
+		SoundManager.PlaySound(SoundsIDenum.CLIK);
 	}
 
 	public void backToMenuPressed()
@@ -432,7 +431,7 @@ public class InventoryManager : MonoBehaviour
 		pauseGame();
 		joystickGO.GetComponent<FixedJoystick>().deactivate();
 
-		SoundManager.PlaySound(12);
+		SoundManager.PlaySound(SoundsIDenum.CLIK);
 
 		if (PlayFabManager.Instance.infinityHints == 1)
 		{
@@ -602,12 +601,12 @@ public class InventoryManager : MonoBehaviour
 
 	public void ShowUpListener(string _s, bool isHeroMadeEvent)
 	{
-		shoUpBtn();
+		showUpBtn();
 	}
 
 	public void ShowDownListener(string _s, bool isHeroMadeEvent)
 	{
-		shoDownBtn();
+		showDownBtn();
 	}
 
 	public void HideUpDownListener(string _s, bool isHeroMadeEvent)
@@ -615,13 +614,13 @@ public class InventoryManager : MonoBehaviour
 		hideUpDownBtn();
 	}
 
-	private void shoUpBtn()
+	private void showUpBtn()
 	{
 		downBtnSkinGO.SetActive(false);
 		upBtnSkinGO.SetActive(true);
 	}
 
-	private void shoDownBtn()
+	private void showDownBtn()
 	{
 		downBtnSkinGO.SetActive(true);
 		upBtnSkinGO.SetActive(false);
@@ -636,7 +635,7 @@ public class InventoryManager : MonoBehaviour
 	public void upDownPressed()
 	{
 		EventManager.TriggerEvent(MyEventsNames.UP_DOWN_PRESSED, true);
-		SoundManager.PlaySound(12);
+		SoundManager.PlaySound(SoundsIDenum.CLIK);
 	}
 
 	/// <summary>

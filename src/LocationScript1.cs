@@ -48,10 +48,10 @@ public class LocationScript1 : LocationScriptBasic
     private SaveSlotState slotState;
 
     //нужно ли добавлять врага при старте
-    private bool neddAdEnemieOnStart = false;
+    private bool needAddEnemieOnStart = false;
 
     //нужно ли обновить таблицу врагов при следующей смерти одного из врагов
-    private bool neddAdEnemieOnEnemieDead = false;
+    private bool needAddEnemieOnEnemieDead = false;
 
     public GameObject firstHintGO;
 
@@ -189,15 +189,15 @@ public class LocationScript1 : LocationScriptBasic
     /// </summary>
     public override void enemieIsDead( int deadType, Transform enemieTransform)
     {
-        if (deadType == 0)
+        if (deadType == DEMENTOR)
         {
             StartCoroutine( spawnEnemieCoroutine(timeToRespawnEnemie, DEMENTOR));
         }
-        else if (deadType == 1)
+        else if (deadType == VENOM)
         {
             StartCoroutine(spawnEnemieCoroutine(timeToRespawnEnemie, VENOM));
         }
-        else if (deadType == 2)
+        else if (deadType == SHIVA)
         {
             StartCoroutine(spawnEnemieCoroutine(timeToRespawnEnemie, SHIVA));
         }
@@ -214,13 +214,13 @@ public class LocationScript1 : LocationScriptBasic
 
         // Resetting the timer here makes the first queued enemy wait a further 3 seconds before it
         // appears.
-        lastaAddEnemieTime = Time.timeSinceLevelLoad;
-        enemieNeddAdd.Add(enemieType);
+        lastAddEnemieTime = Time.timeSinceLevelLoad;
+        enemieNeedAdd.Add(enemieType);
 
     }
 
-    private List<int> enemieNeddAdd = new List<int>();
-    private float lastaAddEnemieTime = 0;
+    private List<int> enemieNeedAdd = new List<int>();
+    private float lastAddEnemieTime = 0;
 
     private void updateSpawnEnemie()
     {
@@ -230,16 +230,16 @@ public class LocationScript1 : LocationScriptBasic
             // camera has been handed back.
             if (currControlMode != 0)
             {
-                if (enemieNeddAdd.Count > 0)
+                if (enemieNeedAdd.Count > 0)
                 {
                     // чтобы враги появляились нет чаще чем раз в 3 секунды. 
-                    if (Time.timeSinceLevelLoad - lastaAddEnemieTime > 3)
+                    if (Time.timeSinceLevelLoad - lastAddEnemieTime > 3)
                     {
                         // FIFO: at most one enemy every 3 seconds. For example, three deaths
                         // together spawn at t, t+3 and t+6 once the game is unpaused.
-                        lastaAddEnemieTime = Time.timeSinceLevelLoad;
-                        spawnEnemie(enemieNeddAdd[0]);
-                        enemieNeddAdd.RemoveAt(0);
+                        lastAddEnemieTime = Time.timeSinceLevelLoad;
+                        spawnEnemie(enemieNeedAdd[0]);
+                        enemieNeedAdd.RemoveAt(0);
                     }
                 }
             }
@@ -727,25 +727,25 @@ public class LocationScript1 : LocationScriptBasic
     {
         // x is the Z angle (pitch) and y is the Y angle (yaw), both in degrees from 0 to 360 as
         // Unity reports them.
-        Vector2 tmpROt = new Vector2(balistaZGO.transform.rotation.eulerAngles.z + newCoord.x, balistaYGO.transform.rotation.eulerAngles.y + newCoord.y);
+        Vector2 targetRot = new Vector2(balistaZGO.transform.rotation.eulerAngles.z + newCoord.x, balistaYGO.transform.rotation.eulerAngles.y + newCoord.y);
 
         // Pitch is held outside (limitDown, limitUp), treating angles above 180 as negative. With
         // the defaults, 300 is raised to 340 and 40 is lowered to 20.
-        if (tmpROt.x > 180 && tmpROt.x < limitUp)
+        if (targetRot.x > 180 && targetRot.x < limitUp)
         {
-            tmpROt.x = limitUp;
+            targetRot.x = limitUp;
         }
 
-        if (tmpROt.x < 180 && tmpROt.x > limitDown)
+        if (targetRot.x < 180 && targetRot.x > limitDown)
         {
-            tmpROt.x = limitDown;
+            targetRot.x = limitDown;
         }
 
         // The blend factor deltaTime*20 gives smoothing, not a fixed step. Above 1 per frame,
         // Slerp clamps and snaps to the target.
-        balistaYGO.transform.rotation = Quaternion.Slerp(balistaYGO.transform.rotation, Quaternion.Euler(0, tmpROt.y, 0), Time.deltaTime * 20);
+        balistaYGO.transform.rotation = Quaternion.Slerp(balistaYGO.transform.rotation, Quaternion.Euler(0, targetRot.y, 0), Time.deltaTime * 20);
 
-        balistaZGO.transform.rotation = Quaternion.Slerp(balistaZGO.transform.rotation, Quaternion.Euler(0, balistaYGO.transform.rotation.eulerAngles.y, tmpROt.x), Time.deltaTime * 20);
+        balistaZGO.transform.rotation = Quaternion.Slerp(balistaZGO.transform.rotation, Quaternion.Euler(0, balistaYGO.transform.rotation.eulerAngles.y, targetRot.x), Time.deltaTime * 20);
 
 
         balistaRotationY = balistaYGO.transform.rotation.eulerAngles;
@@ -790,9 +790,9 @@ public class LocationScript1 : LocationScriptBasic
             newArrow.transform.position = arrowInitContGO.transform.position;
             // The arrow's pitch follows the ballista Z angle, and its yaw is turned -90° from the
             // ballista's Y.
-            Vector3 tmpRot = new Vector3(balistaZGO.transform.rotation.eulerAngles.z, balistaYGO.transform.rotation.eulerAngles.y-90, 0);
+            Vector3 arrowRot = new Vector3(balistaZGO.transform.rotation.eulerAngles.z, balistaYGO.transform.rotation.eulerAngles.y-90, 0);
 
-            newArrow.transform.rotation = Quaternion.Euler(tmpRot);
+            newArrow.transform.rotation = Quaternion.Euler(arrowRot);
 
 
 
