@@ -121,9 +121,9 @@ public class HeroMoveController : MonoBehaviour {
 		upDownCamera ();
 		// Mode 1 is normal movement; mode 2 pins the hero's X and Z to the crossbow mount while
 		// keeping its own Y.
-		if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == 1) {// если нормальное управление
+		if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.hero) {// если нормальное управление
 			moveHeroRB();
-		} else if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == 2) {//если баллиста
+		} else if (currLocationGO.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.balista) {//если баллиста
             
 			Vector3 newHeroPosition = currLocationGO.GetComponent<LocationScriptBasic>().heroPosContBalistaGO.position;
             

@@ -228,7 +228,7 @@ public class LocationScript1 : LocationScriptBasic
         {
             // Control mode 0 means a spawn cut-in is running, so no new spawn starts until the
             // camera has been handed back.
-            if (currControlMode != 0)
+            if (currControlMode != (int)ControlTypeLoc.disable)
             {
                 if (enemieNeedAdd.Count > 0)
                 {
@@ -258,7 +258,7 @@ public class LocationScript1 : LocationScriptBasic
             inshowControlCoroutine = true;
             //выключить все камемеры какиеберн, включить сразу камеры число. и отключить через 5 секунд
             prevControlMode = currControlMode;
-            currControlMode = 0;
+            currControlMode = (int)ControlTypeLoc.disable;
             StartCoroutine(changeCameraToSpawnEnemie());
             InventoryManager.Instance.totalHide();
             showControlCoroutine = StartCoroutine(showControlNumerator(5f));
@@ -335,9 +335,9 @@ public class LocationScript1 : LocationScriptBasic
     {
         yield return new WaitForSeconds(0.5f);
 
-        if (prevControlMode == 2)
+        if (prevControlMode == (int)ControlTypeLoc.balista)
         {
-            currControlMode = 2;
+            currControlMode = (int)ControlTypeLoc.balista;
             cameraSpawnEnemieGO.enabled = false;
             cameraSpawnEnemieGO.gameObject.SetActive(false);
             cameraBalistaGO.enabled = true;
@@ -346,7 +346,7 @@ public class LocationScript1 : LocationScriptBasic
         }
         else
         {
-            currControlMode = 1;
+            currControlMode = (int)ControlTypeLoc.hero;
             cameraSpawnEnemieGO.enabled = false ;
             cameraSpawnEnemieGO.gameObject.SetActive(false);
             mainCamera.enabled = true;
@@ -754,7 +754,7 @@ public class LocationScript1 : LocationScriptBasic
 
     public void balistaShowControl()
     {
-        currControlMode = 2;
+        currControlMode = (int)ControlTypeLoc.balista;
 
         gameObject.GetComponent<LocationController2>().resetNewCoord();
 
@@ -847,7 +847,7 @@ public class LocationScript1 : LocationScriptBasic
     /// </summary>
     public override void balistaBack()
     {
-        currControlMode = 1;
+        currControlMode = (int)ControlTypeLoc.hero;
 
         gameObject.GetComponent<LocationController2>().resetNewCoord();
 

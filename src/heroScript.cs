@@ -164,7 +164,7 @@ public class HeroScript : MonoBehaviour
      // Clearing isAlive first makes every kill and activation trigger skip while the death
      // sequence runs.
      isAlive = false;
-     currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = 0;
+     currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = (int)LocationScriptBasic.ControlTypeLoc.disable;
 
      StartCoroutine(finishKillHeroCoroutine(waitT));
      // Analytics failures are swallowed so they cannot interrupt the death sequence.
@@ -266,7 +266,7 @@ public class HeroScript : MonoBehaviour
    /// </summary>
    void spawnHero()
    {
-      currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = 0;
+      currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = (int)LocationScriptBasic.ControlTypeLoc.disable;
       currLocationGO.GetComponent<LocationScriptBasic>().hideMainCamera();
       cameraWakeUpGO = Instantiate(camearWakeUpPrefab, currLocationGO.transform );
       lastStepPos = gameObject.transform.position;
@@ -281,7 +281,7 @@ public class HeroScript : MonoBehaviour
    {
       Destroy(cameraWakeUpGO);
       isAlive = true;
-      currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = 1;
+      currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = (int)LocationScriptBasic.ControlTypeLoc.hero;
       InventoryManager.Instance.showInHand();
 
       currLocationGO.GetComponent<LocationScriptBasic>().showMainCamera();
@@ -443,7 +443,7 @@ public class HeroScript : MonoBehaviour
             InventoryManager.Instance.totalHide();
             isAlive = false;
 
-            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = 0;
+            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = (int)LocationScriptBasic.ControlTypeLoc.disable;
             StartCoroutine(finishKillHeroCoroutine(2f));
             SoundManager.PlaySound(SoundsIDenum.HERO_ZARIL);
             
@@ -494,7 +494,7 @@ public class HeroScript : MonoBehaviour
             InventoryManager.Instance.totalHide();
             isAlive = false;
 
-            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = 0;
+            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = (int)LocationScriptBasic.ControlTypeLoc.disable;
             
            MenuMain.Instance.showDamage();
             StartCoroutine(finishKolyaDead());
@@ -531,7 +531,7 @@ public class HeroScript : MonoBehaviour
             InventoryManager.Instance.totalHide();
             isAlive = false;
 
-            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = 0;
+            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = (int)LocationScriptBasic.ControlTypeLoc.disable;
             finishKillHero();
             SoundManager.PlaySound(SoundsIDenum.HERO_ZARIL);
             
@@ -576,7 +576,7 @@ public class HeroScript : MonoBehaviour
             InventoryManager.Instance.totalHide();
             isAlive = false;
 
-            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = 0;
+            currLocationGO.GetComponent<LocationScriptBasic>().currControlMode = (int)LocationScriptBasic.ControlTypeLoc.disable;
             SoundManager.PlaySound(SoundsIDenum.HERO_ZARIL);
             rotateToEnemie = false;
             cameraDeadGO = Instantiate(camearDeadPrefab, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z),

@@ -120,7 +120,7 @@ public class LocationController2 : MonoBehaviour
                             // the loop keeps going and a later Began touch can take over the
                             // claim.
                             fingerIdMove = t.fingerId;
-                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == 1)
+                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.hero)
                             {
                                 if (mainCamera.enabled)
                                 {
@@ -154,7 +154,7 @@ public class LocationController2 : MonoBehaviour
                         if (fingerIdMove == t.fingerId)
                         {
                             fingerIdMove = -1;
-                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == 1)
+                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.hero)
                             {
                                 if (MBdown)
                                 {
@@ -187,7 +187,7 @@ public class LocationController2 : MonoBehaviour
                     {
                         if (fingerIdMove == t.fingerId)
                         {
-                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == 1)
+                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.hero)
                             {
                                 if (MBdown && Vector3.Distance(new Vector3(t.position.x, t.position.y, 0), touchDownPos) >
                                     30f / GameSettings.Instance.screenK)
@@ -201,7 +201,7 @@ public class LocationController2 : MonoBehaviour
                                 break;
                             }
 
-                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == 2)
+                            if (gameObject.GetComponent<LocationScriptBasic>().currControlMode == (int)LocationScriptBasic.ControlTypeLoc.balista)
                             {
                                 getNewCoord(t);
                                 gameObject.GetComponent<LocationScriptBasic>().balistaRotate(NewCoord);
